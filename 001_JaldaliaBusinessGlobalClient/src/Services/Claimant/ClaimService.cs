@@ -1,0 +1,13 @@
+namespace Jaldalia.Business.Global.Client.Services.Claimant;
+/// <summary>
+/// Claimant-side claim service, built on the authorized client.
+/// </summary>
+public class ClaimService : BaseService, IServiceMarker
+{
+    public ClaimService(
+        IHttpClientFactory clientFactory,
+        Task<ClientApplicationInformation> applicationTask
+    ) : base(clientFactory, HttpClientNames.Authorized, applicationTask)
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Jaldalia.Business.Global.Enumerators
+{
+    /// <summary>
+    /// Stored codes 1 and 2. The value 0 matches neither member.
+    /// </summary>
+    public enum ClaimantLifeWaiverStatusIds
+    {
+        NewLWClaim = 1,
+        ExistingLWClaim = 2,
+    }
+}

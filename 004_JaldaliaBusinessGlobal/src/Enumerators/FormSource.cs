@@ -1,0 +1,12 @@
+namespace Jaldalia.Business.Global.Enumerators
+{
+    /// <summary>
+    /// There are no explicit values, so the first member is 0 and Web is 1. The first member is
+    /// also the default.
+    /// </summary>
+    public enum FormSource
+    {
+        Kofax,
+        Web
+    }
+}

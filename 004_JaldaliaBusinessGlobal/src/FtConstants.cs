@@ -1,0 +1,19 @@
+namespace Jaldalia.Business.Global;
+
+public static class FtConstants
+{
+    public static int[] TaskNoteTypes = [
+        11,
+                16,
+                17,
+                19,
+                20,
+                21,
+                22
+    ];
+    /// <summary>
+    /// nameof yields the text "Delete", so the value follows any rename of the field.
+    /// </summary>
+    public static string Delete = nameof(Delete);
+    public static string Backspace = nameof(Backspace);
+}

@@ -1,0 +1,157 @@
+using System;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Forms;
+using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components.Web;
+using Jaldalia.Business.Global.Client.Gateway.ActionGateway;
+using Telerik.Blazor.Components;
+using Jaldalia.Business.Models.BusinessModels.ClaimSetModels;
+using Jaldalia.Business.Utilities.ClaimSetConstants.Global;
+using ClaimSetGatewayActions = Jaldalia.Business.Global.Client.Gateway.ActionGateway.Backend.ClaimSetGatewayActions;
+using Precise = Jaldalia.Business.Utilities.PreciseFieldTypes.Domain.Implementation;
+using Jaldalia.Business.Models.BusinessModels.BeneficiaryModels;
+using Jaldalia.Business.Models.BusinessModels.AddressModels;
+using Jaldalia.Business.Models.BusinessModels.OptionModels;
+using System.IO;
+using Microsoft.AspNetCore.Components.Authorization;
+using Jaldalia.Business.Global.Client.Domain.Abstractions.Models;
+using Microsoft.Extensions.Configuration;
+using Jaldalia.Business.Global.Models;
+using Microsoft.Extensions.Logging;
+using Jaldalia.Business.Global.Client.Domain;
+using Jaldalia.Business.Global.Client.PlatformUtilities.Client.Abstractions;
+using Jaldalia.Business.Global.Client.Domain.Implementation;
+using Jaldalia.Business.Utilities.DateHelper;
+using C = Jaldalia.Business.Utilities.ClaimSetConstants.Global.ClaimSetFields.Broad;
+using ClaimSetGatewayCalls = Jaldalia.Business.Global.Client.Domain.ClaimSetGatewayCalls;
+using Discount = Jaldalia.Business.Models.BusinessModels.DiscountModel;
+using Jaldalia.Business.Utilities.ClaimSetConstants.Global;
+using ClaimSetGatewayRequestBuilders = Jaldalia.Business.Global.Client.Gateway.ActionGateway.Backend.ClaimSetGatewayRequestBuilder;
+using CpClaimSetUtilityFunctions = Jaldalia.Business.Global.Client.RazorComponents.ClaimSet.ClaimSetUtilityFunctions;
+
+using Jaldalia.Business.Utilities.ParseDueJsonString;
+using Jaldalia.Business.Models.BusinessModels.ClaimModels;
+using Jaldalia.Business.Models.BusinessModels;
+using Benefit = Jaldalia.Business.Models.BusinessModels.BenefitModels.Benefit;
+using CarrierProduct = Jaldalia.Business.Models.BusinessModels.CarrierProductModels.CarrierProduct;
+using Jaldalia.Business.Models.BusinessModels.SelectProductModels;
+using ClaimSetClientData = Jaldalia.Business.Models.BusinessModels.ClientDataModels.ClaimSetClientData;
+using Jaldalia.Business.Models.BusinessModels.IndividualModels;
+using Jaldalia.Business.Models.BusinessModels.IndividualModels.Discounts;
+using Jaldalia.Business.Models.BusinessModels.QuestionAssentModels;
+using Jaldalia.Business.Models.BusinessModels.QuestionModels;
+using Jaldalia.Business.Models.BusinessModels.SelectProductModels.Products;
+using Jaldalia.Business.Utilities.ParseDueJsonString;
+using Jaldalia.Business.Models.BusinessModels.ClaimSetModels;
+using Jaldalia.Business.Models.BusinessModels.DiscountModels;
+using Jaldalia.Business.Utilities;
+using Jaldalia.Business.Utilities.ClaimSetConstants.Frontend;
+using ClaimSetHelperFunctions = Jaldalia.Business.Utilities.ClaimSetHelperFunctions.Frontend;
+using ClaimSetFrontendFields = Jaldalia.Business.Utilities.ClaimSetConstants.Frontend.ClaimSetFields.Broad;
+using ClaimSetFrontendParameters = Jaldalia.Business.Utilities.ClaimSetConstants.Frontend.Parameters;
+using SharedComponent = Jaldalia.Business.Global.Client.RazorComponents.Shared;
+
+using Jaldalia.Business.Models.BusinessModels.UserModels;
+using Jaldalia.Business.WebUtilities.Global;
+
+using Jaldalia.Business.Models.BusinessModels.BeneficiaryModels.Products;
+using Jaldalia.Business.Models.BusinessModels.BeneficiaryModels.Products.Implementation.Accident;
+using Jaldalia.Business.Utilities.ClaimSetConstants.Frontend;
+
+
+
+
+using Jaldalia.Business.Utilities.ClaimSetConstants.Global;
+using Jaldalia.Business.Utilities.ClaimSetConstants.Global;
+using Jaldalia.Business.Utilities.ClaimSetConstants.Global;
+using Jaldalia.Business.Utilities.ClaimSetHelpers;
+using Jaldalia.Business.Utilities.ClientConstants;
+
+namespace Jaldalia.Business.Global.RazorComponents.ClaimSet;
+
+/// <summary>
+/// Header of a claim set product category, showing the category name and an add button to add coverage.
+/// </summary>
+public class ManageBeneficiaryCoveragesClaimSetProductHeader : ComponentBase
+{
+    /// <summary>
+    /// The claim set passed straight through to the add-coverage popup so it works on the same
+    /// claim set this header belongs to.
+    /// </summary>
+    [Parameter, EditorRequired] public Jaldalia.Business.Models.BusinessModels.ClaimSetModels.ClaimSet ClaimSet { get; set; }
+
+    [Parameter, EditorRequired] public string HashedClaimSetId { get; set; }
+    /// <summary>
+    /// Raised with this header as the argument after the popup reports back, so the parent page can
+    /// refresh whatever depends on the claim set's coverages.
+    /// </summary>
+    [Parameter]
+    public EventCallback<ManageBeneficiaryCoveragesClaimSetProductHeader> OnClick { get; set; }
+
+    [Parameter, EditorRequired] public ClaimSetProduct ClaimSetProduct { get; set; }
+    /// <summary>
+    /// Filled in by the reference capture during rendering and stays null until the first render
+    /// completes, so callers must allow for null.
+    /// </summary>
+    public CpAddCoverage _addCoverageComponent;
+
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        // The popup component is rendered ahead of the label and button so its reference exists
+        // before the add button can be clicked.
+        builder.OpenComponent<CpAddCoverage>(0);
+        // Typed for CpAddCoverage because the popup passes itself when it fires, which matches the
+        // handler's parameter.
+        builder.AddComponentParameter(1, "OnClick", EventCallback.Factory.Create<CpAddCoverage>(this, RunStateHasChanged));
+        builder.AddComponentParameter(2, "Product", ClaimSetProduct);
+        builder.AddComponentParameter(3, "ClaimSet", ClaimSet);
+        builder.AddComponentParameter(4, "HashedClaimSetId", HashedClaimSetId);
+        // Reference capture runs after the child is built, replacing the field on each render with
+        // the current popup instance.
+        builder.AddComponentReferenceCapture(5, value => _addCoverageComponent = (CpAddCoverage)value);
+        builder.CloseComponent();
+        builder.AddMarkupContent(6, "\r\n");
+        builder.OpenElement(7, "span");
+        // Null-conditional only guards a missing product; a product whose Type is null would still
+        // throw here.
+        builder.AddContent(8, ClaimSetProduct?.Type.Label);
+        builder.CloseElement();
+        builder.AddMarkupContent(9, "\r\n");
+        builder.OpenComponent<IconButton>(10);
+        builder.AddComponentParameter(11, "OnClick", EventCallback.Factory.Create(this, ShowAddCoverage));
+        // With no product the tooltip reads just "Add Coverage to " because string concatenation
+        // treats null as empty.
+        builder.AddComponentParameter(12, "ToolTip", "Add Coverage to " + ClaimSetProduct?.Type.Label);
+        builder.AddComponentParameter(13, "HasBackground", false);
+        // The cast to the nullable enum matters because Blazor matches parameter values to the
+        // child's declared property type, and a non-nullable value would not be assigned.
+        builder.AddComponentParameter(14, "Size", (IconButton.IconButtonSize?)IconButton.IconButtonSize.Micro);
+        builder.AddComponentParameter(15, "Icon", "add");
+        builder.CloseComponent();
+    }
+
+    /// <summary>
+    /// Opening does nothing if the popup reference has not been captured yet, so a click before the
+    /// first render completes is silently ignored.
+    /// </summary>
+    private void ShowAddCoverage()
+    {
+        _addCoverageComponent?.OpenPopup();
+        // Re-renders so the popup's opened state shows immediately, since the call above changes
+        // state outside this component's own render cycle.
+        StateHasChanged();
+    }
+
+    /// <summary>
+    /// The popup instance it receives is not used; only the refresh and the forwarded notification
+    /// matter.
+    /// </summary>
+    public void RunStateHasChanged(CpAddCoverage addCoverage)
+    {
+
+        StateHasChanged();
+        // The returned task is discarded, so any failure in the parent's handler is not observed
+        // here.
+        OnClick.InvokeAsync(this);
+    }
+}

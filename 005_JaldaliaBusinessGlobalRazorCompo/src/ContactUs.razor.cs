@@ -1,0 +1,66 @@
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.Configuration;
+using Microsoft.JSInterop;
+using Jaldalia.Business.Global.AppRequestParameters.Email;
+using Jaldalia.Business.Global.Client;
+using Jaldalia.Business.Global.Client.Models.RequestParameters;
+using Jaldalia.Business.Global.Client.ViewModels;
+using Jaldalia.Business.Global.Client.ViewModels.Components;
+using Jaldalia.Business.Global.Client.ViewModels.Pages;
+using Jaldalia.Business.Global.RazorComponents.FtInputComponents;
+using Jaldalia.Business.Models.ResponseModels;
+using Jaldalia.Business.Services.Models;
+using Jaldalia.Business.Services.RequestMapper;
+using System.Text.Json;
+using FastTrack.Seriate.Database.Primary.Entity;
+
+namespace Jaldalia.Business.Global.RazorComponents;
+public partial class ContactUs : ComponentBase
+{
+    Popup? phonePop;
+    Popup? mailPop;
+
+    string Subject = "";
+    string Message = "";
+    string Email = "";
+
+    [Inject]
+    private IHttpClientFactory _clientFactory { get; set; }
+
+    void ToggleCallBox()
+    {
+        phonePop!.Pop();
+    }
+
+    void ToggleEmailForm()
+    {
+        mailPop!.Pop();
+    }
+
+    /// <summary>
+    /// async void means the caller cannot await this and any exception from the POST is not
+    /// observed by the click handler.
+    /// </summary>
+    async void SendEmail()
+    {
+        var client = _clientFactory.CreateClient(HttpClientNames.Unauthorized);
+
+        // Email is not copied into the request; only Subject and Message are sent.
+        var emailObj = new EmailMessageRequest
+        {
+            Subject = Subject,
+            Body = Message
+        };
+        
+        string data = JsonSerializer.Serialize(emailObj);
+        // StringContent built with no media type argument, so the body goes out with the
+        // StringContent default content type rather than a JSON one.
+        var content = new StringContent(data);
+        await client.PostAsync("Email/SendMail", content);
+
+    }
+
+    public async Task SendTextAsync()
+    {
+    }
+}

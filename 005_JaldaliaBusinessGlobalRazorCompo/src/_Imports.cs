@@ -1,0 +1,11 @@
+global using System.Net.Http;
+global using Microsoft.AspNetCore.Components.Forms;
+global using Microsoft.AspNetCore.Components.Routing;
+global using Microsoft.AspNetCore.Components.Web;
+global using Microsoft.AspNetCore.Components.Web.Virtualization;
+global using Microsoft.JSInterop;
+global using Telerik.Blazor;
+global using Telerik.DataSource.Extensions;
+global using Telerik.SvgIcons;
+global using Telerik.Blazor.Components;
+global using Telerik.Blazor.Components.Grid;

@@ -1,0 +1,12 @@
+namespace Jaldalia.Business.Models.BusinessModels.Dynamic.Form;
+
+/// <summary>
+/// Numbered from 1, so a default of 0 matches no state.
+/// </summary>
+public enum StateModification
+{
+    Hidden = 1,
+    Visible = 2,
+    Optional = 3,
+    Required = 4
+}
