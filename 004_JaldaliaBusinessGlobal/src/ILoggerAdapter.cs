@@ -23,3 +23,13 @@ namespace Jaldalia.Business.Global
         bool IsEnabled(LogLevel logLevel);
     }
 }
+
+namespace Jaldalia.Business.Global
+{
+    /// <summary>
+    /// A logger adapter whose category is the type T, as ILogger&lt;T&gt; is for ILogger.
+    /// </summary>
+    public interface ILoggerAdapter<T> : ILoggerAdapter
+    {
+    }
+}

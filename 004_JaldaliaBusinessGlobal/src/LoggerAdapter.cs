@@ -60,6 +60,48 @@ public class LoggerAdapter : ILoggerAdapter
         logger.LogError(message, args);
     }
 
+    #region IServiceLogger Methods
+
+    public void LogError(string message, Exception? exception)
+    {
+        logger.LogError(exception, message);
+    }
+
+    public void LogError(Exception exception)
+    {
+        logger.LogError(exception, exception.Message);
+    }
+
+    public void LogInformation(string message)
+    {
+        logger.LogInformation(message);
+    }
+
+    public void LogWarning(string message)
+    {
+        logger.LogWarning(message);
+    }
+
+    public Task LogErrorAsync(string message, Exception exception)
+    {
+        LogError(message, exception);
+        return Task.CompletedTask;
+    }
+
+    public Task LogInformationAsync(string message)
+    {
+        LogInformation(message);
+        return Task.CompletedTask;
+    }
+
+    public Task LogWarningAsync(string message)
+    {
+        LogWarning(message);
+        return Task.CompletedTask;
+    }
+
+    #endregion
+
     #region ILogger Methods
 
     /// <summary>

@@ -90,11 +90,12 @@ public static class Common
     /// </summary>
     /// <param name="objectToCheck">The object from which we wanted to execute the method.</param>
     /// <param name="methodName">The name of the method we want to execute from the object.</param>
-    public static void ExecuteIfHasMethod(this object objectToCheck, string methodName)
+    /// <param name="parameters">The arguments of the method; when null, the single argument 0.</param>
+    public static void ExecuteIfHasMethod(this object objectToCheck, string methodName, object?[]? parameters = null)
     {
         var method = objectToCheck.GetType().GetMethod(methodName);
-        // The method is invoked with the single argument 0, so it must take exactly one parameter
-        // that accepts an int. Overloads with the same name make GetMethod throw.
-        method?.Invoke(objectToCheck, [0]);
+        // Without parameters the method is invoked with the single argument 0, so it must take
+        // exactly one parameter that accepts an int. Overloads with the same name make GetMethod throw.
+        method?.Invoke(objectToCheck, parameters ?? [0]);
     }
 }

@@ -22,5 +22,9 @@ namespace Jaldalia.Business.Services.Interfaces
         Task LogInformationAsync(string message);
 
         Task LogWarningAsync(string message);
+
+        void LogDebug(string message, params object[] args);
+
+        void LogError(Exception exception);
     }
 }

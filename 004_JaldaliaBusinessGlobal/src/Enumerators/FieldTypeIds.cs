@@ -1,9 +1,9 @@
 namespace Jaldalia.Business.Global.Enumerators
 {
     /// <summary>
-    /// Stored field type codes run from 1 to 40 with no gaps, and each code selects one kind of
-    /// input. A new type takes 41 so that stored field definitions keep their meaning. The value 0
-    /// is unnamed.
+    /// Stored field type codes run from 1 with no gaps, and each code selects one kind of input.
+    /// The letter and form field types follow from 41; a new type takes the next free code so that
+    /// stored field definitions keep their meaning. The value 0 is unnamed.
     /// </summary>
     public enum FieldTypeIds
     {
@@ -46,7 +46,49 @@ namespace Jaldalia.Business.Global.Enumerators
         CustomCountryField = 37,
         Enclosures = 38,
         PasswordRegistration = 39,
-        CoverageDropDown = 40
+        CoverageDropDown = 40,
+        BooleanValue = 41,
+        CheckBoxExpression = 42,
+        Country = 43,
+        Currency = 44,
+        Date = 45,
+        DateFormatting = 46,
+        DateRange = 47,
+        DateRangeText = 48,
+        DateTime = 49,
+        Decimal = 50,
+        DecimalFormatting = 51,
+        DocumentTracking = 52,
+        DropDown = 53,
+        Email = 54,
+        File = 55,
+        IdentityNumber = 56,
+        Image = 57,
+        InsuranceAgencyDocumentTrackingItems = 58,
+        Integer = 59,
+        List = 60,
+        Lookup = 61,
+        Month = 62,
+        Name = 63,
+        Number = 64,
+        Percent = 65,
+        PhoneNumber = 66,
+        PolicyNumberList = 67,
+        RadioButton = 68,
+        RadioExpression = 69,
+        Repeater = 70,
+        RichText = 71,
+        Signature = 72,
+        Ssn = 73,
+        State = 74,
+        TaxId = 75,
+        Text = 76,
+        TextArea = 77,
+        Time = 78,
+        Url = 79,
+        Year = 80,
+        YesNo = 81,
+        ZipCode = 82
 
     }
 }
