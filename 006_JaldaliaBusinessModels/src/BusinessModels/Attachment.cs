@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel.DataAnnotations;
 
 using Jaldalia.Business.Global;
+using Enumerators = Jaldalia.Business.Global.Enumerators;
 
 namespace Jaldalia.Business.Models.BusinessModels
 {

@@ -1,4 +1,4 @@
-using static Jaldalia.Business.Global.Enumerators;
+using Jaldalia.Business.Global.Enumerators;
 
 namespace Jaldalia.Business.Models.BusinessModels
 {

@@ -1,4 +1,4 @@
-using Jaldalia.Business.Models.Validation;
+using Jaldalia.Business.Models.PageModels.Examiner;
 using Jaldalia.Business.Utilities.Extensions;
 using System.ComponentModel.DataAnnotations;
 using System.Text.Json.Serialization;

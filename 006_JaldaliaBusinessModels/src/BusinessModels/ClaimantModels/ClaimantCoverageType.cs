@@ -1,7 +1,8 @@
 namespace Jaldalia.Business.Models.BusinessModels.ClaimantModels;
 
 /// <summary>
-/// Reference data for coverage types, as referenced by claimant coverages.
+/// Reference data for coverage types, as referenced by claimant coverages, scoped to one agency,
+/// carrier product and product type; IsActive marks whether it is in use.
 /// </summary>
 public class ClaimantCoverageType
 {
@@ -36,4 +37,14 @@ public class ClaimantCoverageType
     ///     Along with (CoverageName), generates Coverage drop down text for claim set product coverages
     /// </summary>
     public string DisplayText { get; set; }
+
+    #region Agency scope
+
+    public int ClaimantCoverageTypeId { get; set; }
+    public bool IsActive { get; set; }
+    public int InsuranceAgencyId { get; set; }
+    public int CarrierProductId { get; set; }
+    public int ProductTypeId { get; set; }
+
+    #endregion
 }

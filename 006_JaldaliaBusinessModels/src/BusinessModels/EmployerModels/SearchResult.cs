@@ -1,5 +1,4 @@
 using System.Text;
-using Jaldalia.Business.Models.Attributes;
 using Jaldalia.Business.Utilities.Extensions;
 
 namespace Jaldalia.Business.Models.BusinessModels.EmployerModels;

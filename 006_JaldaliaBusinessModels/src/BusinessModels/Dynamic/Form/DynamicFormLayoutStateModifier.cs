@@ -1,13 +1,15 @@
 using System.Text.Json.Serialization;
-using Jaldalia.Business.Utilities.Attributes;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
 
 namespace Jaldalia.Business.Models.BusinessModels.Dynamic.Form;
 
 /// <summary>
-/// Serialized by name, so renaming a member breaks stored JSON.
+/// Serialized by name, so renaming a member breaks stored JSON. The state a rule applies to its
+/// target is the numbered StateModification.
 /// </summary>
 [JsonConverter(typeof(JsonStringEnumConverter))]
-public enum StateModification
+public enum DynamicFormChangeType
 {
     None,
     MakeVisible,

@@ -7,6 +7,6 @@ public enum StateModification
 {
     Hidden = 1,
     Visible = 2,
-    Optional = 3,
+    NotRequired = 3,
     Required = 4
 }
