@@ -29,7 +29,7 @@ public class ServicesTests
         }
 
         Assert.Equal(
-            [("\"TemplateFields[0].Key\"", "a"), ("\"TemplateFields[0].Value\"", "1"), ("\"TemplateFields[1].Key\"", "b"), ("\"TemplateFields[1].Value\"", "")],
+            [("TemplateFields[0].Key", "a"), ("TemplateFields[0].Value", "1"), ("TemplateFields[1].Key", "b"), ("TemplateFields[1].Value", "")],
             fields);
     }
 }
