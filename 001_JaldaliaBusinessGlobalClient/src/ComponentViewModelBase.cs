@@ -14,11 +14,6 @@ namespace Jaldalia.Business.Global.Client
 		bool IsLoading { get; }
 	}
 
-	public interface IViewModel<T>
-	{
-		public Task LoadAsync(T t);
-	}
-
 	/// <summary>
 	/// Binds a component to an injected view model: any OnChange raises OnViewModelChange and then
 	/// re-renders the component.

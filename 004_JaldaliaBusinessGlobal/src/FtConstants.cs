@@ -16,4 +16,9 @@ public static class FtConstants
     /// </summary>
     public static string Delete = nameof(Delete);
     public static string Backspace = nameof(Backspace);
+
+    /// <summary>
+    /// The note type of a phone call note.
+    /// </summary>
+    public static int PhoneCallNoteTypeId = (int)Enumerators.ClaimantNoteTypeIds.Call;
 }

@@ -1,7 +1,6 @@
 using Microsoft.Extensions.Logging;
 using Jaldalia.Business.Global.Client.Services.Agent;
 using Jaldalia.Business.Models.BusinessModels.Agent;
-using Jaldalia.Business.Models.ResponseModels.Auth;
 
 namespace Jaldalia.Business.Global.Client.ViewModels
 {

@@ -5,7 +5,6 @@ using Jaldalia.Business.Global.Client.Services.Claimant;
 using Jaldalia.Business.Global.Enumerators;
 using Jaldalia.Business.Models.BusinessModels.Agent;
 using Jaldalia.Business.Models.BusinessModels.ClaimSetModels;
-using Jaldalia.Business.Models.BusinessModels.CoverageModels;
 
 namespace Jaldalia.Business.Global.Client.ViewModels
 {

@@ -2,7 +2,6 @@ using Microsoft.Extensions.Logging;
 using Jaldalia.Business.Global.Client.Services.Agent;
 using Jaldalia.Business.Global.Enumerators;
 using Jaldalia.Business.Models.BusinessModels.Agent;
-using Jaldalia.Business.Models.InsuranceAgent;
 
 namespace Jaldalia.Business.Global.Client.ViewModels;
 

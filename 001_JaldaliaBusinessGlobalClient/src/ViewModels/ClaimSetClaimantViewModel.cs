@@ -5,7 +5,6 @@ using Jaldalia.Business.Models.BusinessModels.CaseworkerModels;
 using Jaldalia.Business.Models.BusinessModels.ClaimantModels;
 using Jaldalia.Business.Models.BusinessModels.ClaimSetModels;
 using Jaldalia.Business.Models.ComponentModels.Notes;
-using Jaldalia.Business.Models.InsuranceAgent;
 
 namespace Jaldalia.Business.Global.Client.ViewModels;
 

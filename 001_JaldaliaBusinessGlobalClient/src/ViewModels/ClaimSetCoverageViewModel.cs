@@ -3,7 +3,6 @@ using Jaldalia.Business.Global.Client.Services.Agent;
 using Jaldalia.Business.Global.Enumerators;
 using Jaldalia.Business.Models.BusinessModels.Agent;
 using Jaldalia.Business.Models.BusinessModels.Policy;
-using Jaldalia.Business.Models.InsuranceAgent;
 
 namespace Jaldalia.Business.Global.Client.ViewModels;
 

@@ -3,7 +3,6 @@ using Jaldalia.Business.Global.Client.Services.Examiner;
 using Jaldalia.Business.Models.BusinessModels.CaseworkerModels;
 using Jaldalia.Business.Models.BusinessModels.Policy;
 using Jaldalia.Business.Models.ComponentModels.Notes;
-using Jaldalia.Business.Models.InsuranceAgent;
 
 namespace Jaldalia.Business.Global.Client.ViewModels;
 

@@ -1,9 +1,9 @@
 using Microsoft.Extensions.Logging;
 using Jaldalia.Business.Global.Client.Services;
+using ClaimSetProductService = Jaldalia.Business.Global.Client.Services.Employer.ClaimSetProductService;
 using Jaldalia.Business.Global.Client.Services.Examiner;
 using Jaldalia.Business.Global.Enumerators;
 using Jaldalia.Business.Models.BusinessModels.ClaimSetModels;
-using Jaldalia.Business.Models.InsuranceAgent;
 
 namespace Jaldalia.Business.Global.Client.ViewModels;
 

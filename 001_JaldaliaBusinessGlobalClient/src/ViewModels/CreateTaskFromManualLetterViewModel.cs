@@ -1,18 +1,10 @@
 using Microsoft.AspNetCore.Components.Web;
-using Jaldalia.Business.Global.Application.Http;
 using Jaldalia.Business.Global.Client.Services.Examiner;
-using Jaldalia.Business.Global.Models.PostModels.ExaminerModels;
-using Jaldalia.Business.Global.Models.RequestModels;
-using Jaldalia.Business.Global.Models.ResponseModels;
-using Jaldalia.Business.Global.Models.ResponseModels.Examiner;
-using Jaldalia.Business.Global.Notifications;
 using Jaldalia.Business.Models;
 using Jaldalia.Business.Models.BusinessModels;
 using Jaldalia.Business.Models.BusinessModels.ClaimSetModels;
 using Jaldalia.Business.Models.BusinessModels.ExaminerModels;
 using Jaldalia.Business.Models.BusinessModels.InsuranceAgencies;
-using Jaldalia.Business.Models.BusinessModels.Queues;
-using Jaldalia.Business.Models.CarrierDocuments.Enums;
 using Hashids = HashidsNet.IHashids;
 
 namespace Jaldalia.Business.Global.Client.ViewModels;

@@ -175,7 +175,7 @@ public class CustomCarrierDocumentsViewModel : IViewModel<IntParameter>, ICustom
 
     public async Task FillFieldsFromDynamicFormAsync(int dynamicFormId)
     {
-        var dynamicForm = await _dynamicFormService.GetDynamicFormAsync(dynamicFormId);
+        var dynamicForm = await _dynamicFormService.GetDynamicFormAsync(dynamicFormId, null, null);
         if(dynamicForm == null)
             throw new ApplicationException($"Something went wrong getting dynamic form {dynamicFormId}.");
         // Each new field is placed 10 units further along both axes, so seeded fields stagger

@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.Extensions.Logging;
-using Jaldalia.Business.Global.Client.APIClients;
 using Jaldalia.Business.Global.Client.Services;
 using Jaldalia.Business.Global.Extensions;
 using Jaldalia.Business.Models;
@@ -13,7 +12,6 @@ using System.Text;
 using Jaldalia.Business.Global.Enumerators;
 using Jaldalia.Business.Models.BusinessModels.Heartbeat;
 using Jaldalia.Business.Models.ComponentModels;
-using Jaldalia.Business.Models.Interfaces;
 using Criteria = Jaldalia.Business.Global.Enumerators.PcfEnums.Criteria;
 
 namespace Jaldalia.Business.Global.Client.ViewModels

@@ -3,6 +3,7 @@ using Jaldalia.Business.Global.Client.Services;
 using Jaldalia.Business.Models.BusinessModels.Dynamic.Document;
 using Jaldalia.Business.Models.BusinessModels.Dynamic.Form;
 using Jaldalia.Business.Models.ComponentModels;
+using Jaldalia.Business.Models.ResponseModels;
 using Jaldalia.Business.Utilities.Extensions;
 using Telerik.Blazor.Components;
 
@@ -471,6 +472,19 @@ public class DynamicFormViewModel : IViewModel<LoadDynamicFormParameters>
         }
 
         return await _service.GetDynamicValuesAsync(DynamicFormId.Value, formField.DynamicFormFieldId, userInput);
+    }
+
+    /// <summary>
+    /// Every value of a combo-box field of the loaded form, for the combo box to filter and page.
+    /// </summary>
+    public async Task<IEnumerable<ILabelValue>> GetFormFieldComboboxLabeValuesAsync(int dynamicFormFieldId)
+    {
+        if (!DynamicFormId.HasValue)
+        {
+            return [];
+        }
+
+        return await _service.GetDynamicValuesAsync(DynamicFormId.Value, dynamicFormFieldId, string.Empty);
     }
 
     private static readonly string[] RenderFormFields = {"_rawhtml", "_display-content", "_hyperLink"};

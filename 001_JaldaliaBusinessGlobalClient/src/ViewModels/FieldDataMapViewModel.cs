@@ -1,4 +1,3 @@
-using FastTrack.Seriate.Database.Primary.Common;
 using Microsoft.Extensions.Logging;
 using Jaldalia.Business.Global.Client.Services;
 using Jaldalia.Business.Global.Extensions;

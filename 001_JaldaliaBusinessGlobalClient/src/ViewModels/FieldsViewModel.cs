@@ -2,7 +2,7 @@ using System.Linq;
 using Microsoft.Extensions.Logging;
 using Jaldalia.Business.Global.Client.Services;
 using Jaldalia.Business.Global.Enumerators;
-using Jaldalia.Business.Global.Enumerators.PcfEnums;
+using Criteria = Jaldalia.Business.Global.Enumerators.PcfEnums.Criteria;
 using Jaldalia.Business.Global.Extensions;
 using Jaldalia.Business.Models.BusinessModels;
 using Jaldalia.Business.Models.BusinessModels.Document;

@@ -10,7 +10,6 @@ using Jaldalia.Business.Models.RequestModels.Examiner;
 using Jaldalia.Business.Models.ResponseModels;
 using Jaldalia.Business.Models.ResponseModels.Examiner;
 using Jaldalia.Business.Utilities.Extensions;
-using Jaldalia.Business.Utilities.HashId.Examiner;
 
 namespace Jaldalia.Business.Global.Client.ViewModels;
 

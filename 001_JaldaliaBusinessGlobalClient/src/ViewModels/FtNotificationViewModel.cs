@@ -2,7 +2,7 @@ using Telerik.Blazor.Components;
 
 namespace Jaldalia.Business.Global.Client.ViewModels
 {
-    public class FtNotificationViewModel : IFtNotification
+    public class FtNotificationViewModel : IFtNotification, IViewModel
     {
         /// <summary>
         /// Subscribers must read Notification synchronously inside OnChange, because it is reset to

@@ -2,7 +2,7 @@ using Jaldalia.Business.Utilities.Extensions;
 
 namespace Jaldalia.Business.Global.Client.ViewModels
 {
-    public class FtPromptViewModel : IFtPrompt
+    public class FtPromptViewModel : IFtPrompt, IViewModel
     {
         public string PromptTitle;
         public string Message;

@@ -9,7 +9,7 @@ namespace Jaldalia.Business.Global.Client.ViewModels;
 /// <summary>
 /// Holds one message at a time. Each call replaces the text, the type and any pending confirmation.
 /// </summary>
-public class MessageContainerViewModel(ILogger<MessageContainerViewModel> logger) : IMessageContainer
+public class MessageContainerViewModel(ILogger<MessageContainerViewModel> logger) : IMessageContainer, IViewModel
 {
     private readonly ILogger _logger = logger;
     private Func<Task>? _onConfirmation;

@@ -3,14 +3,10 @@ using Fluxor;
 using HashidsNet;
 using Microsoft.Extensions.Logging;
 using Microsoft.JSInterop;
-using Jaldalia.Business.Global.Client.Features.Notifications.Actions;
-using Jaldalia.Business.Global.Client.Models;
 using Jaldalia.Business.Global.Client.Services.Agent;
 using Jaldalia.Business.Global.Client.Services.Examiner;
-using Jaldalia.Business.Global.Client.ViewModels.Examiner;
 using Jaldalia.Business.Models.BusinessModels;
 using Jaldalia.Business.Models.BusinessModels.CaseworkerModels;
-using Jaldalia.Business.Models.Enums;
 using Jaldalia.Business.Models.RequestModels;
 using Jaldalia.Business.Models.ResponseModels;
 using Jaldalia.Business.Utilities.Extensions;
@@ -340,7 +336,7 @@ public class NoteViewModel : IDisposable
             return;
         }
         
-        var client = _clientFactory.CreateClient(Models.HttpClientNames.Authorized);
+        var client = _clientFactory.CreateClient(HttpClientNames.Authorized);
 
         var hashedAttachmentId = _hashids.Encode(attachment.AttachmentId);
         var hashedClaimSetId = _hashids.Encode(_claimSetViewModel.ClaimSetId);
@@ -375,7 +371,7 @@ public class NoteViewModel : IDisposable
     public async Task DownloadFile(Attachment attachment)
     {
         // Get the file from the API then make the JS call to download it
-        var client = _clientFactory.CreateClient(Models.HttpClientNames.Authorized);
+        var client = _clientFactory.CreateClient(HttpClientNames.Authorized);
 
         var hashedAttachmentId = _hashids.Encode(attachment.AttachmentId);
         

@@ -10,7 +10,7 @@ namespace Jaldalia.Business.Global.Client.ViewModels;
 /// Holds the claim set and claimant product a document upload targets, plus the tracking defaults
 /// to choose from.
 /// </summary>
-public class SupportingDocumentViewModel : ISupportingDocumentUploader
+public class SupportingDocumentViewModel : ISupportingDocumentUploader, IViewModel
 {
     private readonly CarrierService _carrierService;
     private readonly DocumentService _documentService;

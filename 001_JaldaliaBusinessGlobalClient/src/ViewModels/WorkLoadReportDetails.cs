@@ -1,4 +1,3 @@
-using Jaldalia.Business.Models.BusinessModels.Report;
 using Jaldalia.Business.Models.ResponseModels;
 
 namespace Jaldalia.Business.Global.Client.ViewModels;

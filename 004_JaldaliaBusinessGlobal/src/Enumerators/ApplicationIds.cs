@@ -33,7 +33,36 @@ namespace Jaldalia.Business.Global.Enumerators {
         /// No explicit value, so Agent takes 22, one past AutoAdministrator. Inserting a member
         /// above it changes this stored number.
         /// </summary>
-        Agent
+        Agent,
+
+        /// <summary>
+        /// The portals are the applications above under the names their clients use.
+        /// </summary>
+        ClaimantPortal = Claimant,
+        EmployerPortal = Employer,
+        AgentPortal = Agent,
+        ExaminerPortal = Examiner,
+        Admin = AdministrationPortal,
+
+        AppSeb = 23,
+        AppSgb = 24,
+        BopExaminer = 25,
+        DisabilityExaminerManagement = 26,
+        ERinProgress = 27,
+        EX2 = 28,
+        Employee = 29,
+        EmployerWCExaminer = 30,
+        ExaminerUat = 31,
+        Examiners = 32,
+        GlobalExaminer = 33,
+        GlobalExaminerAccounting = 34,
+        Nursetech = 35,
+        OneClaim = 36,
+        Provider = 37,
+        ResidentReviewer = 38,
+        Seriate = 39,
+        ViewOnlyExaminer = 40,
+        WcExaminer = 41
     }
 
     #endregion

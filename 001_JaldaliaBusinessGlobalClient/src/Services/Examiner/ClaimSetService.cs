@@ -1,3 +1,5 @@
+using Jaldalia.Business.Global.Enumerators;
+using Jaldalia.Business.Utilities.Extensions;
 using Jaldalia.Business.Models.BusinessModels.ClaimSetModels;
 using BusinessModels = Jaldalia.Business.Models.BusinessModels;
 using RequestModels = Jaldalia.Business.Models.RequestModels;

@@ -1,3 +1,4 @@
+using Jaldalia.Business.Utilities.Extensions;
 using Jaldalia.Business.Models.RequestModels;
 using Jaldalia.Business.Models.BusinessModels.InsuranceAgencies;
 using System.Net.Http.Json;

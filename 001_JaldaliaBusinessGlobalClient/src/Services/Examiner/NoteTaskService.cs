@@ -1,5 +1,4 @@
 using Jaldalia.Business.Models.BusinessModels;
-using Jaldalia.Business.Models.BusinessModels.Claimants;
 using Jaldalia.Business.Models.ComponentModels.Notes;
 using Jaldalia.Business.Models.ResponseModels;
 using ClaimSet = Jaldalia.Business.Models.BusinessModels.ClaimSetModels;

@@ -2,8 +2,6 @@ using System.Net.Http.Json;
 using Fluxor;
 using Serilog;
 using Jaldalia.Business.Models.BusinessModels.ClaimantModels;
-using Jaldalia.Business.Models.DataDictionary;
-using Jaldalia.Business.Models.Identity;
 using Jaldalia.Business.Models.ResponseModels;
 using Jaldalia.Business.Utilities;
 
