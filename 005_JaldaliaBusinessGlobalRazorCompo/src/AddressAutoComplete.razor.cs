@@ -11,7 +11,6 @@ using Jaldalia.Business.Global.Client.ViewModels;
 using Jaldalia.Business.Global.Enumerators;
 using Jaldalia.Business.Global.Extensions;
 using Jaldalia.Business.Global.RazorComponents.FtInputComponents;
-using Jaldalia.Business.Global.RazorComponents.Table;
 using Jaldalia.Business.Models.BusinessModels.Account;
 using Jaldalia.Business.Utilities.Extensions;
 

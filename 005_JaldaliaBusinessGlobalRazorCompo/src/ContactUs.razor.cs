@@ -1,18 +1,12 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Configuration;
 using Microsoft.JSInterop;
-using Jaldalia.Business.Global.AppRequestParameters.Email;
 using Jaldalia.Business.Global.Client;
-using Jaldalia.Business.Global.Client.Models.RequestParameters;
 using Jaldalia.Business.Global.Client.ViewModels;
-using Jaldalia.Business.Global.Client.ViewModels.Components;
-using Jaldalia.Business.Global.Client.ViewModels.Pages;
 using Jaldalia.Business.Global.RazorComponents.FtInputComponents;
 using Jaldalia.Business.Models.ResponseModels;
 using Jaldalia.Business.Services.Models;
-using Jaldalia.Business.Services.RequestMapper;
 using System.Text.Json;
-using FastTrack.Seriate.Database.Primary.Entity;
 
 namespace Jaldalia.Business.Global.RazorComponents;
 public partial class ContactUs : ComponentBase

@@ -1,3 +1,7 @@
+global using Jaldalia.Business.Utilities.Extensions;
+global using Microsoft.AspNetCore.Components;
+global using Microsoft.Extensions.Logging;
+global using HashidsNet;
 global using System.Net.Http;
 global using Microsoft.AspNetCore.Components.Forms;
 global using Microsoft.AspNetCore.Components.Routing;

@@ -10,5 +10,7 @@ public enum ClientMessageType
 	[Display(ShortName = "info")] Info,
 	[Display(ShortName = "alert")] Alert,
 	[Display(ShortName = "error")] Error,
-	[Display(ShortName = "confirm")] Confirm
+	[Display(ShortName = "confirm")] Confirm,
+	[Display(ShortName = "info")] Information = Info,
+	[Display(ShortName = "alert")] Warning = Alert
 }

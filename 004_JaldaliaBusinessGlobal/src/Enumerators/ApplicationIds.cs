@@ -41,7 +41,6 @@ namespace Jaldalia.Business.Global.Enumerators {
         ClaimantPortal = Claimant,
         EmployerPortal = Employer,
         AgentPortal = Agent,
-        ExaminerPortal = Examiner,
         Admin = AdministrationPortal,
 
         AppSeb = 23,
@@ -62,7 +61,8 @@ namespace Jaldalia.Business.Global.Enumerators {
         ResidentReviewer = 38,
         Seriate = 39,
         ViewOnlyExaminer = 40,
-        WcExaminer = 41
+        WcExaminer = 41,
+        ExaminerPortal = 42
     }
 
     #endregion

@@ -14,5 +14,10 @@ public enum LifeWaiverClaimStatusIds
     Terminated = 6,
     Rejected = 7,
     Discontinued = 8,
-    None = 99
+    None = 99,
+
+    /// <summary>
+    /// The claimant's acceptance of a claim is its approval.
+    /// </summary>
+    Accepted = Approved
 }

@@ -11,7 +11,7 @@ using Jaldalia.Business.Models.BusinessModels.ClaimSetModels;
 using Jaldalia.Business.Models.PostModels;
 using Jaldalia.Business.Models.RequestModels.Employer;
 using Jaldalia.Business.Models.ResponseModels.Employer;
-using Jaldalia.Business.Utilities.Extensions.NumberExtensions;
+using static Jaldalia.Business.Utilities.Extensions.NumberExtensions;
 using System.Net.Http.Json;
 
 namespace Jaldalia.Business.Global.RazorComponents.ClaimSet;

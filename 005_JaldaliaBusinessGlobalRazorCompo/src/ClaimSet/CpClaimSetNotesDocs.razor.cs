@@ -17,6 +17,7 @@ using Jaldalia.Business.Global.RazorComponents.Documents;
 using Jaldalia.Business.Global.RazorComponents.Notes;
 using Telerik.Blazor.Components;
 using Telerik.DataSource;
+using GridColumn = Telerik.Blazor.Components.GridColumn;
 
 namespace Jaldalia.Business.Global.RazorComponents.ClaimSet
 {

@@ -4,11 +4,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Jaldalia.Business.Global.Client;
 using Jaldalia.Business.Global.Client.ViewModels;
-using Jaldalia.Business.Global.RazorComponents.Components.Shared.Buttons;
-using Jaldalia.Business.Global.RazorComponents.Components.Shared.Grid;
-using Jaldalia.Business.Global.RazorComponents.Components.Shared.Lookups;
-using Jaldalia.Business.Global.RazorComponents.Components.Shared.Numeric;
-using Jaldalia.Business.Global.RazorComponents.Components.Shared.TextControls;
 using Jaldalia.Business.Models.BusinessModels.ClaimSetModels;
 using Jaldalia.Business.Models.RequestModels;
 using Jaldalia.Business.Models.RequestModels.Examiner.ClaimSet;
@@ -18,12 +13,8 @@ using Telerik.DataSource;
 using System.Linq.Expressions;
 using Telerik.DataSource.Extensions;
 using Telerik.Blazor.Components;
-using Jaldalia.Business.Global.RazorComponents.Components.Shared.Modals;
 using Jaldalia.Business.Global.Enumerators;
-using Jaldalia.Business.Global.Client.HttpRequest.Security;
-using Jaldalia.Business.Global.Client.Security;
 using Microsoft.AspNetCore.Components.Forms;
-using Jaldalia.Business.Global.RazorComponents.Components.Shared.LightBox;
 
 namespace Jaldalia.Business.Global.RazorComponents.ClaimSet;
 

@@ -50,12 +50,12 @@ namespace Jaldalia.Business.Global.RazorComponents.ClaimSet
 		{
 			// Store a clone so later edits to the picked suggestion do not change the
 			// beneficiary's address.
-			Individual.Address = address.JsonClone<AccountAddress>();
+			Individual.Address = address.JsonClone<IAddress, AccountAddress>();
 		}
 
 		private void MailingAddressSelected(IAddress address)
 		{
-			Individual.PayeeAddress = address.JsonClone<AccountAddress>();
+			Individual.PayeeAddress = address.JsonClone<IAddress, AccountAddress>();
 		}
 	}
 }

@@ -9,7 +9,7 @@ using Microsoft.Extensions.Logging;
 using System.Net.Http;
 using Jaldalia.Business.Global.Client;
 using Jaldalia.Business.Models.ResponseModels;
-using static Jaldalia.Business.Global.Enumerators;
+using Jaldalia.Business.Global.Enumerators;
 using Jaldalia.Business.Global.Client.ViewModels;
 using System;
 using System.Collections.Generic;

@@ -1,22 +1,17 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using Jaldalia.Business.Client;
 using Jaldalia.Business.Global.Client;
 using Jaldalia.Business.Global.Client.ViewModels;
 using Jaldalia.Business.Global.Enumerators;
-using Jaldalia.Business.Global.RazorComponents.ClaimSetComponents;
 using Jaldalia.Business.Global.RazorComponents.FtInputComponents;
-using Jaldalia.Business.Global.RazorComponents.FtWindowComponents;
-using Jaldalia.Business.Global.RazorComponents.InputComponents;
 using Jaldalia.Business.Global.RazorComponents.Regions.ServiceControlComponents;
 using Jaldalia.Business.Models.BusinessModels.CarrierModels;
-using Jaldalia.Business.Models.BusinessModels.ClaimModels;
 using Jaldalia.Business.Models.BusinessModels.ClaimSetModels;
 using Jaldalia.Business.Models.BusinessModels.ClaimantModels;
-using Jaldalia.Business.Models.BusinessModels.ProductModels;
 using Telerik.Blazor.Components;
 using static Jaldalia.Business.Global.RazorComponents.FtInputComponents.FtButton;
+using ButtonType = Jaldalia.Business.Global.RazorComponents.FtInputComponents.FtButton.ButtonType;
 
 namespace Jaldalia.Business.Global.RazorComponents.ClaimSet
 {

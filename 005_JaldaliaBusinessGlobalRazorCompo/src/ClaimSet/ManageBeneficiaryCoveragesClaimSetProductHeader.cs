@@ -3,69 +3,22 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using Jaldalia.Business.Global.Client.Gateway.ActionGateway;
 using Telerik.Blazor.Components;
 using Jaldalia.Business.Models.BusinessModels.ClaimSetModels;
-using Jaldalia.Business.Utilities.ClaimSetConstants.Global;
-using ClaimSetGatewayActions = Jaldalia.Business.Global.Client.Gateway.ActionGateway.Backend.ClaimSetGatewayActions;
-using Precise = Jaldalia.Business.Utilities.PreciseFieldTypes.Domain.Implementation;
-using Jaldalia.Business.Models.BusinessModels.BeneficiaryModels;
-using Jaldalia.Business.Models.BusinessModels.AddressModels;
-using Jaldalia.Business.Models.BusinessModels.OptionModels;
 using System.IO;
 using Microsoft.AspNetCore.Components.Authorization;
-using Jaldalia.Business.Global.Client.Domain.Abstractions.Models;
 using Microsoft.Extensions.Configuration;
-using Jaldalia.Business.Global.Models;
 using Microsoft.Extensions.Logging;
-using Jaldalia.Business.Global.Client.Domain;
-using Jaldalia.Business.Global.Client.PlatformUtilities.Client.Abstractions;
-using Jaldalia.Business.Global.Client.Domain.Implementation;
-using Jaldalia.Business.Utilities.DateHelper;
-using C = Jaldalia.Business.Utilities.ClaimSetConstants.Global.ClaimSetFields.Broad;
-using ClaimSetGatewayCalls = Jaldalia.Business.Global.Client.Domain.ClaimSetGatewayCalls;
-using Discount = Jaldalia.Business.Models.BusinessModels.DiscountModel;
-using Jaldalia.Business.Utilities.ClaimSetConstants.Global;
-using ClaimSetGatewayRequestBuilders = Jaldalia.Business.Global.Client.Gateway.ActionGateway.Backend.ClaimSetGatewayRequestBuilder;
-using CpClaimSetUtilityFunctions = Jaldalia.Business.Global.Client.RazorComponents.ClaimSet.ClaimSetUtilityFunctions;
 
-using Jaldalia.Business.Utilities.ParseDueJsonString;
-using Jaldalia.Business.Models.BusinessModels.ClaimModels;
 using Jaldalia.Business.Models.BusinessModels;
-using Benefit = Jaldalia.Business.Models.BusinessModels.BenefitModels.Benefit;
-using CarrierProduct = Jaldalia.Business.Models.BusinessModels.CarrierProductModels.CarrierProduct;
-using Jaldalia.Business.Models.BusinessModels.SelectProductModels;
-using ClaimSetClientData = Jaldalia.Business.Models.BusinessModels.ClientDataModels.ClaimSetClientData;
-using Jaldalia.Business.Models.BusinessModels.IndividualModels;
-using Jaldalia.Business.Models.BusinessModels.IndividualModels.Discounts;
-using Jaldalia.Business.Models.BusinessModels.QuestionAssentModels;
-using Jaldalia.Business.Models.BusinessModels.QuestionModels;
-using Jaldalia.Business.Models.BusinessModels.SelectProductModels.Products;
-using Jaldalia.Business.Utilities.ParseDueJsonString;
 using Jaldalia.Business.Models.BusinessModels.ClaimSetModels;
-using Jaldalia.Business.Models.BusinessModels.DiscountModels;
 using Jaldalia.Business.Utilities;
-using Jaldalia.Business.Utilities.ClaimSetConstants.Frontend;
-using ClaimSetHelperFunctions = Jaldalia.Business.Utilities.ClaimSetHelperFunctions.Frontend;
-using ClaimSetFrontendFields = Jaldalia.Business.Utilities.ClaimSetConstants.Frontend.ClaimSetFields.Broad;
-using ClaimSetFrontendParameters = Jaldalia.Business.Utilities.ClaimSetConstants.Frontend.Parameters;
-using SharedComponent = Jaldalia.Business.Global.Client.RazorComponents.Shared;
-
-using Jaldalia.Business.Models.BusinessModels.UserModels;
-using Jaldalia.Business.WebUtilities.Global;
-
-using Jaldalia.Business.Models.BusinessModels.BeneficiaryModels.Products;
-using Jaldalia.Business.Models.BusinessModels.BeneficiaryModels.Products.Implementation.Accident;
-using Jaldalia.Business.Utilities.ClaimSetConstants.Frontend;
 
 
 
 
-using Jaldalia.Business.Utilities.ClaimSetConstants.Global;
-using Jaldalia.Business.Utilities.ClaimSetConstants.Global;
-using Jaldalia.Business.Utilities.ClaimSetConstants.Global;
-using Jaldalia.Business.Utilities.ClaimSetHelpers;
-using Jaldalia.Business.Utilities.ClientConstants;
+
+
 
 namespace Jaldalia.Business.Global.RazorComponents.ClaimSet;
 

@@ -8,7 +8,6 @@ using Jaldalia.Business.Models.ResponseModels;
 namespace Jaldalia.Business.Global.RazorComponents.Documents;
 using Client;
 using Client.ViewModels;
-using Client.Models.Documents;
 using Client.Services;
 using Services;
 using Enumerators;

@@ -1,10 +1,8 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
-using Jaldalia.Business.Global.Client.Extensions;
 using Jaldalia.Business.Global.Client.ViewModels;
 using Jaldalia.Business.Models.BusinessModels.Dynamic.Form;
-using Jaldalia.Business.Services.Interface;
 
 namespace Jaldalia.Business.Global.RazorComponents.DynamicForm
 {

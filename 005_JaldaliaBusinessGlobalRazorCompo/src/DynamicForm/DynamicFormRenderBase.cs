@@ -6,7 +6,6 @@ using global::Jaldalia.Business.Global.Client.ViewModels;
 using global::Jaldalia.Business.Global.Client;
 using global::Jaldalia.Business.Models.BusinessModels.Dynamic.Form;
 using Microsoft.Extensions.Logging;
-using Jaldalia.Business.Global.Client.CustomEventArgs;
 using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;

@@ -13,7 +13,7 @@ namespace Jaldalia.Business.Global.RazorComponents.DynamicForm
         {
             if (IsModal)
             {
-                __builder.OpenComponent<global::Jaldalia.Business.Global.RazorComponents.Window.CpWindow>(0);
+                __builder.OpenComponent<global::Jaldalia.Business.Global.RazorComponents.CpWindow>(0);
                 // The null-conditional operator leaves the title null while the form is not loaded
                 // yet, because the window renders before the guard below.
                 __builder.AddComponentParameter(1, "WindowTitle", ((DynamicFormBase)ViewModel.Form)?.Name);

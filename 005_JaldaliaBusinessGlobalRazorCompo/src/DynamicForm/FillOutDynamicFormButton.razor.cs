@@ -1,15 +1,8 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Configuration;
 using Microsoft.JSInterop;
-using Jaldalia.Business.Global.AppRequestParameters.Document;
-using Jaldalia.Business.Global.Client.Models;
-using Jaldalia.Business.Global.Client.Models.RequestParameters;
 using Jaldalia.Business.Global.Client.ViewModels;
-using Jaldalia.Business.Global.Client.ViewModels.Pages;
 using Jaldalia.Business.Global.RazorComponents.FtInputComponents;
-using Jaldalia.Business.Models.ResponseModels.Document;
-using Jaldalia.Business.Services.Models.Document;
-using Jaldalia.Business.Services.RequestMapper;
 using System;
 using System.Net.Http.Json;
 using System.Text.Json;

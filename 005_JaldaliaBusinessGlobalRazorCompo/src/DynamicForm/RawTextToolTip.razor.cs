@@ -2,7 +2,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Jaldalia.Business.Utilities.Extensions;
 
-namespace Jaldalia.Business.Global.RazorComponents.DynamicForm
+namespace Jaldalia.Business.Global.RazorComponents
 {
     /// <summary>
     /// Renders a tooltip span only when the text has content; otherwise nothing is output.

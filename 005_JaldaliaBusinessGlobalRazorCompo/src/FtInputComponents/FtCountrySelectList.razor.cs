@@ -6,7 +6,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Jaldalia.Business.Utilities.Extensions.StringExtensions;
+using static Jaldalia.Business.Utilities.Extensions.StringExtensions;
 
 namespace Jaldalia.Business.Global.RazorComponents.FtInputComponents;
 

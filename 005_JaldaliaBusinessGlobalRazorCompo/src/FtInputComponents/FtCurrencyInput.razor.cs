@@ -4,7 +4,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Logging;
-using Jaldalia.Business.Utilities.Extensions.ObjectExtensions;
 
 namespace Jaldalia.Business.Global.RazorComponents.FtInputComponents;
 

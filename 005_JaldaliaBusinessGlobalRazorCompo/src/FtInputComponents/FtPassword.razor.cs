@@ -1,4 +1,5 @@
 using System.Linq.Expressions;
+using Jaldalia.Business.Global.Client.ViewModels;
 
 namespace Jaldalia.Business.Global.RazorComponents.FtInputComponents;
 

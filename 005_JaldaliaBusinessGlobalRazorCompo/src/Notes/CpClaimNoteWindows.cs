@@ -8,7 +8,6 @@ using Jaldalia.Business.Global.Client.Services.Examiner;
 using Jaldalia.Business.Global.Client.ViewModels;
 using Jaldalia.Business.Utilities.Extensions;
 using Microsoft.Extensions.Logging;
-using Jaldalia.Business.Models.Enums;
 
 namespace Jaldalia.Business.Global.RazorComponents.Notes;
 

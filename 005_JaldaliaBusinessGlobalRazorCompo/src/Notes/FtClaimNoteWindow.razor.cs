@@ -5,7 +5,6 @@ using Microsoft.JSInterop;
 using Jaldalia.Business.Global.Client;
 using Jaldalia.Business.Global.Client.ViewModels;
 using Jaldalia.Business.Global.Enumerators;
-using Jaldalia.Business.Global.RazorComponents.CommonForms;
 using Jaldalia.Business.Global.RazorComponents.FtInputComponents;
 using Jaldalia.Business.Global.RazorComponents.Regions;
 using Jaldalia.Business.Models.ResponseModels;

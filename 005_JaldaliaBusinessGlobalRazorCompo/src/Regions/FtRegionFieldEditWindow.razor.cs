@@ -60,7 +60,7 @@ namespace Jaldalia.Business.Global.RazorComponents.Regions
         /// appear, so groups and the fields inside them come out in this sorted order. The list is
         /// rebuilt on every access.
         /// </summary>
-        public List<IGrouping<string, FtRegionFields.EditRegionField>> RegionGroupsWithFields => RegionFields?.OrderByDescending(o => o.GroupOrderNumber.HasValue).ThenBy(o => o.GroupOrderNumber).ThenByDescending(o => o.OrderNumber.HasValue).ThenBy(o => o.OrderNumber).GroupBy(g => g.GroupName ?? "" == "" ? "" : g.GroupName).ToList();
+        public List<IGrouping<string, FtRegionFields.EditRegionField>> RegionGroupsWithFields => RegionFields?.OrderByDescending(o => o.GroupOrderNumber.HasValue).ThenBy(o => o.GroupOrderNumber).ThenByDescending(o => o.OrderNumber.HasValue).ThenBy(o => o.OrderNumber).GroupBy(g => (g.GroupName ?? "") == "" ? "" : g.GroupName).ToList();
 
         /// <summary>
         /// Number of field pairs per grid row. Each field takes two grid columns, one for the label

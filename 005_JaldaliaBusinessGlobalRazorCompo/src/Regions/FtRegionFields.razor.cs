@@ -2,7 +2,6 @@ using System.Net.Http.Json;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Jaldalia.Business.Global.Client;
-using Jaldalia.Business.Global.Client.Components;
 using Jaldalia.Business.Global.Client.Services;
 using Jaldalia.Business.Global.Client.ViewModels;
 using Jaldalia.Business.Global.Enumerators;

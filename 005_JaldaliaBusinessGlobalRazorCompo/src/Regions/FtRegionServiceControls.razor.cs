@@ -122,6 +122,6 @@ public class FtRegionServiceControls : ComponentBase
     {
         await OnAfterExecute.InvokeAsync(this);
         await LoadServiceControls();
-        await ClaimSetViewModel.Reload(forceReload: true);
+        await ClaimSetViewModel.Reload(refreshState: true);
     }
 }

@@ -1,16 +1,11 @@
 using Fluxor;
 using Fluxor.Blazor.Web.Components;
-using Jaldalia.Business.Global.Client.Actions;
-using Jaldalia.Business.Global.Client.Base;
 using Jaldalia.Business.Global.RazorComponents.FtInputComponents;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using Jaldalia.Business.Services.WebApi.Claims;
-using Jaldalia.Business.Utilities.Extensions.ClassExtensions;
-using Jaldalia.Business.Utilities.Extensions.StringExtensions;
+using static Jaldalia.Business.Utilities.Extensions.StringExtensions;
 using Jaldalia.Business.WebUtilities;
-using Jaldalia.Business.Global.Client.Features.Administration.Stores;
 using System.Linq.Expressions;
 using System.Reflection.Metadata;
 

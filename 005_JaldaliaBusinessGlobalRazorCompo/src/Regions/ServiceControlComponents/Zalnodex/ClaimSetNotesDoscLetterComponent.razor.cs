@@ -6,9 +6,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Jaldalia.Business.Global.Client.ViewModels;
 using Jaldalia.Business.Global.RazorComponents.ClaimSet;
-using Jaldalia.Business.Global.RazorComponents.Commons;
 using Jaldalia.Business.Models.ComponentModels.Notes;
-using Jaldalia.Business.Services.Repositories.Interfaces;
 namespace Jaldalia.Business.Global.RazorComponents.Regions.ServiceControlComponents.Zalnodex;
 
 public class ClaimSetNotesDocsLetterComponent : SvcBtnBase<ClaimantProductNoteTaskRender, Global.Client.ViewModels.ClaimSetNotesDocsLettersViewModel>

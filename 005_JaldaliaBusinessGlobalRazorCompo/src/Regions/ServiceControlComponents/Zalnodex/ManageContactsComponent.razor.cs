@@ -6,7 +6,6 @@ using Jaldalia.Business.Global.Client;
 using Jaldalia.Business.Global.Client.ViewModels;
 using Jaldalia.Business.Global.Enumerators;
 using Jaldalia.Business.Models.BusinessModels.ClaimSetModels;
-using Jaldalia.Business.Models.BusinessModels.EntityModels;
 using Telerik.Blazor.Components;
 
 namespace Jaldalia.Business.Global.RazorComponents.Regions.ServiceControlComponents.Zalnodex

@@ -5,12 +5,11 @@ using Microsoft.Extensions.Logging;
 using Jaldalia.Business.Global.Client.ViewModels;
 using Jaldalia.Business.Global.Enumerators;
 using Jaldalia.Business.Global.RazorComponents.FtInputComponents;
-using Jaldalia.Business.Global.RazorComponents.Regions.AgentComponents.WaiverCadence;
 using Jaldalia.Business.Models.BusinessModels.Letter;
 using Jaldalia.Business.Models.RequestModels.Examiner;
 using Jaldalia.Business.Models.ResponseModels;
 using Jaldalia.Business.Models.ResponseModels.Examiner;
-using Jaldalia.Business.Utilities.Extensions.StringExtensions;
+using static Jaldalia.Business.Utilities.Extensions.StringExtensions;
 using Telerik.Blazor.Components;
 using Telerik.SvgIcons;
 
