@@ -37,7 +37,7 @@ public class DynamicFormService : IServiceMarker
         this._zeusHttpClient = clientFactory.CreateClient(HttpClientNames.Unauthorized);
     }
 
-    public async Task<bool> DynamicFormExists(string classificationLabel, string formName, string documentTypeName)
+    public async Task<bool> DynamicFormExists(string classificationLabel, string formName, string? documentTypeName = null)
     {
         var id = await GetDynamicFormId(classificationLabel, formName, documentTypeName);
         return id.IsValidId();

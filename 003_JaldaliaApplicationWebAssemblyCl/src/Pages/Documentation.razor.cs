@@ -158,7 +158,7 @@ public class Documentation : ComponentBase
         // has no field expression for SSN.
         __builder.OpenComponent<FtIdentityNumber>(79);
         __builder.AddAttribute(80, "Id", "ssn");
-        __builder.AddAttribute(81, "Mask", FtIdentityNumber.MaskType.SSN);
+        __builder.AddAttribute(81, "Mask", FtIdentityNumber.MaskType.Ssn);
         __builder.AddAttribute(82, "Value", SSN);
         __builder.AddAttribute(83, "ValueChanged", EventCallback.Factory.Create<string>(this, __value => SSN = __value));
         __builder.CloseComponent();

@@ -36,7 +36,7 @@ public class LifeSuccess : ComponentBase
         __builder.OpenElement(8, "div");
         __builder.AddAttribute(9, "class", "success");
         __builder.OpenComponent<Heading>(10);
-        __builder.AddAttribute(11, "Size", (Heading.HeaderSize?)Heading.HeaderSize.H3);
+        __builder.AddAttribute(11, "Size", (Heading.HeaderSize?)Heading.HeaderSize.Large);
         __builder.AddAttribute(12, "ChildContent", (RenderFragment)(__builder2 =>
         {
             __builder2.AddMarkupContent(13, "\r\n                        Your report of death has been submitted successfully\r\n                        ");

@@ -61,7 +61,7 @@ public class RegisterAccount : ComponentBase
     {
         // The form is chosen by form code on the shared "MiscDoc" type; Success runs after the
         // form saves.
-        await _dynamicFormRender.RenderDynamicForm("MiscDoc", null, formCode:"AccountRegistration", onFormSave:Success);
+        await _dynamicFormRender.RenderDynamicForm("MiscDoc", "AccountRegistration", null, null, null, Success);
         await base.OnAfterRenderAsync(firstRender);
     }
 }

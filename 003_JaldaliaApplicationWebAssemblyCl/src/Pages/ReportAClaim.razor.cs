@@ -54,9 +54,9 @@ public class ReportAClaim : ComponentBase
     /// </summary>
     protected override async Task OnAfterRenderAsync(bool firstRender)
     {
-        // The second argument is passed as the wizard's title text; Success runs after the final
+        // The second argument is the name of the form to load; Success runs after the final
         // save.
-        await _dynamicFormWizardRender.RenderDynamicForm("Zalnodex_ReportAClaim", "Life Claim Submission", onFormSave:Success);
+        await _dynamicFormWizardRender.RenderDynamicForm("Zalnodex_ReportAClaim", "Life Claim Submission", null, null, null, Success);
         await base.OnAfterRenderAsync(firstRender);
     }
 }

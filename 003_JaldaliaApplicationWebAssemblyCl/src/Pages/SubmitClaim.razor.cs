@@ -47,7 +47,7 @@ public class SubmitClaim : ComponentBase
         return Task.Run(() =>
         {
             NavManager.NavigateTo("/Claims");
-            Dispatcher.Dispatch(new GetClaims(forceRetrieval: true));
+            Dispatcher.Dispatch(new GetClaims(Reload: true));
         });
     }
 
@@ -57,7 +57,7 @@ public class SubmitClaim : ComponentBase
     /// </summary>
     protected override async Task OnAfterRenderAsync(bool firstRender)
     {
-        await _dynamicFormRender.RenderDynamicForm("MiscDoc", null, formCode: "FileClaim", onFormSave: Success);
+        await _dynamicFormRender.RenderDynamicForm("MiscDoc", "FileClaim", null, null, null, Success);
         await base.OnAfterRenderAsync(firstRender);
     }
 }

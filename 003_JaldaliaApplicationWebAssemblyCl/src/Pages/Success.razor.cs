@@ -24,7 +24,7 @@ public class Success : ComponentBase
         OpenScopedDiv(builder, 12, "success");
 
         builder.OpenComponent<Heading>(15);
-        builder.AddComponentParameter(16, "Size", (Heading.HeaderSize?)Heading.HeaderSize.H3);
+        builder.AddComponentParameter(16, "Size", (Heading.HeaderSize?)Heading.HeaderSize.Large);
         builder.AddAttribute(17, "ChildContent", (RenderFragment)(content =>
         {
             content.AddMarkupContent(18, "\r\n                        Your claim has been submitted successfully\r\n                        ");

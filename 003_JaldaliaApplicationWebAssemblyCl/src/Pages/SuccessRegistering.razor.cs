@@ -22,7 +22,7 @@ public class SuccessRegistering : ComponentBase
         OpenScopedDiv(builder, 12, "success");
 
         builder.OpenComponent<Heading>(15);
-        builder.AddComponentParameter(16, "Size", (Heading.HeaderSize?)Heading.HeaderSize.H3);
+        builder.AddComponentParameter(16, "Size", (Heading.HeaderSize?)Heading.HeaderSize.Large);
         builder.AddAttribute(17, "ChildContent", (RenderFragment)(content =>
         {
             // The leading and trailing whitespace is kept as the heading text content alongside

@@ -52,7 +52,7 @@ public partial class FtSignature : ComponentBase
         }
         else
         {
-            var jsObject = await JsRuntime.InvokeAsync<IJSObjectReference>("import", "/_content/Jaldalia.Business.Global.RazorComponents/FtInputComponents/FtSignature.razor.js");
+            var jsObject = await JsRuntime.InvokeAsync<IJSObjectReference>("import", "/_content/Jaldalia.Business.Global.RazorComponents/src/FtInputComponents/FtSignature.razor.js");
             // The threshold 0.50 means the stroke content must exceed half of the pad, going by
             // the method name; below that the signature counts as not given.
             var validationResult = await jsObject.InvokeAsync<ContentCheckResult>("doesContentExceedPercentage", value, 0.50); //Value needs to exceed at least 50%

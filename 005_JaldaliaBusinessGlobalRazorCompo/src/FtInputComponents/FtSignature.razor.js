@@ -1,4 +1,4 @@
-// Checks how much of the signature pad a drawn signature takes up.
+// Checks how much of the signature pad a drawn signature takes up (the module FtSignature.razor.cs imports).
 
 /**
  * Loads the signature image (a data URL) and measures the horizontal span of its drawn,
