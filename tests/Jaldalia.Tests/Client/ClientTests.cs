@@ -131,3 +131,34 @@ public class ClientTests
         Assert.Equal((false, true, 0), (loaded.Loading, loaded.Loaded, loaded.Claims.Count));
     }
 }
+
+/// <summary>
+/// The installers, run as the program runs them, give the portal what its pages inject.
+/// </summary>
+public class InstallerTests
+{
+    [Fact]
+    public async Task Installers_ResolveWhatThePortalInjects()
+    {
+        using var portal = new Portal();
+        await portal.SignInAsync();
+        var services = portal.Context.Services;
+
+        Type[] injected =
+        [
+            typeof(Jaldalia.Business.Global.Client.Services.DynamicFormService), typeof(Jaldalia.Business.Global.Client.Services.DocumentService),
+            typeof(Jaldalia.Business.Global.Client.Services.Profile.IUserProfileService), typeof(Jaldalia.Business.Global.Client.Services.Js.IScrollInfoService),
+            typeof(Jaldalia.Business.Global.Client.ViewModels.IFtNotification), typeof(Jaldalia.Business.Global.Client.ViewModels.IFtPrompt),
+            typeof(Jaldalia.Business.Global.Client.ViewModels.IMessageContainer), typeof(Jaldalia.Business.Global.Client.ViewModels.ISupportingDocumentUploader),
+            typeof(Jaldalia.Business.Global.Client.ViewModels.IFileSettingViewModel), typeof(Jaldalia.Business.Global.Client.ViewModels.IFtPdfViewer),
+            typeof(Jaldalia.Business.Global.Client.ViewModels.ICustomCarrierDocumentViewer), typeof(Jaldalia.Business.Global.Client.ViewModels.IInvokableFunctions),
+            typeof(Jaldalia.Business.Global.Client.ViewModels.DynamicFormViewModel), typeof(Jaldalia.Business.Global.Client.ViewModels.GeographyViewModel),
+            typeof(Jaldalia.Business.Global.Client.ViewModels.PaymentBeneficiaryViewModel), typeof(Jaldalia.Business.Global.Client.ViewModels.AccountMessageViewModel),
+            typeof(Task<HashidsNet.IHashids>), typeof(Task<Jaldalia.Business.Global.Client.Services.IFtHashids>), typeof(Task<ClientApplicationInformation>)
+        ];
+
+        Assert.All(injected, type => Assert.NotNull(services.GetService(type)));
+        Assert.Same(services.GetService(typeof(Jaldalia.Business.Global.Client.ViewModels.IFtNotification)),
+            services.GetService(typeof(Jaldalia.Business.Global.Client.ViewModels.FtNotificationViewModel)));
+    }
+}
