@@ -1,4 +1,5 @@
 using Fluxor;
+using Fluxor.Blazor.Web.Components;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Jaldalia.Business.Global.Client.Store.Claims;
@@ -8,15 +9,26 @@ using Jaldalia.Business.Models.BusinessModels.ClaimantModels;
 namespace Jaldalia.Application.WebAssembly.ClaimantPortal.Pages
 {
     [Route("/PaymentDetails")]
-    public class PaymentDetails : ComponentBase
+    public class PaymentDetails : FluxorComponent
     {
         [Inject]
         private IState<ClaimsState> _claimsState { get; set; }
 
+        [Inject]
+        private IDispatcher _dispatcher { get; set; }
+
+        /// <summary>
+        /// Loads the claims the same way the claims list does, so the page also works when opened directly.
+        /// </summary>
+        protected override void OnInitialized()
+        {
+            base.OnInitialized();
+            _dispatcher.Dispatch(new GetClaims(false));
+        }
+
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            // Renders one payment block per claim already held in the store; this page does not
-            // load claims, so an empty store shows nothing.
+            // Renders one payment block per claim held in the store, as it fills.
             foreach (ClaimantCarrierProduct claim in _claimsState.Value.Claims)
             {
                 // Every iteration reuses the same sequence numbers, so without keys the diff

@@ -1,0 +1,45 @@
+using Bunit;
+using Xunit;
+
+namespace Jaldalia.Tests.Jobs;
+
+/// <summary>
+/// The FAQ, the information pages and the menu's help.
+/// </summary>
+public class InformationTests
+{
+    [Fact]
+    public async Task Faq_ShowsQuestionsAndOpensAnAnswer()
+    {
+        using var portal = new Portal();
+        var app = await portal.OpenAsync("/FAQ");
+
+        app.WaitForAssertion(() => Assert.Contains("How do I register for the claimant portal?", app.Markup));
+        Assert.DoesNotContain("enter the code printed on the letter", app.Markup);
+        app.FindAll(".k-panelbar-item-text").First(e => e.TextContent.Contains("How do I register")).Click();
+        app.WaitForAssertion(() => Assert.Contains("enter the code printed on the letter", app.Markup));
+    }
+
+    [Theory]
+    [InlineData("/Success")]
+    [InlineData("/LifeSuccess")]
+    [InlineData("/SuccessRegistering")]
+    public async Task SuccessPages_ShowTheirText(string page)
+    {
+        using var portal = new Portal();
+        var app = await portal.OpenAsync(page);
+
+        app.WaitForAssertion(() => Assert.Contains("success", app.Find(".wrap").InnerHtml, StringComparison.OrdinalIgnoreCase));
+    }
+
+    [Fact]
+    public async Task Menu_PhonePopupCallsTheHelpDesk()
+    {
+        using var portal = new Portal();
+        var app = await portal.OpenAsync("/Index");
+
+        app.WaitForAssertion(() => app.FindAll(".menu .icon-button").Single(e => e.TextContent.Trim() == "phone").Click());
+        app.WaitForAssertion(() => Assert.Equal("tel:8005550142", app.Find(".pop-phone a").GetAttribute("href")));
+        Assert.Equal("(800) 555-0142", app.Find(".pop-phone a").TextContent);
+    }
+}
