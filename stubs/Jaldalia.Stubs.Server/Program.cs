@@ -14,6 +14,7 @@ builder.Services.AddSingleton<IHashids>(new Hashids(
     builder.Configuration["Hashids:Salt"] ?? "jaldalia-claimant-portal",
     builder.Configuration.GetValue("Hashids:MinLength", 8)));
 builder.Services.AddSingleton<IdentityServer>();
+builder.Services.AddBackEndServices();
 
 var app = builder.Build();
 
@@ -24,9 +25,14 @@ app.MapIdentity();
 app.MapPortalApi();
 app.MapAccountApi();
 app.MapClaimsApi();
+app.MapDynamicFormApi();
+app.MapAddressApi();
+app.MapDocumentsApi();
+app.MapPaymentsApi();
+app.MapBackEndServices();
 
 // Unknown API and sign-in addresses are 404s; every other address is a page of the portal.
-app.MapFallback("/{prefix:regex(^(identity|Account|Address|Carrier|Case|Claimant|ClaimantPortal|CustomCarrierDocument|Document|DynamicForm|Email|Employer|Examiner|Region|PostLoginRoute)$)}/{**rest}",
+app.MapFallback("/{prefix:regex(^(identity|Account|Address|Carrier|Case|Claimant|ClaimantPortal|CustomCarrierDocument|Document|DynamicForm|Email|Employer|Examiner|Geography|Region|PostLoginRoute)$)}/{**rest}",
     () => Results.NotFound());
 app.MapFallbackToFile("index.html");
 

@@ -1,10 +1,13 @@
 using System.Collections.Generic;
+using System.Text.Json.Serialization;
+using Jaldalia.Business.Services.Models;
 
 namespace Jaldalia.Business.Services.Interfaces;
 
 /// <summary>
 /// A form letter section with its label, sort position, required flag and replacement fields.
 /// </summary>
+[JsonConverter(typeof(ConcreteTypeConverter<IFormLetterLayout, FormLetterLayoutData>))]
 public interface IFormLetterLayout
 {
     int Id { get; set; }

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Text.Json.Serialization;
+using Jaldalia.Business.Services.Models;
 
 namespace Jaldalia.Business.Services.Interfaces
 {
@@ -6,6 +8,7 @@ namespace Jaldalia.Business.Services.Interfaces
     /// A replacement tag can have several values and nested child tag groups keyed by name, forming
     /// a tree.
     /// </summary>
+    [JsonConverter(typeof(ConcreteTypeConverter<IReplacementTag, ReplacementTagData>))]
     public interface IReplacementTag
     {
         string Tag { get; set; }

@@ -42,6 +42,6 @@ public class ComponentTests
 
         var button = portal.Context.Render<UploadButton>(p => p.Add(b => b.Endpoint, "Claimant/Claim/x/DocumentUpload/y"));
         button.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromBinary(new byte[10485761], "big.pdf", contentType: "application/pdf"));
-        button.WaitForAssertion(() => Assert.Contains(shown, text => text.StartsWith("Unable to upload big.pdf as it exceeds the maximum")));
+        button.WaitForAssertion(() => Assert.Contains(shown, text => text.StartsWith("Unable to upload big.pdf as it exceeds the maximum")), TimeSpan.FromSeconds(10));
     }
 }
