@@ -20,6 +20,9 @@ public partial class ClaimantPortalSupportingDocumentUpload : FluxorComponent
     [Inject]
     private IState<ClaimsState> ClaimsState { get; set; }
 
+    [Inject]
+    private IDispatcher Dispatcher { get; set; }
+
 
     [Parameter]
     public string HashedClaimId { get; set; }
@@ -34,6 +37,8 @@ public partial class ClaimantPortalSupportingDocumentUpload : FluxorComponent
         // Only the first decoded value is used. A hash that decodes to nothing throws
         // IndexOutOfRangeException here, before the component renders its claim lookup.
         _claimantCarrierProductId = hashids.Decode(HashedClaimId)[0]; 
+        // Loads the claims, or serves those already loaded, so a claim opened directly finds its product.
+        Dispatcher.Dispatch(new GetClaims(false));
         await base.OnInitializedAsync();
     }
 }
