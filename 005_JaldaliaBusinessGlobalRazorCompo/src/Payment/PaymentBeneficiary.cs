@@ -9,7 +9,8 @@ namespace Jaldalia.Business.Global.RazorComponents.Payment;
 
 /// <summary>
 /// The payments of one claim under the claim's label, loaded through the claim's region. The view
-/// model is shared by every instance, so each keeps its own copy of the payments it loaded.
+/// model is shared by every instance, so the instances load it one at a time and each keeps its own
+/// copy of the payments it loaded.
 /// </summary>
 public class PaymentBeneficiary : ComponentViewModelBase<PaymentBeneficiaryViewModel>
 {
@@ -17,14 +18,23 @@ public class PaymentBeneficiary : ComponentViewModelBase<PaymentBeneficiaryViewM
 
     [Parameter] public string? ClaimPaymentLabel { get; set; }
 
+    private static readonly SemaphoreSlim Loading = new(1, 1);
     private List<RegionPayment>? _payments;
     private DateTime? _lastUpdated;
 
     protected override async Task OnParametersSetAsync()
     {
-        await ViewModel.LoadAsync(new RegionParameters(BusinessRegion.ClaimantCarrierProduct.Value, ClaimantCarrierProductId.ToString()));
-        _payments = ViewModel.PaymentRecords?.ToList() ?? [];
-        _lastUpdated = ViewModel.LastUpdatedDateTime;
+        await Loading.WaitAsync();
+        try
+        {
+            await ViewModel.LoadAsync(new RegionParameters(BusinessRegion.ClaimantCarrierProduct.Value, ClaimantCarrierProductId.ToString()));
+            _payments = ViewModel.PaymentRecords?.ToList() ?? [];
+            _lastUpdated = ViewModel.LastUpdatedDateTime;
+        }
+        finally
+        {
+            Loading.Release();
+        }
     }
 
     public override void OnViewModelChange()

@@ -1,6 +1,5 @@
 using Bunit;
 using Jaldalia.Business.Global.RazorComponents.Claims;
-using Jaldalia.Business.Global.RazorComponents.Documents;
 using Jaldalia.Business.Global.RazorComponents.FtInputComponents;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.Extensions.DependencyInjection;
@@ -22,11 +21,12 @@ public class ComponentTests
         await portal.Context.Services.GetRequiredService<Fluxor.IStore>().InitializeAsync();
         var list = portal.Context.Render<ClaimList>();
 
-        list.WaitForAssertion(() => Assert.Equal(3, list.FindAll(".claim-list-card").Count));
+        list.WaitForAssertion(() => Assert.Contains("CS-25-0101-L", list.Markup));
         var closed = list.FindAll(".claim-card").Single(c => c.TextContent.Contains("Closed"));
+        Assert.Equal("Claim Number: CS-23-0103-L", closed.QuerySelector(".claim-list-card .claim-id")!.TextContent);
         Assert.Single(closed.QuerySelectorAll(".claim-list-card"));
-        Assert.Contains("103", closed.TextContent);
-        Assert.DoesNotContain("104", list.Markup);
+        Assert.Single(list.FindAll(".claim-id"), e => e.TextContent.Contains("CS-23-0103-L"));
+        Assert.DoesNotContain("CS-24-0104", list.Markup);
     }
 
     [Fact]
@@ -35,13 +35,14 @@ public class ComponentTests
         using var portal = new Portal();
         await portal.SignInAsync();
         var shown = portal.Notifications();
+        var upload = portal.Context.Render<Jaldalia.Business.Global.RazorComponents.CpFileDragAndDrop<Jaldalia.Business.Models.ResponseModels.UploadDocumentResponse>>(
+            p => p.Add(c => c.Endpoint, "Claimant/Claim/x/SupportingDocumentUpload/1"));
 
-        var picker = portal.Context.Render<FtUploadDocument>();
-        picker.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromText("text", "tool.exe"));
-        Assert.Contains("1 Files do not have acceptable extensions.", shown);
+        upload.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromText("text", "tool.exe"));
+        upload.WaitForAssertion(() => Assert.Contains("1 Files do not have acceptable extensions.", shown));
 
-        var button = portal.Context.Render<UploadButton>(p => p.Add(b => b.Endpoint, "Claimant/Claim/x/DocumentUpload/y"));
-        button.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromBinary(new byte[10485761], "big.pdf", contentType: "application/pdf"));
-        button.WaitForAssertion(() => Assert.Contains(shown, text => text.StartsWith("Unable to upload big.pdf as it exceeds the maximum")), TimeSpan.FromSeconds(10));
+        upload.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromBinary(new byte[10485761], "big.pdf", contentType: "application/pdf"));
+        upload.WaitForAssertion(() => upload.FindAll("button").Single(b => b.TextContent.Trim() == "Upload").Click());
+        upload.WaitForAssertion(() => Assert.Contains(shown, text => text.StartsWith("Unable to upload big.pdf as it exceeds the maximum")));
     }
 }

@@ -1,0 +1,68 @@
+using Bunit;
+using HashidsNet;
+using Microsoft.AspNetCore.Components.Forms;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace Jaldalia.Tests.Jobs;
+
+/// <summary>
+/// A claim's documents and letters, their downloads and uploads, and the claims' payments.
+/// </summary>
+public class DocumentJobsTests
+{
+    private static async Task<string> ClaimPageAsync(Portal portal, int claimId) =>
+        $"/Claims/{(await portal.Context.Services.GetRequiredService<Task<IHashids>>()).Encode(claimId)}";
+
+    [Fact]
+    public async Task Claim_SplitsRequestedFromSubmittedAndDownloads()
+    {
+        using var portal = new Portal();
+        await portal.SignInAsync();
+        var app = await portal.OpenAsync(await ClaimPageAsync(portal, 101));
+
+        app.WaitForAssertion(() => Assert.Contains("Claim acknowledgement", app.Markup), TimeSpan.FromSeconds(5));
+        var requested = app.FindAll(".collapse").Single(c => c.TextContent.Contains("Requested Documents"));
+        var submitted = app.FindAll(".collapse").Single(c => c.TextContent.Contains("Submitted Documents"));
+        Assert.Contains("Certified Death Certificate", requested.TextContent);
+        Assert.DoesNotContain("Proof of Identity", requested.TextContent);
+        Assert.Contains("Proof of Identity", submitted.TextContent);
+
+        requested.QuerySelectorAll(".material-icons-round").First(i => i.TextContent == "download").Click();
+        app.WaitForAssertion(() => Assert.Single(portal.Context.JSInterop.Invocations["downloadFromByteArray"]));
+    }
+
+    [Fact]
+    public async Task Claimant_UploadsASupportingDocument()
+    {
+        using var portal = new Portal();
+        await portal.SignInAsync();
+        var app = await portal.OpenAsync(await ClaimPageAsync(portal, 102));
+        app.WaitForAssertion(() => app.FindAll("button").Single(b => b.TextContent.Contains("Upload Supporting Document")).Click(), TimeSpan.FromSeconds(5));
+
+        app.WaitForAssertion(() => Assert.NotEmpty(app.FindAll("select.document-type-select option")));
+        var type = app.FindAll("select.document-type-select option").First(o => o.GetAttribute("value") is { Length: > 0 } v && v != "0");
+        app.Find("select.document-type-select").Change(type.GetAttribute("value"));
+        app.WaitForAssertion(() => app.FindComponents<InputFile>().Last().UploadFiles(InputFileContent.CreateFromText("%PDF-1.4 statement", "statement.pdf", contentType: "application/pdf")));
+        app.WaitForAssertion(() => app.FindAll(".document-upload-wrap button").Single(b => b.TextContent.Trim() == "Upload").Click());
+
+        app.WaitForAssertion(() => Assert.Contains(type.TextContent.Trim(),
+            app.FindAll(".collapse").Single(c => c.TextContent.Contains("Submitted Documents")).TextContent), TimeSpan.FromSeconds(5));
+    }
+
+    [Fact]
+    public async Task Payments_ShowEachClaimsPaymentsOrNone()
+    {
+        using var portal = new Portal();
+        await portal.SignInAsync();
+        var app = await portal.OpenAsync("/PaymentDetails");
+
+        IEnumerable<AngleSharp.Dom.IElement> Claim(string label) => app.FindAll(".payment-beneficiary").Where(p => p.QuerySelector("h3")!.TextContent == label);
+        app.WaitForAssertion(() =>
+        {
+            Assert.Equal(3, Claim("CS-25-0102-D").Single().QuerySelectorAll("tbody tr").Length);
+            Assert.Contains("No payments have been made on this claim.", Claim("CS-23-0103-L").Single().TextContent);
+        }, TimeSpan.FromSeconds(5));
+        Assert.Contains("$2,450.00", Claim("CS-25-0102-D").Single().TextContent);
+    }
+}
