@@ -1,4 +1,5 @@
 using Bunit;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace Jaldalia.Tests.Jobs;
@@ -41,5 +42,28 @@ public class InformationTests
         app.WaitForAssertion(() => app.FindAll(".menu .icon-button").Single(e => e.TextContent.Trim() == "phone").Click());
         app.WaitForAssertion(() => Assert.Equal("tel:8005550142", app.Find(".pop-phone a").GetAttribute("href")));
         Assert.Equal("(800) 555-0142", app.Find(".pop-phone a").TextContent);
+    }
+
+    [Fact]
+    public async Task Menu_LinksThePrivacyStatementAndGoesBackFromAClaim()
+    {
+        using var portal = new Portal();
+        await portal.SignInAsync();
+        var claim = (await portal.Context.Services.GetRequiredService<Task<HashidsNet.IHashids>>()).Encode(101);
+        var app = await portal.OpenAsync($"/Claims/{claim}");
+
+        app.WaitForAssertion(() => Assert.Equal("/Claimant/Portal/PrivacyStatement", app.Find(".privacy-policy").GetAttribute("href")));
+        app.WaitForAssertion(() => app.Find(".menu .back .icon-button").Click());
+        Assert.EndsWith("/Claims", portal.Context.Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>().Uri);
+    }
+
+    [Fact]
+    public async Task Docs_ShowsTheStyleGuide()
+    {
+        using var portal = new Portal();
+        var app = await portal.OpenAsync("/docs");
+
+        app.WaitForAssertion(() => Assert.NotEmpty(app.FindAll(".wrap input")));
+        Assert.Contains("SSN", app.Find(".wrap").TextContent);
     }
 }
