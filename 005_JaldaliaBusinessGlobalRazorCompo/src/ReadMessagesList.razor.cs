@@ -51,6 +51,12 @@ public class ReadMessagesList : ComponentViewModelBase<AccountMessageViewModel>
                 __builder.AddContent(27, message.Message);
                 __builder.CloseElement();
                 __builder.CloseElement();
+                __builder.OpenElement(28, "span");
+                __builder.AddAttribute(29, "class", "material-icons-round archive");
+                __builder.AddAttribute(30, "title", "Archive");
+                __builder.AddAttribute(31, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, () => MarkAsArchived(message.Id)));
+                __builder.AddContent(32, "archive");
+                __builder.CloseElement();
                 __builder.CloseElement();
             }
         }

@@ -64,8 +64,10 @@ public static class ApiDynamicForms
         });
 
         // Checks the values against the stored form (state modifiers worked out from the values themselves), keeps the
-        // document with its pages, and files a claim for a claim-filing form. Rule breaks answer 200 with Successful false
-        // and the reasons, which the portal shows; the portal shows only a generic text for other statuses.
+        // document with its pages, files a claim for a claim-filing form, and returns the claim document it was requested
+        // as (DocumentKeyId, with the form's DynamicFormId on one of the account's claims), the pages as its PDF. Rule
+        // breaks answer 200 with Successful false and the reasons, which the portal shows; the portal shows only a generic
+        // text for other statuses.
         app.MapPost("/DynamicForm/SubmitDynamicForm", (HttpContext ctx, DynamicDocument doc, Store s) =>
         {
             var account = ctx.CurrentAccount();
@@ -77,6 +79,10 @@ public static class ApiDynamicForms
                 if (form.RequiresAccount && account is null) return Unauthorized(ctx);
                 if (account is null && string.IsNullOrWhiteSpace(doc.Captcha))
                     return Results.Ok(new ApiResponse { Successful = false, Message = "Please confirm that you are not a robot." });
+                var requested = account is null || doc.DocumentKeyId is not { } key ? null : s.ClaimDocuments.FirstOrDefault(d =>
+                    d.DocumentKeyId == key && d.DynamicFormId == form.Id && s.FindClaimOf(account.LoginAccountId, d.ClaimId) is not null);
+                if (requested is { ReturnedAttachmentId: not null, DocumentStatusId: { } status } && !Store.OutstandingStatuses.Contains(status))
+                    return Results.Ok(new ApiResponse { Successful = false, Message = $"{requested.Name} has already been received." });
 
                 var filled = DynamicForms.Compose(form, s);
                 var fields = filled.AllFields.ToList();
@@ -116,6 +122,13 @@ public static class ApiDynamicForms
                         return Results.Ok(new ApiResponse { Successful = false, Message = "Choose the product the claim is for." });
                     stored.ClaimantCarrierProductId = claim.Id;
                     message = $"Your {claim.ProductTypeName} claim was filed under claim number {claim.ClaimSetProductReferenceNumber}.";
+                }
+                if (requested is not null)
+                {
+                    var pages = stored.PngFile.Select(p => Convert.FromBase64String(p[PngDataUrl.Length..])).ToArray();
+                    var pdf = ServicesPdf.Image(filled.Name, pages) ?? PlainPdf.Write(filled.Name, $"Received under reference {stored.ReferenceNumber}.");
+                    s.ReturnDocument(requested, s.AddAttachment(requested.ClaimId, $"{requested.Name.ToLowerInvariant().Replace(' ', '-')}.pdf", "application/pdf", pdf));
+                    message = $"Thank you. We received your {requested.Name} under reference {stored.ReferenceNumber}.";
                 }
                 s.DynamicDocuments.Add(stored);
                 return Results.Ok(new ApiResponse<SubmittedDocument> { Successful = true, Message = message, Result = stored });

@@ -24,7 +24,7 @@ public sealed record Grant(
 /// <summary>A signed-in browser, known by its cookie.</summary>
 public sealed record Session(int LoginAccountId, long AuthTime, DateTimeOffset Expires);
 
-public sealed class IdentityServer
+public sealed partial class IdentityServer
 {
     public const string SessionCookie = "jaldalia.identity";
     public const string BasePath = "/identity";
@@ -398,6 +398,7 @@ public static class IdentityEndpoints
         id.MapPost("/connect/token", (HttpContext c, IdentityServer s) => s.Token(c));
         id.MapMethods("/connect/userinfo", ["GET", "POST"], (HttpContext c, IdentityServer s) => s.UserInfo(c));
         id.MapGet("/connect/endsession", (HttpContext c, IdentityServer s) => s.EndSession(c));
+        id.MapMethods("/Account/ChangePassword", ["GET", "POST"], (HttpContext c, IdentityServer s) => s.ChangePassword(c));
     }
 
     /// <summary>The account the request's bearer access token was issued to, or null.</summary>

@@ -24,6 +24,7 @@ app.UseStaticFiles();
 app.MapIdentity();
 app.MapPortalApi();
 app.MapAccountApi();
+app.MapRegistrationApi();
 app.MapClaimsApi();
 app.MapDynamicFormApi();
 app.MapAddressApi();

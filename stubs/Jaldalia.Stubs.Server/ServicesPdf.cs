@@ -41,16 +41,17 @@ public static class ServicesPdf
         return Save(document);
     }
 
-    /// <summary>A page with the image scaled to fit inside the margins; null when the bytes are no image PDFsharp reads.</summary>
-    public static byte[]? Image(string title, byte[] content)
+    /// <summary>A page for each image, scaled to fit inside the margins; null without images or when one is no image PDFsharp reads.</summary>
+    public static byte[]? Image(string title, params byte[][] contents)
     {
         try
         {
             var document = NewDocument(title);
-            var page = document.AddPage();
-            using var image = XImage.FromStream(new MemoryStream(content));
-            using (var g = XGraphics.FromPdfPage(page))
+            foreach (var content in contents)
             {
+                var page = document.AddPage();
+                using var image = XImage.FromStream(new MemoryStream(content));
+                using var g = XGraphics.FromPdfPage(page);
                 double width = page.Width.Point - 2 * Margin, height = page.Height.Point - 2 * Margin;
                 var scale = Math.Min(1, Math.Min(width / image.PointWidth, height / image.PointHeight));
                 g.DrawImage(image, Margin, Margin, image.PointWidth * scale, image.PointHeight * scale);

@@ -15,7 +15,7 @@ public class AccountMessageViewModel : IViewModel
 	/// </summary>
 	public int UnreadMessagesCount => UnreadMessages?.Count() ?? 0;
 	public IEnumerable<AccountMessage> UnreadMessages => _messages?.Where(w => !w.IsRead) ?? null;
-	public IEnumerable<AccountMessage> ReadMessages => _messages?.Where(w => w.IsRead) ?? null;
+	public IEnumerable<AccountMessage> ReadMessages => _messages?.Where(w => w.IsRead && !w.Archived) ?? null;
 
 	private readonly AccountService _service;
 	private readonly Timer _syncMessages;

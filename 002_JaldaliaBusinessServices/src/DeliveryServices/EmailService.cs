@@ -177,9 +177,9 @@ public class EmailService : IEmailService
             data.Select((val, idx) => (val, idx)).ToList().ForEach(
                 (t) => {
                     var (val, idx) = t;
-                    // A null display name falls back to the address.
-                    formContent.Add(new StringContent(val.DisplayName ?? val.Address), $"\"{type}[{idx}].DisplayName\"");
-                    formContent.Add(new StringContent(val.Address), $"\"{type}[{idx}].Address\"");
+                    // A null display name falls back to the address; a null address is sent as an empty string.
+                    formContent.Add(new StringContent(val.DisplayName ?? val.Address ?? string.Empty), $"\"{type}[{idx}].DisplayName\"");
+                    formContent.Add(new StringContent(val.Address ?? string.Empty), $"\"{type}[{idx}].Address\"");
                 }
             );
         }

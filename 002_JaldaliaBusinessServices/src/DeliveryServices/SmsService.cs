@@ -278,8 +278,8 @@ public class SmsService : ISmsService
     public async Task<ServiceResponse> UnsubscribeAsync(int insuranceAgencyId, int recipientLoginAccountId, string from
         , string to, string message, string body)
     {
-        // Unlike SendAsync, no default sender is applied here, so a null "from" goes straight to
-        // StringContent.
+        // Unlike SendAsync, no default sender is applied here; a null "from" or "body" is sent as
+        // an empty string.
         using (var client = _config.GetHttpClient())
         {
             client.AddHeader("InsuranceAgencyId", insuranceAgencyId.ToString());
@@ -296,10 +296,10 @@ public class SmsService : ISmsService
             // content is created.
             var formContent = new MultipartFormDataContent
             {
-                { new StringContent(from), "\"From\"" },
+                { new StringContent(from ?? string.Empty), "\"From\"" },
                 { new StringContent(to), "\"To\"" },
                 { new StringContent(message), "\"Message\"" },
-                { new StringContent(body), "\"Body\"" }
+                { new StringContent(body ?? string.Empty), "\"Body\"" }
             };
 
             // Failures come back as Successful = false rather than as exceptions, except for

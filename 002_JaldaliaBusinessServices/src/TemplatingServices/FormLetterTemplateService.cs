@@ -65,7 +65,7 @@ namespace Jaldalia.Business.Services.TemplatingServices
                 { new StringContent(letterTemplateRequest.FormLetterId.ToString()), "\"FormLetterId\"" },
                 { new StringContent(letterTemplateRequest.LifeWaiverLetterLayoutId.ToString()), "\"LifeWaiverLetterLayoutId\"" },
                 { new StringContent(letterTemplateRequest.IsPreview.ToString()), "\"IsPreview\"" },
-                { new StringContent(letterTemplateRequest.Misc), "\"Misc\"" }
+                { new StringContent(letterTemplateRequest.Misc ?? string.Empty), "\"Misc\"" }
             };
 
             // Template fields follow the fixed parts under the "TemplateFields" prefix.

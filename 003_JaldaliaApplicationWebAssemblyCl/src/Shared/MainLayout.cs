@@ -22,8 +22,8 @@ namespace Jaldalia.Application.WebAssembly.ClaimantPortal.Shared
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             // The cascaded renderer references stay null until a signed-in user's AuthorizeView
-            // content renders and captures them, so consumers must handle null while signed out or
-            // before the first capture.
+            // content renders and captures them (Cascade then renders again to hand them down), so
+            // consumers must handle null while signed out.
             builder.OpenComponent<CascadingValue<DynamicFormRender>>(0);
             builder.AddAttribute(1, "Value", _dynamicFormRender);
             builder.AddAttribute(2, "ChildContent", (RenderFragment)(formBuilder =>
@@ -70,15 +70,15 @@ namespace Jaldalia.Application.WebAssembly.ClaimantPortal.Shared
                     {
                         authorizedBuilder.OpenComponent<Jaldalia.Business.Global.RazorComponents.Profile.UserProfile>(25);
                         // Reference capture runs after render, so the first render passes a null
-                        // profile and null renderers down; a later re-render picks up the captured
-                        // instances.
+                        // profile and null renderers down; the renderers' captures render the
+                        // layout again (Cascade), which also picks up the profile.
                         authorizedBuilder.AddComponentReferenceCapture(26, value => _profile = (Jaldalia.Business.Global.RazorComponents.Profile.UserProfile)value);
                         authorizedBuilder.CloseComponent();
                         authorizedBuilder.OpenComponent<DynamicFormRender>(27);
-                        authorizedBuilder.AddComponentReferenceCapture(28, value => _dynamicFormRender = (DynamicFormRender)value);
+                        authorizedBuilder.AddComponentReferenceCapture(28, value => Cascade(ref _dynamicFormRender, (DynamicFormRender)value));
                         authorizedBuilder.CloseComponent();
                         authorizedBuilder.OpenComponent<DynamicFormWizardRender>(29);
-                        authorizedBuilder.AddComponentReferenceCapture(30, value => _dynamicFormWizardRender = (DynamicFormWizardRender)value);
+                        authorizedBuilder.AddComponentReferenceCapture(30, value => Cascade(ref _dynamicFormWizardRender, (DynamicFormWizardRender)value));
                         authorizedBuilder.CloseComponent();
                     }));
                     pageBuilder.CloseComponent();
@@ -88,6 +88,17 @@ namespace Jaldalia.Application.WebAssembly.ClaimantPortal.Shared
                 formBuilder.CloseComponent();
             }));
             builder.CloseComponent();
+        }
+
+        /// <summary>
+        /// Keeps a newly captured form renderer and renders the layout again, so that its cascading
+        /// value reaches the page (a claim's "Fill Out Online" opens the wizard through it).
+        /// </summary>
+        private void Cascade<T>(ref T field, T value) where T : class
+        {
+            if (ReferenceEquals(field, value)) return;
+            field = value;
+            StateHasChanged();
         }
 
         private void ShowPrivacy()

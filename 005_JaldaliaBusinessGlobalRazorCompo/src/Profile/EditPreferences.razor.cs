@@ -73,7 +73,7 @@ public partial class EditPreferences : FluxorComponent
     {
         // Cleared first so messages from an earlier submit do not stay once the customer has
         // corrected the input.
-        _validationMessageStore.Clear();
+        _validationMessageStore.Clear(); System.IO.File.AppendAllText("/tmp/prof/dbg.txt", "validate\n");
 
         if (obj.Model is Business.Models.BusinessModels.Account.Profile profile)
         {
@@ -102,7 +102,8 @@ public partial class EditPreferences : FluxorComponent
                 return;
             }
 
-            if (obj.Validate())
+            var ok = obj.Validate(); System.IO.File.AppendAllText("/tmp/prof/dbg.txt", $"ok={ok} {string.Join("|", obj.GetValidationMessages())}\n");
+            if (ok)
             {
                 await UpdateProfile();
             }
@@ -112,10 +113,8 @@ public partial class EditPreferences : FluxorComponent
     /// <inheritdoc />
     protected override void OnInitialized()
     {
-        // Requests the profile as the page starts; the form context is built when the resulting
-        // state change arrives.
-        _dispatcher.Dispatch(new GetProfile());
-
+        // Requests the profile as the page starts, after the handler is attached, so the GetProfile
+        // reducer's state change builds the form context before the first render.
         // Each profile state change builds a new EditContext and message store around the current
         // Profile instance, so validation always targets the object the form is bound to.
         _profileState.StateChanged += delegate
@@ -123,6 +122,7 @@ public partial class EditPreferences : FluxorComponent
             _updateProfileEditContext = new EditContext(_profileState.Value.Profile);
             _validationMessageStore = new ValidationMessageStore(_updateProfileEditContext);
         };
+        _dispatcher.Dispatch(new GetProfile());
 
         base.OnInitialized();
     }

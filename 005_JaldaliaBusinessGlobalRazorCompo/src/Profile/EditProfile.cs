@@ -56,10 +56,8 @@ public class EditProfile : FluxorComponent
     /// </summary>
     protected override void OnInitialized()
     {
-        // The fetch is dispatched before the handler is attached. The form gets its first
-        // EditContext only when the resulting state change arrives.
-        Dispatcher.Dispatch(new GetProfile());
-
+        // The handler is attached before the fetch is dispatched, so the GetProfile reducer's
+        // state change gives the form its first EditContext before the first render.
         // Each profile state change builds a new EditContext and message store over the latest
         // Profile, so validation always runs against the current object. Validation messages from
         // the earlier context are discarded.
@@ -68,6 +66,7 @@ public class EditProfile : FluxorComponent
             _updateProfileEditContext = new EditContext(ProfileState.Value.Profile);
             _validationMessageStore = new ValidationMessageStore(_updateProfileEditContext);
         };
+        Dispatcher.Dispatch(new GetProfile());
         
         base.OnInitialized();
     }

@@ -51,6 +51,33 @@ public class DocumentJobsTests
     }
 
     [Fact]
+    public async Task Claimant_FillsARequestedFormAndOpensItsPdf()
+    {
+        using var portal = new Portal();
+        await portal.SignInAsync();
+        var app = await portal.OpenAsync(await ClaimPageAsync(portal, 101));
+        AngleSharp.Dom.IElement Card(string section) => app.FindAll(".collapse").Single(c => c.TextContent.Contains(section))
+            .QuerySelectorAll(".document-card-wrap").Single(c => c.TextContent.Contains("Beneficiary Statement"));
+
+        app.WaitForAssertion(() => Card("Requested Documents").QuerySelector(".fill-out-form")!.Click(), TimeSpan.FromSeconds(5));
+        app.WaitForAssertion(() => app.FindAll(".dynamic-form-wrap input[type=radio]").Single(r => r.GetAttribute("value") == "Spouse").Change("Spouse"));
+        app.WaitForAssertion(() => app.Find(".dynamic-form-wrap textarea").Change("My husband's policy; I am the named beneficiary."));
+        app.WaitForAssertion(() => app.Find(".dynamic-form-wrap textarea").Blur());
+        app.WaitForAssertion(() => app.FindAll(".dynamic-form-wrap button").Single(b => b.TextContent == "Submit").Click());
+        app.WaitForAssertion(() => Assert.NotEmpty(portal.Context.JSInterop.Invocations["verifyCaptcha"]));
+        await portal.AnswerCaptchaAsync();
+
+        app.WaitForAssertion(() => Assert.Contains("Pending Review", Card("Submitted Documents").TextContent), TimeSpan.FromSeconds(5));
+        Card("Submitted Documents").QuerySelectorAll(".material-icons-round").Single(i => i.TextContent == "picture_as_pdf").Click();
+        app.WaitForAssertion(() => Assert.StartsWith("data:application/pdf;base64,", app.Find(".k-pdf-viewer iframe").GetAttribute("src")));
+        var src = app.Find(".k-pdf-viewer iframe").GetAttribute("src")!;
+        var pdf = Convert.FromBase64String(src["data:application/pdf;base64,".Length..src.IndexOf('#')]);
+        Assert.StartsWith("%PDF-", System.Text.Encoding.ASCII.GetString(pdf, 0, 5));
+        Assert.Contains("/Subtype/Image", System.Text.Encoding.Latin1.GetString(pdf)); // the captured page
+        Assert.Contains("beneficiary-statement.pdf", app.Markup);
+    }
+
+    [Fact]
     public async Task Payments_ShowEachClaimsPaymentsOrNone()
     {
         using var portal = new Portal();

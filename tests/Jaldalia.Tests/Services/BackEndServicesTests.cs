@@ -2,6 +2,7 @@
 using System.Text;
 using System.Text.Json;
 using Jaldalia.Business.Global;
+using Jaldalia.Business.Global.Exceptions;
 using Jaldalia.Business.Services;
 using Jaldalia.Business.Services.DeliveryServices;
 using Jaldalia.Business.Services.Interfaces;
@@ -11,6 +12,7 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Hosting.Server;
 using Microsoft.AspNetCore.Hosting.Server.Features;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging.Abstractions;
 using Xunit;
@@ -92,6 +94,30 @@ public class BackEndServicesTests(BackEndServicesServer server) : IClassFixture<
         Assert.Contains(fields.Data!.RootFields, f => f.Tag == "Decision" && f.Values.Contains("approved"));
         Assert.Equal(["Benefit", "Appeal rights", "Contact"], fields.Data.Sections.Select(s => s.Label));
         Assert.Equal(["BenefitAmount", "PaymentDate"], fields.Data.Sections[0].Fields.Select(f => f.Tag));
+    }
+
+    [Fact]
+    public async Task Templating_RendersAFormLetterPreviewWithoutMisc()
+    {
+        var preview = await new FormLetterTemplateService(server.Configuration).RenderTemplateAsync(
+            new RenderFormLetterTemplateRequest { FormLetterId = 1, IsPreview = true, Misc = null });
+
+        Assert.True(preview.Successful, preview.Message);
+        Assert.Equal("Preview-FormLetter-1.pdf", preview.Message);
+        Assert.StartsWith("%PDF-", Encoding.ASCII.GetString(preview.Data!, 0, 5));
+    }
+
+    [Fact]
+    public void Configuration_AMissingEndpointSettingRaisesConfigurationException()
+    {
+        var settings = new ConfigurationManager();
+        settings["Services:Templating"] = "http://127.0.0.1/services/templating/";
+        var configuration = new ServiceConfiguration(new LoggerAdapter<ServiceConfiguration>(NullLogger<ServiceConfiguration>.Instance))
+            .SetServiceEndpointDelegate(service => settings[$"Services:{service}"]!);
+
+        _ = new FormLetterTemplateService(configuration);
+        var error = Assert.Throws<ConfigurationException>(() => new SmsService(configuration));
+        Assert.Equal("Configuration not set for Delivery!", error.Message);
     }
 
     [Fact]
