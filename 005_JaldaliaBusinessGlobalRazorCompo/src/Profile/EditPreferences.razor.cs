@@ -73,7 +73,7 @@ public partial class EditPreferences : FluxorComponent
     {
         // Cleared first so messages from an earlier submit do not stay once the customer has
         // corrected the input.
-        _validationMessageStore.Clear(); System.IO.File.AppendAllText("/tmp/prof/dbg.txt", "validate\n");
+        _validationMessageStore.Clear();
 
         if (obj.Model is Business.Models.BusinessModels.Account.Profile profile)
         {
@@ -102,8 +102,7 @@ public partial class EditPreferences : FluxorComponent
                 return;
             }
 
-            var ok = obj.Validate(); System.IO.File.AppendAllText("/tmp/prof/dbg.txt", $"ok={ok} {string.Join("|", obj.GetValidationMessages())}\n");
-            if (ok)
+            if (obj.Validate())
             {
                 await UpdateProfile();
             }
