@@ -108,8 +108,8 @@ public static class ApiDocuments
                          || s.TrackingDefaults.Any(t => t.CustomCarrierDocumentId == id && mine.Any(c => c.CarrierProductId == t.CarrierProductId)))
                     || s.BlankForms.FirstOrDefault(f => f.CustomCarrierDocumentId == id) is not { } form)
                     return Results.Text("The form was not found.", statusCode: StatusCodes.Status404NotFound);
-                var pdf = PlainPdf.Write(form.Title, $"{s.Agency.InsuranceAgency} - form {form.CustomCarrierDocumentId}",
-                    "Fill in this form, sign it and upload it from your claim page.");
+                var pdf = ServicesPdf.Text(form.Title, [$"{s.Agency.InsuranceAgency} - form {form.CustomCarrierDocumentId}",
+                    "Fill in this form, sign it and upload it from your claim page."]);
                 return Results.File(pdf, "application/pdf", form.FileName);
             }
         });

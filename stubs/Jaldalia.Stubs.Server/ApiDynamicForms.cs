@@ -126,7 +126,7 @@ public static class ApiDynamicForms
                 if (requested is not null)
                 {
                     var pages = stored.PngFile.Select(p => Convert.FromBase64String(p[PngDataUrl.Length..])).ToArray();
-                    var pdf = ServicesPdf.Image(filled.Name, pages) ?? PlainPdf.Write(filled.Name, $"Received under reference {stored.ReferenceNumber}.");
+                    var pdf = ServicesPdf.Image(filled.Name, pages) ?? ServicesPdf.Text(filled.Name, [$"Received under reference {stored.ReferenceNumber}."]);
                     s.ReturnDocument(requested, s.AddAttachment(requested.ClaimId, $"{requested.Name.ToLowerInvariant().Replace(' ', '-')}.pdf", "application/pdf", pdf));
                     message = $"Thank you. We received your {requested.Name} under reference {stored.ReferenceNumber}.";
                 }

@@ -103,7 +103,7 @@ public sealed partial class Store
             var seed = JsonSerializer.Deserialize<DocumentsSeed>(stream, SeedOptions) ?? new();
             foreach (var a in seed.StoredAttachments)
             {
-                a.Content ??= PlainPdf.Write(a.Text ?? a.FileName);
+                a.Content ??= ServicesPdf.Text(a.Text ?? a.FileName, []);
                 a.ContentType ??= ContentTypeOf(a.FileName, null);
             }
             (ClaimDocuments, StoredAttachments, ClaimLetters, TrackingDefaults, BlankForms, RegionPayments) =
