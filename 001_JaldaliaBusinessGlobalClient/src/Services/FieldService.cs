@@ -114,9 +114,9 @@ public class FieldService(
     /// <summary>
     /// On failure the server message is shown as an error and null is returned.
     /// </summary>
-    public async Task<string> QueueFieldDataMapSqlScript(int? insuranceAgencyId, DeploymentScript script)
+    public Task<string> QueueFieldDataMapSqlScript(int? insuranceAgencyId, DeploymentScript script)
     {
-        var response = await Client.PostToApiAsync<object, string>("FieldDataMap/Sql/Queue",
+        return QueueSqlScriptAsync("FieldDataMap/Sql/Queue",
             new
             {
                 insuranceAgencyId,
@@ -126,15 +126,6 @@ public class FieldService(
                 script.SqlGenerationUri,
                 script.AssigneeEmailAddress
             });
-
-        if (response.Successful)
-        {
-            return response.Result;
-        }
-
-        _notification.Show(response.Message, "error");
-
-        return null!;
     }
 
     #endregion Field data maps
@@ -212,10 +203,10 @@ public class FieldService(
     /// <summary>
     /// On failure the server message is shown as an error and null is returned.
     /// </summary>
-    public async Task<string> QueueRegionFieldSqlScript(int? insuranceAgencyId, int? businessRegionId,
+    public Task<string> QueueRegionFieldSqlScript(int? insuranceAgencyId, int? businessRegionId,
         DeploymentScript script)
     {
-        var response = await Client.PostToApiAsync<object, string>("RegionField/Sql/Queue",
+        return QueueSqlScriptAsync("RegionField/Sql/Queue",
             new
             {
                 insuranceAgencyId,
@@ -226,6 +217,17 @@ public class FieldService(
                 script.SqlGenerationUri,
                 script.AssigneeEmailAddress
             });
+    }
+
+    #endregion Region fields
+
+    /// <summary>
+    /// Queues a generated script; on failure the server message is shown as an error and null is
+    /// returned.
+    /// </summary>
+    private async Task<string> QueueSqlScriptAsync(string route, object request)
+    {
+        var response = await Client.PostToApiAsync<object, string>(route, request);
 
         if (response.Successful)
         {
@@ -236,6 +238,4 @@ public class FieldService(
 
         return null!;
     }
-
-    #endregion Region fields
 }
