@@ -9,12 +9,17 @@ public static class ApiClaims
     {
         var g = app.MapGroup("/Claimant/Claim").RequireAccount();
 
-        // Every claim of the account, disabled ones included (the client drops rows whose Enabled is not true).
+        // Every claim of the account, disabled ones included (the client drops rows whose Enabled is not true), each
+        // with its pending-documents flag worked out from the claim's documents.
         g.MapGet("/MyClaims", (HttpContext ctx, Store s) =>
         {
             var me = ctx.Account().LoginAccountId;
             lock (s.Gate)
-                return Results.Ok(s.Claims.Where(c => c.LoginAccountId == me).OrderBy(c => c.Closed).ThenByDescending(c => c.DateProductAdded).ToList());
+            {
+                var mine = s.Claims.Where(c => c.LoginAccountId == me).OrderBy(c => c.Closed).ThenByDescending(c => c.DateProductAdded).ToList();
+                mine.ForEach(c => c.HasPendingDocuments = s.HasPendingDocuments(c.Id));
+                return Results.Ok(mine);
+            }
         });
 
         g.MapGet("/{hash}/GetDeceased", (HttpContext ctx, string hash, Store s, IHashids h) =>

@@ -160,7 +160,7 @@ public sealed partial class Store
             DocumentStatusId = d.DocumentStatusId,
             DocumentStatusLabel = StatusLabel(d.DocumentStatusId),
             IsRequired = d.IsRequired,
-            Incomplete = d.DocumentStatusId is not { } s || OutstandingStatuses.Contains(s),
+            Incomplete = IsOutstanding(d),
             DynamicFormId = d.DynamicFormId,
             CustomCarrierDocumentId = d.CustomCarrierDocumentId,
             ReturnedAttachmentId = file?.AttachmentId,
@@ -172,6 +172,12 @@ public sealed partial class Store
             CreatedDateTime = d.CreatedDateTime ?? d.DateRequested ?? d.DateReturned,
         };
     }
+
+    /// <summary>A document without a status, or under one of the outstanding statuses, is still owed.</summary>
+    public static bool IsOutstanding(StoredDocument d) => d.DocumentStatusId is not { } s || OutstandingStatuses.Contains(s);
+
+    /// <summary>Whether a required document of the claim is still owed: the claim list's "Required Document(s) Pending".</summary>
+    public bool HasPendingDocuments(int claimId) => ClaimDocuments.Any(d => d.ClaimId == claimId && d.IsRequired && IsOutstanding(d));
 
     public Correspondence ToCorrespondence(StoredLetter l)
     {

@@ -1,4 +1,5 @@
 using Fluxor;
+using Microsoft.AspNetCore.Authorization;
 using Fluxor.Blazor.Web.Components;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -8,6 +9,7 @@ using Jaldalia.Business.Models.BusinessModels.ClaimantModels;
 
 namespace Jaldalia.Application.WebAssembly.ClaimantPortal.Pages
 {
+    [Authorize]
     [Route("/PaymentDetails")]
     public class PaymentDetails : FluxorComponent
     {

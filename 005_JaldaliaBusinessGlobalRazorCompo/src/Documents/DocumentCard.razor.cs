@@ -65,10 +65,10 @@ public partial class DocumentCard : ComponentBase
     private string _dateRequested;
 
     /// <summary>
-    /// The status label and requested date are read once, at initialization. A later change to the
-    /// DocumentRecord parameter does not update them.
+    /// The status label and requested date are read whenever the parameters are set, so a card
+    /// reused for another DocumentRecord shows that record's.
     /// </summary>
-    protected override async Task OnInitializedAsync()
+    protected override async Task OnParametersSetAsync()
     {
         // A record without a status label shows "Pending Receipt".
         _cardStatusLabel = DocumentRecord?.DocumentStatusLabel ?? "Pending Receipt";
@@ -76,7 +76,7 @@ public partial class DocumentCard : ComponentBase
         // "3/14/2024 9:05:00 AM" becomes "3/14/2024", so the result depends on the current
         // culture's format.
         _dateRequested = DocumentRecord?.DateRequested.ToString()?.Split(" ")[0];
-        await base.OnInitializedAsync();
+        await base.OnParametersSetAsync();
     }
 
     private async Task DisplayOrDownload()

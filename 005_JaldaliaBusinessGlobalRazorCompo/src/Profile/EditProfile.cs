@@ -319,7 +319,8 @@ public class EditProfile : FluxorComponent
         // base URI is escaped so that it stays a single returnUrl query value.
         var change = Config.GetValue<string>("Local:Authority") + "Account/ChangePassword?returnUrl=" + Uri.EscapeDataString(NavigationManager.BaseUri);
 
-        NavigationManager.NavigateTo(change);
+        // A full page load: the page is the sign-in service's, not a route of the portal.
+        NavigationManager.NavigateTo(change, forceLoad: true);
     }
     
     private async Task UpdateProfile()

@@ -1,5 +1,7 @@
 using Bunit;
 using HashidsNet;
+using Jaldalia.Application.WebAssembly.ClaimantPortal;
+using Jaldalia.Business.Global.Client;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
@@ -38,16 +40,50 @@ public class DocumentJobsTests
         using var portal = new Portal();
         await portal.SignInAsync();
         var app = await portal.OpenAsync(await ClaimPageAsync(portal, 102));
-        app.WaitForAssertion(() => app.FindAll("button").Single(b => b.TextContent.Contains("Upload Supporting Document")).Click(), TimeSpan.FromSeconds(5));
+        var type = UploadSupportingDocument(app);
 
+        app.WaitForAssertion(() => Assert.Contains(type, app.FindAll(".collapse").Single(c => c.TextContent.Contains("Submitted Documents")).TextContent),
+            TimeSpan.FromSeconds(5));
+    }
+
+    /// <summary>Sends a file as the claim's first supporting document type through the page's upload window; the type's name.</summary>
+    private static string UploadSupportingDocument(IRenderedComponent<App> app)
+    {
+        app.WaitForAssertion(() => app.FindAll("button").Single(b => b.TextContent.Contains("Upload Supporting Document")).Click(), TimeSpan.FromSeconds(5));
         app.WaitForAssertion(() => Assert.NotEmpty(app.FindAll("select.document-type-select option")));
         var type = app.FindAll("select.document-type-select option").First(o => o.GetAttribute("value") is { Length: > 0 } v && v != "0");
         app.Find("select.document-type-select").Change(type.GetAttribute("value"));
         app.WaitForAssertion(() => app.FindComponents<InputFile>().Last().UploadFiles(InputFileContent.CreateFromText("%PDF-1.4 statement", "statement.pdf", contentType: "application/pdf")));
         app.WaitForAssertion(() => app.FindAll(".document-upload-wrap button").Single(b => b.TextContent.Trim() == "Upload").Click());
+        return type.TextContent.Trim();
+    }
 
-        app.WaitForAssertion(() => Assert.Contains(type.TextContent.Trim(),
-            app.FindAll(".collapse").Single(c => c.TextContent.Contains("Submitted Documents")).TextContent), TimeSpan.FromSeconds(5));
+    [Fact]
+    public async Task DocumentCards_AfterARefresh_ShowTheirOwnStatusAndDate_AsAReloadDoes()
+    {
+        using var portal = new Portal();
+        await portal.SignInAsync();
+        var page = await ClaimPageAsync(portal, 101);
+        var app = await portal.OpenAsync(page);
+        static string[] Cards(IRenderedComponent<App> app) => app.FindAll(".collapse .document-card-wrap")
+            .Select(c => string.Join(" ", c.TextContent.Split((char[]?)null, StringSplitOptions.RemoveEmptyEntries))).ToArray();
+        app.WaitForAssertion(() => Assert.NotEmpty(Cards(app)), TimeSpan.FromSeconds(5));
+
+        // A requested document is sent from another tab, then the page's own upload refreshes its list: the cards shift.
+        var hashids = await portal.Context.Services.GetRequiredService<Task<IHashids>>();
+        using var file = new MultipartFormDataContent { { new ByteArrayContent("%PDF-1.4 designation"u8.ToArray()), "files", "designation.pdf" } };
+        var sent = await portal.Context.Services.GetRequiredService<IHttpClientFactory>().CreateClient(HttpClientNames.Authorized)
+            .PostAsync($"Claimant/Claim/{hashids.Encode(101)}/DocumentUpload/{hashids.Encode(1003)}", file);
+        Assert.True(sent.IsSuccessStatusCode);
+        var type = UploadSupportingDocument(app);
+        app.WaitForAssertion(() => Assert.Contains(type, app.FindAll(".collapse").Single(c => c.TextContent.Contains("Submitted Documents")).TextContent),
+            TimeSpan.FromSeconds(5));
+
+        using var reloaded = new Portal();
+        await reloaded.SignInAsync();
+        var again = await reloaded.OpenAsync(page);
+        again.WaitForAssertion(() => Assert.Equal(Cards(again).Length, Cards(app).Length), TimeSpan.FromSeconds(5));
+        Assert.Equal(Cards(again), Cards(app));
     }
 
     [Fact]

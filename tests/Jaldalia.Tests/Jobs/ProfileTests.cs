@@ -1,5 +1,6 @@
 using System.Net.Http.Json;
 using Bunit;
+using Bunit.TestDoubles;
 using Fluxor;
 using Jaldalia.Business.Global.Client.Store.Profiles;
 using Jaldalia.Business.Global.Client;
@@ -140,5 +141,37 @@ public class ProfileTests
         app.WaitForAssertion(() => Assert.Equal("Not a valid Email Addess", app.Find("#email + .validation-message").TextContent));
         await Task.Delay(200);
         Assert.Equal(saved, (await ServerProfileAsync(portal))!.EmailAddress);
+    }
+
+    [Fact]
+    public async Task ChangePassword_LoadsTheSignInServicesForm_AndTheNewPasswordSignsIn()
+    {
+        var (portal, app) = await OpenProfileAsync("other@example.org", "Other#1");
+        using var _ = portal;
+        app.Find(".pw").Click();
+        var opened = portal.Context.Services.GetRequiredService<BunitNavigationManager>().History.First();
+        Assert.True(opened.Options.ForceLoad, "The router would take the sign-in service's page.");
+
+        async Task<string> ChangeAsync(string current, string next)
+        {
+            var form = await portal.Browser.GetStringAsync(new Uri(opened.Uri).PathAndQuery);
+            Assert.Contains("Signed in as other@example.org.", form);
+            var changed = await portal.Browser.PostAsync("identity/Account/ChangePassword", new FormUrlEncodedContent(new Dictionary<string, string>
+            {
+                ["currentPassword"] = current, ["newPassword"] = next, ["confirmPassword"] = next, ["returnUrl"] = "/",
+            }));
+            return await changed.Content.ReadAsStringAsync();
+        }
+
+        Assert.Contains("Your password has been changed.", await ChangeAsync("Other#1", "Other#2"));
+        try
+        {
+            Assert.Null(await Portal.RequestTokensAsync("other@example.org", "Other#1"));
+            Assert.NotNull(await Portal.RequestTokensAsync("other@example.org", "Other#2"));
+        }
+        finally
+        {
+            await ChangeAsync("Other#2", "Other#1");
+        }
     }
 }
