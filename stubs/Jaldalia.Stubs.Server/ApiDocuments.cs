@@ -53,7 +53,7 @@ public static class ApiDocuments
             return WithClaim(ctx, hash, s, h, c =>
             {
                 if (Find(c.Id) is not { } document) return Results.NotFound();
-                if (document.ReturnedAttachmentId is not null && document.DocumentStatusId is { } st && !Store.OutstandingStatuses.Contains(st))
+                if (document.ReturnedAttachmentId is not null && !Store.IsOutstanding(document))
                     return Results.Conflict(new UploadDocumentResponse { Message = $"{document.Name} has already been received." });
                 s.ReturnDocument(document, s.AddAttachment(c.Id, file!.Name, file.Type, file.Bytes));
                 return Results.Ok(new UploadDocumentResponse { ClaimDocument = s.ToRecord(document), Message = $"{file.Name} was received for {document.Name}." });

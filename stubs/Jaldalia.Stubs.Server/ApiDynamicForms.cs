@@ -81,7 +81,7 @@ public static class ApiDynamicForms
                     return Results.Ok(new ApiResponse { Successful = false, Message = "Please confirm that you are not a robot." });
                 var requested = account is null || doc.DocumentKeyId is not { } key ? null : s.ClaimDocuments.FirstOrDefault(d =>
                     d.DocumentKeyId == key && d.DynamicFormId == form.Id && s.FindClaimOf(account.LoginAccountId, d.ClaimId) is not null);
-                if (requested is { ReturnedAttachmentId: not null, DocumentStatusId: { } status } && !Store.OutstandingStatuses.Contains(status))
+                if (requested is { ReturnedAttachmentId: not null } && !Store.IsOutstanding(requested))
                     return Results.Ok(new ApiResponse { Successful = false, Message = $"{requested.Name} has already been received." });
 
                 var filled = DynamicForms.Compose(form, s);
