@@ -75,6 +75,10 @@ namespace Jaldalia.Business.Global.Client
                     await ShipEvents();
                 }
             }
+            catch (Exception)
+            {
+                // A failed send leaves the events buffered for the next attempt.
+            }
             finally
             {
                 _semaphore.Release();
@@ -86,7 +90,11 @@ namespace Jaldalia.Business.Global.Client
             var json = JsonSerializer.Serialize(_buffer);
             var content = new StringContent(json, Encoding.UTF8, "application/json");
             // An empty request URI posts to the client's BaseAddress, which must therefore be set.
-            await _httpClient.PostAsync(string.Empty, content);
+            using var response = await _httpClient.PostAsync(string.Empty, content);
+            if (!response.IsSuccessStatusCode)
+            {
+                return;
+            }
             // The buffer is cleared only after the post completes, so an exception from PostAsync
             // leaves the events buffered for the next attempt.
             _buffer.Clear();
