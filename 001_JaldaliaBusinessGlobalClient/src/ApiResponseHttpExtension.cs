@@ -55,8 +55,7 @@ namespace Jaldalia.Business.Global.Client
         /// <returns>An <see cref="IApiResponse{TValue}"/>.</returns>
         public static async Task<IApiResponse<TValue>> GetFromApiAsync<TValue>(this HttpClient client, string requestUri, JsonSerializerOptions? options, CancellationToken cancellationToken = default)
         {
-            // The options argument is not passed on, so parsing uses the same defaults as the
-            // overload without options.
+            // The options argument is passed on to the parser and used for deserialization.
             var resp = await client.GetAsync(requestUri, cancellationToken);
 
             if (!resp.IsSuccessStatusCode)
@@ -64,7 +63,7 @@ namespace Jaldalia.Business.Global.Client
                 return new ApiResponse<TValue>() { Successful = false, Message = "An unknown error has occurred. Please try again later." };
             }
 
-            return await ParseResponse<TValue>(requestUri, cancellationToken, resp);
+            return await ParseResponse<TValue>(requestUri, cancellationToken, resp, options);
         }
 
         /// <summary>
@@ -271,7 +270,7 @@ namespace Jaldalia.Business.Global.Client
         /// bare value (for example a body of "null") yields the generic failure instead of a
         /// success with no data.
         /// </summary>
-        private static async Task<IApiResponse<TValue>> ParseResponse<TValue>(string requestUri, CancellationToken cancellationToken, HttpResponseMessage resp)
+        private static async Task<IApiResponse<TValue>> ParseResponse<TValue>(string requestUri, CancellationToken cancellationToken, HttpResponseMessage resp, JsonSerializerOptions? options = null)
         {
             var json = await resp.Content.ReadAsStringAsync(cancellationToken);
 
@@ -285,11 +284,11 @@ namespace Jaldalia.Business.Global.Client
                     // The envelope check matches the exact property names "Successful" and
                     // "Message". It does not look at the payload's shape, so a mismatched Result
                     // type throws here and lands in the JsonException catch.
-                    return jsglbl::JsonSerializer.Deserialize<ApiResponse<TValue>>(json)!;
+                    return jsglbl::JsonSerializer.Deserialize<ApiResponse<TValue>>(json, options)!;
                 }
                 else
                 {
-                    var value = jsglbl::JsonSerializer.Deserialize<TValue>(json);
+                    var value = jsglbl::JsonSerializer.Deserialize<TValue>(json, options);
 
                     if (value is null)
                     {
@@ -299,11 +298,16 @@ namespace Jaldalia.Business.Global.Client
                     return new ApiResponse<TValue>() { Successful = true, Result = value };
                 }
             }
-            catch (jsglbl::JsonException)
+            catch (jsglbl::JsonException jex)
             {
+                if (json.JsonIsApiResponse())
+                {
+                    throw new ApiDataTypeMismatchException(typeof(ApiResponse<TValue>), requestUri, jex);
+                }
+
                 try
                 {
-                    var val = jsglbl::JsonSerializer.Deserialize<TValue>(json);
+                    var val = jsglbl::JsonSerializer.Deserialize<TValue>(json, options);
 
                     if (val is not null)
                     {
