@@ -84,6 +84,11 @@ namespace Jaldalia.Business.Global.Client.Store.ClaimSets
                     dispatcher.Dispatch(new SetClaimSet(claimSetResponse, action.HashedClaimSetId, claimSetResponse.ClaimSetId));
                 }
             }
+            else
+            {
+                dispatcher.Dispatch(new SetClaimSetLoaded());
+                action.OnError?.Invoke();
+            }
         }
     }
 }
