@@ -34,8 +34,8 @@ namespace Jaldalia.Business.Global.Client.ViewModels
                 // while loading.
                 ClaimActivity = null;
                 OnChange?.Invoke();
-                // The parameter id is not passed on; the summary is requested with a fixed value.
-                ClaimActivity = await _agentDashboardService.GetClaimSummaryCardsAsync(1234);
+                // The summary is requested for the parameter id.
+                ClaimActivity = await _agentDashboardService.GetClaimSummaryCardsAsync(param.Id);
                 if (ClaimActivity is not null)
                 {
                     IsLoaded = true;
