@@ -43,6 +43,7 @@ namespace Jaldalia.Business.Global.Client.ViewModels
             IsLoading = true;
             OnChange?.Invoke();
             
+            AgentInformationList?.Clear();
             ClaimSetProductCoverages = await _claimantPortalService.GetPoliciesAsync();
             
             // Agent lookups run one policy at a time, so load time grows with the number of
@@ -61,8 +62,8 @@ namespace Jaldalia.Business.Global.Client.ViewModels
                     agent.PolicyNumber = coverage.ReferenceNumber;
                 });
                 
-                // The list is never cleared, so calling LoadAsync again appends the same agents a
-                // second time.
+                // The list is cleared at the start of each load, so calling LoadAsync again does
+                // not append the same agents a second time.
                 AgentInformationList?.AddRange(agents);
             }
 
