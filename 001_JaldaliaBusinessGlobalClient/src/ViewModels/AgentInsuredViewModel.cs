@@ -38,10 +38,11 @@ namespace Jaldalia.Business.Global.Client.ViewModels
                 // The beneficiary and coverage results are not kept on this view model.
                 await _service.GetBeneficiariesAsync(param.Id);
                 await _service.GetClaimSetCoveragesAsync(param.Id);
-                // OnChange fires before IsLoading is cleared, so listeners still see IsLoading as
-                // true on this notification.
-                OnChange?.Invoke();
+                // IsLoading is cleared and IsLoaded set before OnChange fires, so listeners see the
+                // finished state on this notification.
                 IsLoading = false;
+                IsLoaded = true;
+                OnChange?.Invoke();
             }
         }
     }
