@@ -72,8 +72,8 @@ public class CarrierInformationViewModel : IViewModel
 
     public string GetCarrierProductName(int? carrierProductId)
     {
-        // First throws when no product matches the id, including a null id. It returns null only
-        // while CarrierProducts itself is null.
-        return CarrierProducts?.First(f => f.CarrierProductId == carrierProductId).CarrierProductName;
+        // Returns null when no product matches the id, including a null id, and while
+        // CarrierProducts itself is null.
+        return CarrierProducts?.FirstOrDefault(f => f.CarrierProductId == carrierProductId)?.CarrierProductName;
     }
 }
