@@ -34,6 +34,7 @@ public class ClaimSetViewModel : IViewModel<IntParameter>
     private readonly ClaimSetProductService _claimSetProductService;
     private readonly ClaimSetPersonService _claimSetPersonService;
     private readonly RegionService _regionService;
+    private int _loadVersion;
 
     public ClaimSetViewModel(ClaimSetService claimSetService, ClaimSetPersonService claimSetPersonService, ClaimSetProductService claimSetProductService, RegionService regionService, ILogger<AgentPolicyViewModel> logger)
     {
@@ -76,6 +77,7 @@ public class ClaimSetViewModel : IViewModel<IntParameter>
         // the new id.
         if (param.ForceReload || ClaimSetId != param.Id)
         {
+            var loadVersion = ++_loadVersion;
             IsLoading = true;
             IsLoaded = false;
             ClaimSet = null;
@@ -92,6 +94,11 @@ public class ClaimSetViewModel : IViewModel<IntParameter>
             // Reload runs with refreshState false, so the page gets only the two OnChange calls
             // around it rather than one per step.
             await Reload(false);
+
+            if (loadVersion != _loadVersion)
+            {
+                return;
+            }
 
             IsLoading = false;
             // IsLoaded depends only on the claim set itself; agencies, contacts and summaries may
@@ -116,7 +123,13 @@ public class ClaimSetViewModel : IViewModel<IntParameter>
 
     public async Task ReloadAgenciesAsync(bool refreshState = true)
     {
-        var agencies = await _regionService.GetRegionOrganizationsAsync<Models.BusinessModels.Agent.Agency>((int)BusinessRegion.ClaimSet, ClaimSetId.ToString());
+        var claimSetId = ClaimSetId;
+        var agencies = await _regionService.GetRegionOrganizationsAsync<Models.BusinessModels.Agent.Agency>((int)BusinessRegion.ClaimSet, claimSetId.ToString());
+
+        if (claimSetId != ClaimSetId)
+        {
+            return;
+        }
         
         Agencies = agencies;
 
@@ -128,7 +141,15 @@ public class ClaimSetViewModel : IViewModel<IntParameter>
 
     public async Task ReloadClaimSetContacts(bool refreshState = true)
     {
-        ClaimSetContacts = await _claimSetPersonService.GetContacts(ClaimSetId);
+        var claimSetId = ClaimSetId;
+        var contacts = await _claimSetPersonService.GetContacts(claimSetId);
+
+        if (claimSetId != ClaimSetId)
+        {
+            return;
+        }
+
+        ClaimSetContacts = contacts;
 
         if (refreshState)
         {
@@ -142,7 +163,15 @@ public class ClaimSetViewModel : IViewModel<IntParameter>
 
     public async Task ReloadClaimSet(bool refreshState = true)
     {
-        ClaimSet = await _claimSetService.Get(ClaimSetId);
+        var claimSetId = ClaimSetId;
+        var claimSet = await _claimSetService.Get(claimSetId);
+
+        if (claimSetId != ClaimSetId)
+        {
+            return;
+        }
+
+        ClaimSet = claimSet;
         
         // A null claim set leaves the old people and grid rows in place and raises no OnChange.
         if (ClaimSet != null)
@@ -182,7 +211,15 @@ public class ClaimSetViewModel : IViewModel<IntParameter>
 
     public async Task ReloadClaimSetClaimantProductSummaries(bool refreshState = true)
     {
-        ClaimSetClaimantProductSummaries = await _claimSetService.GetClaimSetClaimantProductSummariesAsync(ClaimSetId);
+        var claimSetId = ClaimSetId;
+        var summaries = await _claimSetService.GetClaimSetClaimantProductSummariesAsync(claimSetId);
+
+        if (claimSetId != ClaimSetId)
+        {
+            return;
+        }
+
+        ClaimSetClaimantProductSummaries = summaries;
         
         if (refreshState)
         {
