@@ -66,9 +66,9 @@ public class ConfigurationDataViewModel : IViewModel, IAsyncDisposable
 
     public ValueTask DisposeAsync()
     {
-        if (KofaxFormClassificationsTask.IsValueCreated)
+        if (KofaxFormClassificationsTask.IsValueCreated && KofaxFormClassificationsTask.Value.IsCompleted)
         {
-            // The task is disposed only if the fetch was ever started.
+            // The task is disposed only if the fetch was started and has finished.
             KofaxFormClassificationsTask.Value.Dispose();
         }
 
