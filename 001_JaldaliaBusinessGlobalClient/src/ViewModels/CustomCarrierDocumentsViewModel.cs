@@ -32,7 +32,14 @@ public class CustomCarrierDocumentsViewModel : IViewModel<IntParameter>, ICustom
     {
         IsLoading = true;
         ViewModelHasChanged();
-        CustomCarrierDocuments = await CustomCarrierDocumentsTask.Value;
+        try
+        {
+            CustomCarrierDocuments = await CustomCarrierDocumentsTask.Value;
+        }
+        catch (Exception ex)
+        {
+            _logger.LogError(ex, "Loading custom carrier documents failed");
+        }
         IsLoading = false;
         // IsLoaded stays false for an empty list as well as a null one.
         IsLoaded = CustomCarrierDocuments?.Any() ?? false;
