@@ -88,10 +88,17 @@ namespace Jaldalia.Business.Global.Client.ViewModels
         private async Task InitializeAsync()
         {
             IsLoading = true;
-            ViewModelHasChanged();
-            LayoutEditorComponent = await _service.GetEditorComponentsAsync();
+            try
+            {
+                ViewModelHasChanged();
+                LayoutEditorComponent = await _service.GetEditorComponentsAsync();
+                IsLoaded = true;
+            }
+            catch (Exception ex)
+            {
+                _logger.LogError(ex, "Error loading editor components.");
+            }
             IsLoading = false;
-            IsLoaded = true;
             ViewModelHasChanged();
         }
 
