@@ -46,8 +46,9 @@ public class DynamicFormViewModel : IViewModel<LoadDynamicFormParameters>
 
     public void Unload()
     {
-        Form     = null;
-        IsLoaded = false;
+        Form          = null;
+        DynamicFormId = null;
+        IsLoaded      = false;
     }
 
     public async Task LoadAsync(LoadDynamicFormParameters args)
@@ -265,9 +266,9 @@ public class DynamicFormViewModel : IViewModel<LoadDynamicFormParameters>
 
             string? fieldValue = sourceField.Value;
 
-            // This checks the partial view of the field that triggered the change, not
-            // sourceField. For an address, the comparison uses the state part of the address.
-            if("_address".Equals(formField.PartialView, StringComparison.OrdinalIgnoreCase))
+            // This checks the partial view of sourceField. For an address, the comparison uses
+            // the state part of the address.
+            if("_address".Equals(sourceField.PartialView, StringComparison.OrdinalIgnoreCase))
             {
                 fieldValue = sourceField.AddressValue?.State;
             }
