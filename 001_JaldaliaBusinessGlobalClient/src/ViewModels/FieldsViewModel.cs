@@ -47,14 +47,13 @@ public class FieldsViewModel : IViewModel
         this._service = service;
         this._logger = logger;
         this.IsLoaded = false;
-        this.IsLoading = false;
+        this.IsLoading = true;
         this.FieldDropDownItems = Fields.List.ToDictionary(k => k.Value, v => v.Name.SeparatePascalCase());
         this.CriteriaDropDownItems = Enum.GetValues(typeof(Criteria)).Cast<Criteria>().ToDictionary(k => (int)k, v => v.ToString());
 
         // Both loads start without being awaited, so FieldsList, FieldCriteria and the two
         // dictionaries may still hold their initial values when a page first reads them.
-        Task.Run(this.LoadFields);
-        Task.Run(this.LoadCriteria);
+        _ = this.LoadAllAsync();
 
         // Lazy defers the classification fetch until first use, and every later caller shares that
         // same task.
@@ -66,6 +65,24 @@ public class FieldsViewModel : IViewModel
             var outputData = await this.KofaxFormClassificationsTask.Value;
             return outputData?.ToDictionary(k => k.KofaxFormClassificationId, v => v.Label + " (" + v.Description + ")");
         });
+    }
+
+    private async Task LoadAllAsync()
+    {
+        try
+        {
+            await Task.WhenAll(Task.Run(this.LoadFields), Task.Run(this.LoadCriteria));
+            this.IsLoaded = true;
+        }
+        catch (Exception ex)
+        {
+            this._logger.LogError(ex, "Loading fields or criteria failed.");
+        }
+        finally
+        {
+            this.IsLoading = false;
+            this.OnChange?.Invoke();
+        }
     }
 
     private async Task LoadFields()
