@@ -71,6 +71,7 @@ public class FormLetterViewModel(FormLetterService service, ClaimSetPersonServic
         // Clear Recipients on it's own because the LoadFormLetterDetailsAsync method is often called at the page level
         // and would cause any recipients already added to the Request Object to be lost
         Recipients.Clear();
+        RecipientNames.Clear();
         ViewModelHasChanged();
 
         FormLetter = await _service.GetFormLetterDetailsAsync(formLetterId);
