@@ -30,16 +30,24 @@ namespace Jaldalia.Business.Global.Client.ViewModels
 
             OnChange?.Invoke();
 
-            // If the delegate throws, IsLoading stays true and the viewer stays visible, since
-            // nothing below runs.
-            FileBytes = await getBytesAsync.Invoke();
+            // If the delegate throws, the state is still reset and OnChange raised before the
+            // exception propagates.
+            byte[] bytes = null;
+            try
+            {
+                bytes = await getBytesAsync.Invoke();
+            }
+            finally
+            {
+                FileBytes = bytes;
 
-            IsLoading = false;
-            // A null result hides the viewer again, while an empty array still counts as loaded.
-            IsLoaded = FileBytes is not null;
-            IsVisible = IsLoaded;
+                IsLoading = false;
+                // A null result hides the viewer again, while an empty array still counts as loaded.
+                IsLoaded = FileBytes is not null;
+                IsVisible = IsLoaded;
 
-            OnChange?.Invoke();
+                OnChange?.Invoke();
+            }
         }
 
         /// <summary>
