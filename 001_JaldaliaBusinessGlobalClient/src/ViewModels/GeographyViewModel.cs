@@ -26,22 +26,28 @@ public class GeographyViewModel(GeographyService service) : IViewModel
 
         IsLoading = true;
 
-        OnChange?.Invoke();
+        try
+        {
+            OnChange?.Invoke();
 
-        Countries = await service.GetCountryDetailsAsync();
+            Countries = await service.GetCountryDetailsAsync();
 
-        // ToDictionary throws on a duplicate Alpha3, and codes differing only in case count as
-        // duplicates.
-        CountryDropDownItems = Countries?.ToDictionary(k => k.Alpha3, v => v.CountryName, StringComparer.OrdinalIgnoreCase);
+            // ToDictionary throws on a duplicate Alpha3, and codes differing only in case count as
+            // duplicates.
+            CountryDropDownItems = Countries?.ToDictionary(k => k.Alpha3, v => v.CountryName, StringComparer.OrdinalIgnoreCase);
 
-        StateProvinceRegions = await service.GetStateProvinceDetailsAsync();
+            StateProvinceRegions = await service.GetStateProvinceDetailsAsync();
         
-        // State abbreviations from all countries share one dictionary, so the same abbreviation in
-        // two countries would throw.
-        StateProvinceDropDownItems = StateProvinceRegions?.ToDictionary(k => k.PostalAbbreviation, v => v.FullName, StringComparer.OrdinalIgnoreCase);
+            // State abbreviations from all countries share one dictionary, so the same abbreviation in
+            // two countries would throw.
+            StateProvinceDropDownItems = StateProvinceRegions?.ToDictionary(k => k.PostalAbbreviation, v => v.FullName, StringComparer.OrdinalIgnoreCase);
 
-        IsLoaded = true;
-        IsLoading = false;
+            IsLoaded = true;
+        }
+        finally
+        {
+            IsLoading = false;
+        }
 
         OnChange?.Invoke();
     }
