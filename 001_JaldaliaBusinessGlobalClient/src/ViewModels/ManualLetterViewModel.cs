@@ -151,6 +151,9 @@ public class ManualLetterViewModel(Task<IHashids> hashIdTask, ManualLetterServic
         {
             IsVisible = true;
             ManualLetterId = letterId;
+            ClaimantCarrierProductId = claimantCarrierProductId;
+            ClaimantId = claimantId;
+            CarrierProductId = carrierProductId;
 
             var letter = await manualLetterService.GetManualLetterAsync(claimantId, letterId);
 
@@ -320,11 +323,11 @@ public class ManualLetterViewModel(Task<IHashids> hashIdTask, ManualLetterServic
             // must use that same form as its key.
             if (!values.ContainsKey(startKey, StringComparison.OrdinalIgnoreCase)) continue;
             
-            if (values[startKey].ToBool())
+            if (values.First(v => string.Equals(v.Key, startKey, StringComparison.OrdinalIgnoreCase)).Value.ToBool())
             {
-                // This is a plain substring match, so the key "A" also removes the markers of a
+                // The tag must start with the key, so the key "A" does not remove the markers of a
                 // paragraph named "XA".
-                var removeTags = pTags.Where(w => w.IndexOf($"{key}|", StringComparison.OrdinalIgnoreCase) > -1);
+                var removeTags = pTags.Where(w => w.StartsWith($"{key}|", StringComparison.OrdinalIgnoreCase));
 
                 foreach (var tag in removeTags)
                 {
