@@ -22,9 +22,9 @@ public class MessageContainerViewModel(ILogger<MessageContainerViewModel> logger
 
     public void ShowMessage(string message, ClientMessageType type, Func<Task>? onConfirmation = null)
     {
-        // Plain strings are cast to MarkupString without encoding, so any HTML in the text is
-        // rendered as markup.
-        ShowMessage((MarkupString)message, type, onConfirmation);
+        // Plain strings are HTML-encoded before being wrapped as MarkupString, so any HTML in the
+        // text is shown as text.
+        ShowMessage((MarkupString)System.Net.WebUtility.HtmlEncode(message), type, onConfirmation);
     }
 
     public void ShowMessage(MarkupString message, ClientMessageType type, Func<Task>? onConfirmation = null)
