@@ -339,11 +339,9 @@ public class NoteViewModel : IDisposable
         var client = _clientFactory.CreateClient(HttpClientNames.Authorized);
 
         var hashedAttachmentId = _hashids.Encode(attachment.AttachmentId);
-        var hashedClaimSetId = _hashids.Encode(_claimSetViewModel.ClaimSetId);
         
-        // This route puts the hashed claim set id in the claim slot, while the upload route uses
-        // the carrier product id.
-        var response = await client.DeleteAsync($"Document/Claim/{hashedClaimSetId}/Note/{HashedClaimantNoteId}/File/{hashedAttachmentId}");
+        // This route puts the hashed carrier product id in the claim slot, as the upload route does.
+        var response = await client.DeleteAsync($"Document/Claim/{HashedClaimantCarrierProductId}/Note/{HashedClaimantNoteId}/File/{hashedAttachmentId}");
         
         if (response.IsSuccessStatusCode)
         {
