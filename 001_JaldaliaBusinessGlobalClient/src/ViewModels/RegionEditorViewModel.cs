@@ -46,8 +46,19 @@ public class RegionEditorViewModel : IViewModel
 
     private async Task LoadRegionDataAsync()
     {
-        RegionFields = await _service.GetRegionFieldsAsync();
-        RegionFieldGroups = await _service.GetRegionFieldGroupsAsync();
+        try
+        {
+            RegionFields = await _service.GetRegionFieldsAsync();
+            RegionFieldGroups = await _service.GetRegionFieldGroupsAsync();
+        }
+        catch (Exception ex)
+        {
+            _logger.LogError(ex, "Failed to load region data.");
+            _notification.Show("There was an error loading the region data.", "error");
+            RegionFields ??= new List<RegionFieldEdit>();
+            RegionFieldGroups ??= new List<RegionFieldGroup>();
+        }
+
         StateHasChanged();
     }
 
