@@ -94,9 +94,17 @@ public class ReportsViewModel : IReportsViewModel, IDisposable
 
     private async Task InitializeAsync(CancellationToken cancellationToken)
     {
-        var reports = await _service.GetWorkloadReports();
-        // Reuses the array when the service already returned one, avoiding a copy.
-        _workloadReports = reports as WorkloadReportDetailsResponse[] ?? reports?.ToArray();
+        try
+        {
+            var reports = await _service.GetWorkloadReports();
+            // Reuses the array when the service already returned one, avoiding a copy.
+            _workloadReports = reports as WorkloadReportDetailsResponse[] ?? reports?.ToArray();
+        }
+        catch (Exception ex)
+        {
+            _logger.LogError(ex, "Error fetching user workload reports.");
+        }
+
         SetWorkloadReports();
 
         // With no reports the refresh timer never starts.
