@@ -16,7 +16,7 @@ public class SystemMessagesViewModel : IViewModel, IDisposable
         SystemMessages = Enumerable.Empty<SystemMessage>();
         _service = service;
         _cancellationTokenSource = new CancellationTokenSource();
-        // Not awaited; an exception from the first refresh ends the loop unobserved.
+        // Not awaited; a failed refresh is retried on the next cycle.
         StartRefreshLoopAsync(_cancellationTokenSource.Token);
     }
 
@@ -45,7 +45,14 @@ public class SystemMessagesViewModel : IViewModel, IDisposable
     {
         while (!cancellationToken.IsCancellationRequested)
         {
-            await Refresh();
+            try
+            {
+                await Refresh();
+            }
+            catch (Exception)
+            {
+                // Keep the previous messages and try again after the delay.
+            }
             // Cancelling during the wait throws, which ends the loop.
             await Task.Delay(TimeSpan.FromMinutes(5), cancellationToken);
         }
