@@ -96,7 +96,7 @@ namespace Jaldalia.Business.Services
                 {
                     InputStream = response.IsSuccessStatusCode ? await response.Content.ReadAsStreamAsync() : null,
                     FileName = response.Content.Headers.ContentDisposition?.FileName,
-                    ContentType = response.Content.Headers.ContentType.ToString()
+                    ContentType = response.Content.Headers.ContentType?.ToString()
                 }
             };
             return result;
@@ -120,7 +120,7 @@ namespace Jaldalia.Business.Services
                 {
                     InputStream = response.IsSuccessStatusCode ? await response.Content.ReadAsStreamAsync() : null,
                     FileName = response.Content.Headers.ContentDisposition?.FileName,
-                    ContentType = response.Content.Headers.ContentType.ToString()
+                    ContentType = response.Content.Headers.ContentType?.ToString()
                 }
             };
             return result;
@@ -146,8 +146,8 @@ namespace Jaldalia.Business.Services
             }
             if (!string.IsNullOrEmpty(file.AttachmentName))
             {
-                // The attachment name is inserted without escaping.
-                queryStrings.Add($"attachmentName={file.AttachmentName}");
+                // The attachment name is escaped as a query value.
+                queryStrings.Add($"attachmentName={Uri.EscapeDataString(file.AttachmentName)}");
             }
             if (archive)
             {
@@ -185,26 +185,26 @@ namespace Jaldalia.Business.Services
         }
         
         /// <summary>
-        /// Synchronous wrappers. The task is started before RunSync receives it.
+        /// Synchronous wrappers. RunSync starts each task on the thread pool.
         /// </summary>
         public ServiceResponse<IRepositoryFile> GetFile(string id)
         {
-            return AsyncHelper.RunSync(GetFileAsync(id));
+            return AsyncHelper.RunSync(() => GetFileAsync(id));
         }
 
         public ServiceResponse<string> SaveFile(IRepositoryFile file, bool archive = false)
         {
-            return AsyncHelper.RunSync(SaveFileAsync(file, archive));
+            return AsyncHelper.RunSync(() => SaveFileAsync(file, archive));
         }
 
         public ServiceResponse<T> GetFile<T>(string id) where T : IRepositoryFile, new()
         {
-            return AsyncHelper.RunSync(GetFileAsync<T>(id));
+            return AsyncHelper.RunSync(() => GetFileAsync<T>(id));
         }
 
         public ServiceResponse<string> ArchiveFile(string id)
         {
-            return AsyncHelper.RunSync(ArchiveFileAsync(id));
+            return AsyncHelper.RunSync(() => ArchiveFileAsync(id));
         }
     }
 }

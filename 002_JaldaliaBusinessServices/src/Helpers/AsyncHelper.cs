@@ -16,13 +16,5 @@ namespace Jaldalia.Business.Services.Helpers
         {
             return Task.Run(func).GetAwaiter().GetResult();
         }
-
-        /// <summary>
-        /// Waits for a task that the caller has already started.
-        /// </summary>
-        public static T RunSync<T>(Task<T> task)
-        {
-            return Task.Run(() => task).GetAwaiter().GetResult();
-        }
     }
 }
