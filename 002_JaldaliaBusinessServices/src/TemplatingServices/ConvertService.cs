@@ -87,13 +87,21 @@ namespace Jaldalia.Business.Services.TemplatingServices
             var stringdata = await response.Content.ReadAsStringAsync();
             // The body is deserialized whatever the status, so Data and Message come from the
             // server's own envelope, while Successful comes from the HTTP status.
-            var data = _config.Deserialize<ServiceResponse<byte[]>>(stringdata);
+            ServiceResponse<byte[]> data;
+            try
+            {
+                data = _config.Deserialize<ServiceResponse<byte[]>>(stringdata);
+            }
+            catch (Exception)
+            {
+                data = null;
+            }
 
             return new ServiceResponse<byte[]>
             {
-                Successful = response.IsSuccessStatusCode,
-                Data = data.Data,
-                Message = data.Message
+                Successful = response.IsSuccessStatusCode && data != null,
+                Data = data?.Data,
+                Message = data?.Message ?? response.ReasonPhrase
             };
         }
         
