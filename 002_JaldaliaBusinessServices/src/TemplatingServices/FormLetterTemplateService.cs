@@ -80,20 +80,26 @@ namespace Jaldalia.Business.Services.TemplatingServices
                     throw new ArgumentNullException("serviceEndPoint does not have a valid endpoint value. Please ensure it is properly configured.");
                 }
 
-                // A non-success status does not throw; the body is still deserialized, so an error
-                // body that is not a ServiceResponse JSON shape can make result null or fail the
-                // deserialize.
+                // A non-success status does not throw; the body is still deserialized, and an error
+                // body that is not a ServiceResponse JSON shape leaves Data and Message null.
                 var response = await client.PostAsync(serviceEndPoint, multiForm);
                 var responseContent = await response.Content.ReadAsStringAsync();
-                var result = _config.Deserialize<ServiceResponse<byte[]>>(responseContent);
+                ServiceResponse<byte[]> result = null;
+                try
+                {
+                    result = _config.Deserialize<ServiceResponse<byte[]>>(responseContent);
+                }
+                catch (Exception) when (!response.IsSuccessStatusCode)
+                {
+                }
 
                 // Successful comes from the HTTP status, not from the service's own Successful
                 // flag in the body.
                 return new ServiceResponse<byte[]>
                 {
                     Successful = response.IsSuccessStatusCode,
-                    Data = result.Data,
-                    Message = result.Message
+                    Data = result?.Data,
+                    Message = result?.Message
                 };
             }
         }
