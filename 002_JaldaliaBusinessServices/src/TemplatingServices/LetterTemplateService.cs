@@ -111,14 +111,21 @@ namespace Jaldalia.Business.Services.TemplatingServices
                 // ServiceResponse of bytes.
                 var response = await client.PostAsync(serviceEndPoint, multiForm);
                 var responseContent = await response.Content.ReadAsStringAsync();
-                var result = _config.Deserialize<ServiceResponse<byte[]>>(responseContent);
+                ServiceResponse<byte[]> result = null;
+                try
+                {
+                    result = _config.Deserialize<ServiceResponse<byte[]>>(responseContent);
+                }
+                catch (Exception) when (!response.IsSuccessStatusCode)
+                {
+                }
                 // Successful reflects the HTTP status only; Data and Message are copied from the
                 // parsed body.
                 return new ServiceResponse<byte[]>
                 {
                     Successful = response.IsSuccessStatusCode,
-                    Data = result.Data,
-                    Message = result.Message
+                    Data = result?.Data,
+                    Message = result?.Message
                 };
             }
         }
