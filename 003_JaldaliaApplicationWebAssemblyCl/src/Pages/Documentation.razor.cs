@@ -9,7 +9,7 @@ namespace Jaldalia.Application.WebAssembly.ClaimantPortal.Pages;
 
 /// <summary>
 /// Internal page that shows each shared input component live beside a sample of its markup. The
-/// samples are built in OnInitialized and rendered as raw markup inside code elements.
+/// samples are built in OnInitialized and rendered HTML-encoded inside code elements.
 /// </summary>
 [Route("/docs")]
 public class Documentation : ComponentBase
@@ -53,8 +53,8 @@ public class Documentation : ComponentBase
         __builder.AddMarkupContent(9, "<p class=\"section-sub-head\">HTML/CSS: hyphenated</p>\r\n        ");
         __builder.OpenElement(10, "div");
         __builder.OpenElement(11, "code");
-        // A MarkupString is written into the DOM unencoded, so the browser parses the sample tags
-        // as elements instead of showing them as text. A null value renders nothing.
+        // A MarkupString is written into the DOM as is. The samples are HTML-encoded first, so the
+        // browser shows the sample tags as text. A null value renders nothing.
         __builder.AddContent(12, hhHtmlMarkupString);
         __builder.AddMarkupContent(13, " <br> <br> ");
         __builder.AddContent(14, csshMarkupString);
@@ -215,22 +215,22 @@ public class Documentation : ComponentBase
     }
 
     /// <summary>
-    /// These strings are fixed and built once per component instance. Casting them to MarkupString
-    /// marks them as markup to emit raw.
+    /// These strings are fixed and built once per component instance. They are HTML-encoded before
+    /// the cast to MarkupString, so the samples render as readable text.
     /// </summary>
     protected override void OnInitialized()
     {
         htmlHyphensHTML = "<div class='page-wrap'></div>";
-        hhHtmlMarkupString = (MarkupString)htmlHyphensHTML;
+        hhHtmlMarkupString = (MarkupString)System.Net.WebUtility.HtmlEncode(htmlHyphensHTML);
         cssHyphensHTML = ".page-wrap { }";
-        csshMarkupString = (MarkupString)cssHyphensHTML;
+        csshMarkupString = (MarkupString)System.Net.WebUtility.HtmlEncode(cssHyphensHTML);
 
-        // The @bind and @ syntax is Razor source text. Because it is emitted raw, the browser sees
-        // unknown tags and attributes and does not evaluate them as Razor.
+        // The @bind and @ syntax is Razor source text. Because it is encoded, the browser shows it
+        // as text and does not evaluate it as Razor.
         datePickerHTML = "<TelerikDatePicker @bind-Value='@FormField.DateValue'>" +
                          "<DatePickerFormatPlaceholder Year='YYYY' Month='MM' Day='DD' />" +
                          "</TelerikDatePicker>";
-        dpMarkupString = (MarkupString)datePickerHTML;
+        dpMarkupString = (MarkupString)System.Net.WebUtility.HtmlEncode(datePickerHTML);
 
         // Adjacent pieces are joined without spaces, so the rendered sample has attributes run
         // together, for example Range'@bind-EndValue and Range'StartId.
@@ -241,12 +241,12 @@ public class Documentation : ComponentBase
             "Format='MM/dd/yyyy'>" +
             "<DateRangePickerFormatPlaceholder Year='YYYY' Month='MM' Day='DD'/>" +
             "</TelerikDateRangePicker>";
-        dprMarkupString = (MarkupString)dateRangePickerHTML;
+        dprMarkupString = (MarkupString)System.Net.WebUtility.HtmlEncode(dateRangePickerHTML);
 
         ssnHTML = "<CpIdentityNumber Id='ssn' MaskFormat='000 - 00 - 0000' @bind-Value='@SSN' />";
-        ssnMarkupString = (MarkupString)ssnHTML;
+        ssnMarkupString = (MarkupString)System.Net.WebUtility.HtmlEncode(ssnHTML);
 
         addressHTML = "<AddressAutoComplete AccountAddress='Address' OnAddressChanged='OnAddressChanged' />";
-        addressMarkupString = (MarkupString)addressHTML;
+        addressMarkupString = (MarkupString)System.Net.WebUtility.HtmlEncode(addressHTML);
     }
 }
