@@ -77,9 +77,10 @@ namespace Jaldalia.Application.WebAssembly.ClaimantPortal.Shared
             builder.OpenComponent<AgencyLogo>(3);
             builder.CloseComponent();
             builder.OpenElement(4, "span");
-            // The toggler sits inside the top row, so a click on it also bubbles up and triggers
-            // navigation to the root.
+            // The toggler sits inside the top row, so a click on it is kept from bubbling up and
+            // triggering navigation to the root.
             builder.AddAttribute(5, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, ToggleNavMenu));
+            builder.AddEventStopPropagationAttribute(89, "onclick", true);
             builder.AddAttribute(6, "class", "material-icons-round navbar-toggler");
             builder.AddContent(7, NavMenuIcon);
             builder.CloseElement();

@@ -1,4 +1,5 @@
 using Bunit;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace Jaldalia.Tests.Jobs;
@@ -28,6 +29,19 @@ public class StartTests
 
         app.WaitForAssertion(() => Assert.Contains("Welcome Alex Claimant", app.Markup));
         Assert.Contains("Sign out", app.Find(".sidebar").TextContent);
+    }
+
+    [Fact]
+    public async Task MenuToggler_OpensTheMenu_AndStaysOnThePage()
+    {
+        using var portal = new Portal();
+        var app = await portal.OpenAsync("/FAQ");
+        app.WaitForAssertion(() => Assert.Contains("How do I register for the claimant portal?", app.Markup));
+
+        app.Find(".navbar-toggler").Click();
+
+        Assert.Equal("close", app.Find(".navbar-toggler").TextContent);
+        Assert.EndsWith("/FAQ", portal.Context.Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>().Uri);
     }
 
     [Fact]
