@@ -22,7 +22,7 @@ public static class EnumerableExtensions
         Func<TSource, TKey> keySelector,
         IEqualityComparer<TKey> comparer)
     {
-        // A null source still yields the default entry, unlike an empty collection below.
+        // A null source still yields the default entry, as does an empty collection below.
         if (source == null) return new Dictionary<TKey, TSource>(comparer) { { defaultKey, defaultSource } };
         // Checked after the null-source return, so a null keySelector with a null source does not
         // throw.
@@ -32,9 +32,8 @@ public static class EnumerableExtensions
         if (source is ICollection<TSource> collection)
         {
             size = collection.Count;
-            // An empty collection returns an empty dictionary without the default entry, so
-            // callers cannot rely on the default being present.
-            if (size == 0) return new Dictionary<TKey, TSource>(comparer);
+            // An empty collection returns a dictionary holding only the default entry.
+            if (size == 0) return new Dictionary<TKey, TSource>(comparer) { { defaultKey, defaultSource } };
 
             // Arrays and lists are routed to overloads that iterate them directly.
             if (collection is TSource[] Array) return ToDictionaryWithDefault(Array, defaultKey, defaultSource, keySelector, comparer);
@@ -108,8 +107,8 @@ public static class EnumerableExtensions
         if (source is ICollection<TSource> collection)
         {
             size = collection.Count;
-            // As above, an empty collection returns no default entry, while a null source does.
-            if (size == 0) return new Dictionary<TKey, TElement>(comparer);
+            // As above, an empty collection, like a null source, returns only the default entry.
+            if (size == 0) return new Dictionary<TKey, TElement>(comparer) { { defaultKey, defaultElement } };
 
             if (collection is TSource[] Array)
                 return ToDictionaryWithDefault(Array, defaultKey, defaultElement, keySelector, elementSelector, comparer);
