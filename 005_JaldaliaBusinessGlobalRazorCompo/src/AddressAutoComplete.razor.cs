@@ -314,10 +314,9 @@ public class AddressAutoComplete<T> : ComponentViewModelBase<GeographyViewModel>
 		builder.OpenElement(55, "div");
 		builder.AddAttribute(56, "class", "checkbox-wrap");
 		builder.OpenComponent<InputCheckbox>(57);
-		builder.AddComponentParameter(58, "OnChange", "IsForeignClicked");
 		builder.AddComponentParameter(59, "Id", "f-address");
 		builder.AddComponentParameter(60, "Value", _addressCopy.IsForeign);
-		builder.AddComponentParameter(61, "ValueChanged", EventCallback.Factory.Create<bool>(this, value => _addressCopy.IsForeign = value));
+		builder.AddComponentParameter(61, "ValueChanged", EventCallback.Factory.Create<bool>(this, value => IsForeignClicked(value)));
 		builder.AddComponentParameter(62, "ValueExpression", (Expression<Func<bool>>)(() => _addressCopy.IsForeign));
 		builder.CloseComponent();
 		builder.AddMarkupContent(63, "<label for=\"f-address\">Foreign Address</label>");
@@ -417,14 +416,21 @@ public class AddressAutoComplete<T> : ComponentViewModelBase<GeographyViewModel>
 	{
 		_isLoading = true;
 		StateHasChanged();
-		var result =
-			await _clientFactory.CreateClient(HttpClientNames.Unauthorized)
-				.GetFromJsonAsync<List<AddressProviderResult>>("/Address?qryAddress=" + Uri.EscapeDataString(q));
-		// A null response leaves _searchResults null, which hides the result list instead of
-		// showing "No Addresses Found".
-		if (result != null)
+		try
 		{
-			_searchResults = result;
+			var result =
+				await _clientFactory.CreateClient(HttpClientNames.Unauthorized)
+					.GetFromJsonAsync<List<AddressProviderResult>>("/Address?qryAddress=" + Uri.EscapeDataString(q));
+			// A null response leaves _searchResults null, which hides the result list instead of
+			// showing "No Addresses Found".
+			if (result != null)
+			{
+				_searchResults = result;
+			}
+		}
+		catch (Exception ex)
+		{
+			Logger.LogError(ex, "AddressAutoComplete::SearchEndpoint");
 		}
 		_isLoading = false;
 		StateHasChanged();
