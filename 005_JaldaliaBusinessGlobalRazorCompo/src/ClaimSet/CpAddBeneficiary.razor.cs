@@ -61,7 +61,7 @@ public partial class CpAddBeneficiary : ComponentBase
 
         // A looked-up profile is reused only when name, SSN and date of birth all equal the lookup
         // result; any difference blocks submission instead of creating a second profile.
-        if (_createBeneficiaryRequest.ClaimantId.IsValidId() && SubmittedValuesDoNotMatchExistingClaimant())
+        if (_createBeneficiaryRequest.ClaimantId.IsValidId() && _matchedClaimant != null && SubmittedValuesDoNotMatchExistingClaimant())
         {
             NotificationComponent?.Show("Please double check your input as the details don't match what is in our system.", "info");
             return;
