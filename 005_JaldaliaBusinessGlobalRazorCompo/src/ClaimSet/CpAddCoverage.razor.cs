@@ -199,6 +199,9 @@ public class CpAddCoverage : ComponentBase
         // The window is shown before the data loads. The render after the load then fills the
         // coverage dropdown.
         _windowIsVisible = true;
+        _coverageSelectedValue = 0;
+        _employeeGroupPlanSelectedValue = 0;
+        _lstEmployeeGroupPlansResults = new();
         await GetCaseDetails();
         StateHasChanged();
     }
@@ -319,6 +322,8 @@ public class CpAddCoverage : ComponentBase
         }
 
         var httpClient = ClientFactory.CreateClient(HttpClientNames.Authorized);
+        _employeeGroupPlanSelectedValue = 0;
+        _lstEmployeeGroupPlansResults = new();
         string request = $"Case/{_caseId}/ClaimantCoverageType/{claimantCoverageTypeId}/EmployeeGroupPlans?dateOfEvent={DateOfEvent}";
 
         var getEGP = await httpClient.GetFromApiAsync<List<EmployeeGroupPlansResult>>(request);
@@ -329,8 +334,8 @@ public class CpAddCoverage : ComponentBase
             return;
         }
 
-        // A successful call with no result keeps the previous plan list rather than clearing it.
-        _lstEmployeeGroupPlansResults = getEGP.Result ?? _lstEmployeeGroupPlansResults!;
+        // A successful call with no result leaves the plan list empty.
+        _lstEmployeeGroupPlansResults = getEGP.Result ?? new List<EmployeeGroupPlansResult>();
     }
 
     #endregion
