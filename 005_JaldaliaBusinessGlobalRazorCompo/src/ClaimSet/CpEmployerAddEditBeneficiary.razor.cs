@@ -299,6 +299,7 @@ public class CpEmployerAddEditBeneficiary : ComponentBase
     {
         // In edit mode the SSN box is disabled, so no lookup can replace the existing claimant id.
         _editing = beneficiary is not null;
+        _matchedClaimant = null;
         // The beneficiary is cloned through JSON so that edits made in the popup do not change the
         // caller's object unless the save succeeds.
         _claimSetClaimantEdit = beneficiary?.JsonClone() ?? new ClaimSetClaimantEdit();
@@ -432,9 +433,10 @@ public class CpEmployerAddEditBeneficiary : ComponentBase
             NotificationComponent?.Show(response.Message, "error");
         }
 
-        // Nothing re-renders after this reset on the success or error paths, so the loader can
-        // stay visible until something else triggers a render.
+        // A render follows this reset on the success and error paths, so the loader is replaced
+        // by the form again.
         _loading = false;
+        StateHasChanged();
     }
 
     private bool SubmittedValuesDoNotMatchExistingClaimant()
