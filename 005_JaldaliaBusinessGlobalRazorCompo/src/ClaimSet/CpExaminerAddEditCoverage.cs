@@ -159,6 +159,8 @@ public class CpExaminerAddEditCoverage : ComponentBase
                 _ => throw new InvalidOperationException()
             };
 
+            _loading = false;
+            StateHasChanged();
             return;
         }
 
@@ -186,6 +188,7 @@ public class CpExaminerAddEditCoverage : ComponentBase
 
         // Clears the loader after either outcome so the form renders again.
         _loading = false;
+        StateHasChanged();
     }
 
     [Inject] private IFtNotification NotificationComponent { get; set; } = default!;
