@@ -230,6 +230,10 @@ public class EmployerManageBeneficiaryCoverages : ComponentBase
         {
             obj.IsCancelled = true;
         }
+        else if (obj.TargetIndex > _wizardIndex && _wizardIndex == 1 && !HasBeneficiaries)
+        {
+            obj.IsCancelled = true;
+        }
     }
     string continueToolTip = String.Empty;
 
