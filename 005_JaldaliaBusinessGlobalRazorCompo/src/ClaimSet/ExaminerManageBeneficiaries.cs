@@ -75,7 +75,7 @@ namespace Jaldalia.Business.Global.RazorComponents.ClaimSet
             builder.AddAttribute(16, CssScope);
 
             // Sequence numbers inside the loop stay fixed per source position, as the render tree
-            // diff requires; each iteration reuses 17 through 33.
+            // diff requires; each iteration reuses 17 through 33 and 55 through 58.
             foreach (var bene in _beneficiaries)
             {
                 builder.OpenElement(17, "div");
@@ -100,6 +100,11 @@ namespace Jaldalia.Business.Global.RazorComponents.ClaimSet
                 builder.AddComponentParameter(32, "Label", "Edit");
                 // Captures this iteration's bene so each Edit button opens its own beneficiary.
                 builder.AddComponentParameter(33, "OnClick", EventCallback.Factory.Create(this, () => { ShowAddEditBeneficiary(bene); }));
+                builder.CloseComponent();
+                builder.OpenComponent<FtButton>(55);
+                builder.AddComponentParameter(56, "ClassName", "remove micro");
+                builder.AddComponentParameter(57, "Label", "Remove");
+                builder.AddComponentParameter(58, "OnClick", EventCallback.Factory.Create(this, () => { ShowRemoveBeneficiary(bene); }));
                 builder.CloseComponent();
                 builder.CloseElement();
 
