@@ -240,7 +240,7 @@ namespace Jaldalia.Business.Global.RazorComponents.ClaimSet
             {
                 case 0:
                     continueToolTip = "Coverage required to continue.";
-                    return false;
+                    return !coverages.Values.Any(v => v);
 
                 case 1:
                     continueToolTip = "Beneficiaries required to continue.";
