@@ -21,6 +21,7 @@ namespace Jaldalia.Business.Global.RazorComponents.ClaimSet;
 public class CpExaminerAddCoverage : ComponentBase
 {
     #region Properties / Fields
+    [Parameter]
     public string? HashedClaimSetId { get; set; }
 
     [Inject]

@@ -50,7 +50,7 @@ public class ExaminerManageBeneficiaryCoveragesClaimSetProductHeader : Component
         // The popup calls back here when it closes, which both re-renders this header and forwards
         // the event to the parent.
         builder.AddComponentParameter(1, "OnClick", EventCallback.Factory.Create(this, RunStateHasChanged));
-        builder.AddComponentParameter(2, "Product", "ClaimSetProduct");
+        builder.AddComponentParameter(2, "ClaimSetProductId", ClaimSetProduct.Id);
         builder.AddComponentParameter(3, "ClaimSet", ClaimSet);
         builder.AddComponentParameter(4, "HashedClaimSetId", HashedClaimSetId);
         // Reference capture runs after the child is built, replacing the field on each render with
