@@ -163,7 +163,7 @@ public partial class ManageBeneficiaries : ComponentBase
         builder.AddComponentParameter(53, "VisibleChanged", EventCallback.Factory.Create<bool>(this, value => _showDeleteWindow = value));
         builder.AddAttribute(54, "ChildContent", (RenderFragment)(windowBuilder =>
         {
-            if (_pendingDeleteBene?.Individual == null)
+            if (_pendingDeleteBene == null)
             {
                 return;
             }
