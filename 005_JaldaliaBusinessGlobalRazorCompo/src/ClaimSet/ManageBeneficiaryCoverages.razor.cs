@@ -301,12 +301,12 @@ namespace Jaldalia.Business.Global.RazorComponents.ClaimSet
 
                         content.OpenElement(5, "input");
                         content.AddAttribute(6, "type", "checkbox");
-                        // Only a mouse release marks the cell Modified. The checkbox value itself
-                        // is written by onchange, and Modified is what both the Save button and
+                        // A mouse release or any change marks the cell Modified. The checkbox value
+                        // itself is written by onchange, and Modified is what both the Save button and
                         // the save loop check.
                         content.AddAttribute(7, "onmouseup", EventCallback.Factory.Create<MouseEventArgs>(this, () => claimantCoverage.Modified = true));
                         content.AddAttribute(8, "checked", BindConverter.FormatValue(claimantCoverage.Enabled));
-                        content.AddAttribute(9, "onchange", EventCallback.Factory.CreateBinder(this, (bool value) => claimantCoverage.Enabled = value, claimantCoverage.Enabled));
+                        content.AddAttribute(9, "onchange", EventCallback.Factory.CreateBinder(this, (bool value) => { claimantCoverage.Enabled = value; claimantCoverage.Modified = true; }, claimantCoverage.Enabled));
                         content.SetUpdatesAttributeName("checked");
                         content.CloseElement();
                     }));
@@ -356,8 +356,6 @@ namespace Jaldalia.Business.Global.RazorComponents.ClaimSet
                 // cause no call.
                 var shouldPost = item.Any(w => w.ClaimSetProductClaimantProductCoverages?.Any(a => a.Modified) ?? false);
 
-                var coverages = item.Where(w => w.ClaimSetProductClaimantProductCoverages != null).SelectMany(s => s.ClaimSetProductClaimantProductCoverages).ToList();
-
                 if (shouldPost)
                 {
                     var coverageIds = new List<ClaimSetProductCoverage>();
@@ -365,13 +363,14 @@ namespace Jaldalia.Business.Global.RazorComponents.ClaimSet
 
                     foreach (var claimSetProductClaimantProduct in item)
                     {
-                        // The coverages list spans the whole claimant group, so it is filtered
-                        // here to coverages belonging to this entry's product. Each enabled
-                        // coverage is then picked up under its own product.
-                        coverageIds.AddRange(ClaimSetCoverages.Where(w => coverages.Where(a => a.Enabled).Select(s => s.ClaimSetProductCoverageId).Contains(w.Id) && w.ClaimSetProductId == claimSetProductClaimantProduct.ClaimSetProductId));
+                        // Only this entry's own coverage cells are read, filtered to coverages
+                        // belonging to this entry's product. Each enabled coverage is then
+                        // picked up under its own product, once.
+                        var entryCoverages = claimSetProductClaimantProduct.ClaimSetProductClaimantProductCoverages ?? new List<ClaimSetProductClaimantProductCoverage>();
+                        coverageIds.AddRange(ClaimSetCoverages.Where(w => entryCoverages.Where(a => a.Enabled).Select(s => s.ClaimSetProductCoverageId).Contains(w.Id) && w.ClaimSetProductId == claimSetProductClaimantProduct.ClaimSetProductId));
                     }
 
-                    createBeneficiaryRequest.ClaimSetProductCoverages = coverageIds;
+                    createBeneficiaryRequest.ClaimSetProductCoverages = coverageIds.Distinct().ToList();
 
                     Logger.LogDebug("ClaimSetProductCoverageIds: {0}", string.Join(",", createBeneficiaryRequest.ClaimSetProductCoverageIds));
                     Logger.LogDebug("ClaimantId: {0}", createBeneficiaryRequest.ClaimantId);
