@@ -47,9 +47,8 @@ public partial class ContactUs : ComponentBase
         };
         
         string data = JsonSerializer.Serialize(emailObj);
-        // StringContent built with no media type argument, so the body goes out with the
-        // StringContent default content type rather than a JSON one.
-        var content = new StringContent(data);
+        // StringContent built with a JSON media type so the body goes out as JSON.
+        var content = new StringContent(data, System.Text.Encoding.UTF8, "application/json");
         await client.PostAsync("Email/SendMail", content);
 
     }
