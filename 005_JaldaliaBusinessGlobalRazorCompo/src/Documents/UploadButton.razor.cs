@@ -130,8 +130,22 @@ public class UploadButton : ComponentBase
 
             var http = _clientFactory.CreateClient(HttpClientNames.Authorized);
             // Takes at most _maxAllowedFiles files. GetMultipleFiles throws if the user picked
-            // more, and that throw happens outside the per-file try.
-            foreach (var file in eventArgs.GetMultipleFiles(_maxAllowedFiles))
+            // more, and that case is reported before any file uploads.
+            IReadOnlyList<IBrowserFile> files;
+            try
+            {
+                files = eventArgs.GetMultipleFiles(_maxAllowedFiles);
+            }
+            catch (InvalidOperationException)
+            {
+                NotificationComponent?.Show(new NotificationModel
+                {
+                    Text = $"Unable to upload more than {_maxAllowedFiles} files at once",
+                    ThemeColor = "error"
+                });
+                return;
+            }
+            foreach (var file in files)
             {
                 try
                 {
