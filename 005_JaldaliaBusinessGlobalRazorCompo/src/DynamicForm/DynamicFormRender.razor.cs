@@ -91,14 +91,16 @@ namespace Jaldalia.Business.Global.RazorComponents.DynamicForm
             builder.OpenComponent<EditForm>(4);
             builder.AddComponentParameter(5, "EditContext", EditContext);
             builder.AddComponentParameter(6, "OnValidSubmit", EventCallback.Factory.Create<EditContext>(this, HandleValidSubmit));
-            // In the modal, the EditForm holds only the sections; the submit button is placed
-            // after it, outside the form element.
-            builder.AddComponentParameter(7, "ChildContent", (RenderFragment<EditContext>)(context => content => RenderSections(content, 8)));
+            // In the modal, the submit button also sits inside the EditForm so that a submit fires
+            // OnValidSubmit.
+            builder.AddComponentParameter(7, "ChildContent", (RenderFragment<EditContext>)(context => content =>
+            {
+                RenderSections(content, 8);
+                content.AddMarkupContent(10, "\r\n                ");
+                RenderSubmitButton(content, 11);
+            }));
             builder.AddComponentReferenceCapture(9, value => EditingForm = (EditForm)value);
             builder.CloseComponent();
-
-            builder.AddMarkupContent(10, "\r\n                ");
-            RenderSubmitButton(builder, 11);
 
             builder.CloseElement();
         }
