@@ -310,8 +310,8 @@ using Jaldalia.Business.Utilities.Extensions;
                             builder.AddComponentParameter(131, "Format", "MM/dd/yyyy");
                             builder.AddComponentParameter(132, "id", _uniqueId);
                             builder.AddComponentParameter(133, "onblur", EventCallback.Factory.Create<object>(this, new Func<object, Task>(Validate)));
-                            // Min is taken from the current local date and time at each render.
-                            builder.AddComponentParameter(134, "Min", DateTime.Now);
+                            // Max is taken from the current local date and time at each render.
+                            builder.AddComponentParameter(134, "Max", DateTime.Now);
                             builder.AddComponentParameter(135, "Value", FormField.DateValue);
                             builder.AddComponentParameter(136, "ValueChanged", EventCallback.Factory.Create<DateTime?>(this, RuntimeHelpers.CreateInferredEventCallback(this, __value => FormField.DateValue = __value, FormField.DateValue)));
                             builder.AddComponentParameter(137, "ValueExpression", RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<Func<DateTime?>>>(() => FormField.DateValue));
@@ -1020,7 +1020,7 @@ using Jaldalia.Business.Utilities.Extensions;
                 }
             }
 
-            if ("_password-registration".Equals(FormField.PartialView, StringComparison.OrdinalIgnoreCase))
+            if ("_password-registration".Equals(FormField.PartialView, StringComparison.OrdinalIgnoreCase) && PasswordRegistration is not null)
             {
                 // Values is replaced by a single "Password" entry holding the verification value.
                 // This needs the PasswordRegistration reference, which is captured only after that
