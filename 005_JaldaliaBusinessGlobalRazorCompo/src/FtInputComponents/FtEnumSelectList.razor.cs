@@ -73,17 +73,16 @@ public partial class FtEnumSelectList<TItem> : ComponentBase where TItem : Syste
 
         if (AllowDefaultValue)
         {
-            // If DefaultValue equals a member's numeric value, the Add in the loop below throws on
-            // the duplicate key.
+            // If DefaultValue equals a member's numeric value, this entry keeps the key and the
+            // member is skipped in the loop below.
             _dataPoints.Add(DefaultValue, HasNoneItem ? "None" : "Select One");
         }
 
         foreach (TItem enumValue in typeof(TItem).GetEnumValues())
         {
-            // Keyed by the member's int value; enum members sharing one value would also throw on
-            // Add.
+            // Keyed by the member's int value; only the first entry for a given value is kept.
             var v = Convert.ToInt32(enumValue);
-            _dataPoints.Add(v, enumValue.ToLabel() ?? string.Empty);
+            _dataPoints.TryAdd(v, enumValue.ToLabel() ?? string.Empty);
         }
 
         base.OnParametersSet();
