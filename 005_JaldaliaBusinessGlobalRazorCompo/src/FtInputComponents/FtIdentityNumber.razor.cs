@@ -66,12 +66,12 @@ public partial class FtIdentityNumber : ComponentBase
             return ValueChanged.InvokeAsync(null);
         }
 
-        // BankRouting has no branch here, so validating in that mode throws
-        // ArgumentOutOfRangeException.
+        // A mask with no branch here throws ArgumentOutOfRangeException.
         _isValid = Mask switch
         {
             MaskType.Ssn => value.IsValidSsnPattern(),
             MaskType.Tin => value?.Length == 9,
+            MaskType.BankRouting => value?.Length == 9,
             _ => throw new ArgumentOutOfRangeException()
         };
         
