@@ -41,8 +41,11 @@ public partial class FtPassword : ComponentBase, IDisposable
     
     private void CompletelyMask(object? a)
     {
-       _maskedPassword = new string('•', _passwordCharList.Count);
-        StateHasChanged();
+        _ = InvokeAsync(() =>
+        {
+            _maskedPassword = new string('•', _passwordCharList.Count);
+            StateHasChanged();
+        });
     }
     
     
