@@ -31,8 +31,8 @@ public partial class FtYearComponent : ComponentBase
     /// Min and Max are year offsets from today, e.g. Min 2 in March 2024 allows dates from March
     /// 2026; zero, negative or null means no bound.
     /// </summary>
-    private DateTime MinDate => Min > 0 ? new DateTime(DateTime.Now.Year + Min.Value, DateTime.Now.Month, DateTime.Now.Day) : DateTime.MinValue;
-    private DateTime MaxDate => Max > 0 ? new DateTime(DateTime.Now.Year + Max.Value, DateTime.Now.Month, DateTime.Now.Day) : DateTime.MaxValue;
+    private DateTime MinDate => Min > 0 ? DateTime.Today.AddYears(Min.Value) : DateTime.MinValue;
+    private DateTime MaxDate => Max > 0 ? DateTime.Today.AddYears(Max.Value) : DateTime.MaxValue;
 
     protected override async Task OnInitializedAsync()
     {
