@@ -2,6 +2,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.Logging;
+using Jaldalia.Business.Global.Enumerators;
 using Jaldalia.Business.Global.RazorComponents.FtInputComponents;
 using Telerik.Blazor.Components;
 
@@ -134,8 +135,8 @@ public class CpScheduleCallModal : ComponentBase
 		// Call type
 		builder.OpenElement(16, "div");
 		builder.AddAttribute(17, "class", "call-controls");
-		builder.OpenElement(18, "CNCallRadio");
-		builder.CloseElement();
+		builder.OpenComponent<FtEnumRadioSet<CallTypeIds>>(18);
+		builder.CloseComponent();
 		AddCheckBox(builder, 19, "Schedule For Me");
 		builder.CloseElement();
 
@@ -145,9 +146,9 @@ public class CpScheduleCallModal : ComponentBase
 
 		builder.OpenElement(22, "div");
 		builder.AddAttribute(23, "class", "call");
-		builder.OpenElement(24, "CNDatePicker");
-		builder.AddAttribute(25, "Label", "Call Date");
-		builder.CloseElement();
+		builder.AddMarkupContent(24, "<label>Call Date</label>");
+		builder.OpenComponent<TelerikDatePicker<DateTime?>>(25);
+		builder.CloseComponent();
 		builder.AddMarkupContent(26, "<label>Schedule For</label>");
 		builder.OpenElement(27, "select");
 		builder.AddAttribute(28, "id", "schedule-for");
