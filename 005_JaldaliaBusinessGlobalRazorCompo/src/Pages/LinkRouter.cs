@@ -39,13 +39,13 @@ public class LinkRouter : ComponentBase
                 .ToArray();
         }
 
-        // An empty key leaves decodedId empty, so "1" or "3" then throws on indexing; any unknown
-        // RouteId goes to the unsupported browser page.
+        // A key with too few ids for "1" or "3", like any unknown RouteId, goes to the unsupported
+        // browser page.
         string url = RouteId switch
         {
             "0" => "/",
-            "1" => $"/ClaimSet/{decodedId[0]}",
-            "3" => $"/ClaimSet/{decodedId[0]}/Claim/{decodedId[1]}",
+            "1" when decodedId.Length >= 1 => $"/ClaimSet/{decodedId[0]}",
+            "3" when decodedId.Length >= 2 => $"/ClaimSet/{decodedId[0]}/Claim/{decodedId[1]}",
             _ => "/BrowserNotSupported.html"
         };
 
