@@ -81,13 +81,16 @@ public class EditProfile : FluxorComponent
     /// </summary>
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        builder.OpenComponent<EditForm>(0);
-        builder.AddComponentParameter(1, nameof(EditForm.EditContext), _updateProfileEditContext);
-        builder.AddComponentParameter(2, nameof(EditForm.OnSubmit), EventCallback.Factory.Create<EditContext>(this, ValidateData));
-        // The lambda ignores the context argument because BuildFormContent reads ProfileSubmission
-        // directly.
-        builder.AddComponentParameter(3, nameof(EditForm.ChildContent), (RenderFragment<EditContext>)(context => BuildFormContent));
-        builder.CloseComponent();
+        if (_updateProfileEditContext != null)
+        {
+            builder.OpenComponent<EditForm>(0);
+            builder.AddComponentParameter(1, nameof(EditForm.EditContext), _updateProfileEditContext);
+            builder.AddComponentParameter(2, nameof(EditForm.OnSubmit), EventCallback.Factory.Create<EditContext>(this, ValidateData));
+            // The lambda ignores the context argument because BuildFormContent reads ProfileSubmission
+            // directly.
+            builder.AddComponentParameter(3, nameof(EditForm.ChildContent), (RenderFragment<EditContext>)(context => BuildFormContent));
+            builder.CloseComponent();
+        }
 
         builder.OpenElement(4, "div");
         builder.AddAttribute(5, "class", "change-pw");
