@@ -28,7 +28,7 @@ public class UserAddressComponent : ComponentViewModelBase<ProfileViewModel>
 
     private void IsForeignClicked(bool? obj)
     {
-        ViewModel.AccountAddress.Country = obj.HasValue ? ViewModel.AccountAddress.Country : "United States of America";
+        ViewModel.AccountAddress.Country = obj == true ? ViewModel.AccountAddress.Country : "United States of America";
         ViewModel.AccountAddress.IsForeign = obj.HasValue ? obj.Value : false;
     }
 
@@ -99,8 +99,19 @@ public class UserAddressComponent : ComponentViewModelBase<ProfileViewModel>
 
     private async Task SelectAddress(AddressProviderResult result)
     {
-        AddressProviderResult addressDetails = await _clientFactory.CreateClient(HttpClientNames.Unauthorized)
-            .GetFromJsonAsync<AddressProviderResult>($"/Address/{result.Id}");
+        AddressProviderResult addressDetails = null;
+        try
+        {
+            addressDetails = await _clientFactory.CreateClient(HttpClientNames.Unauthorized)
+                .GetFromJsonAsync<AddressProviderResult>($"/Address/{result.Id}");
+        }
+        catch (Exception)
+        {
+            _notificationReference?.Show(new NotificationModel
+            {
+                Text = "Failed to load address.", ThemeColor = "error"
+            });
+        }
 
         if (addressDetails is not null)
         {
@@ -232,11 +243,10 @@ public class UserAddressComponent : ComponentViewModelBase<ProfileViewModel>
         builder.OpenElement(42, "div");
         builder.AddAttribute(43, "class", "checkbox-wrap isForgienPadding");
         builder.OpenComponent<InputCheckbox>(44);
-        builder.AddComponentParameter(45, "OnChange", "IsForeignClicked");
         builder.AddComponentParameter(46, "Id", "f-address");
         builder.AddComponentParameter(47, "Value", ViewModel.AccountAddress.IsForeign);
         builder.AddComponentParameter(48, "ValueChanged",
-            EventCallback.Factory.Create<bool>(this, (bool value) => { ViewModel.AccountAddress.IsForeign = value; }));
+            EventCallback.Factory.Create<bool>(this, (bool value) => { IsForeignClicked(value); }));
         builder.AddComponentParameter(49, "ValueExpression",
             (Expression<Func<bool>>)(() => ViewModel.AccountAddress.IsForeign));
         builder.CloseComponent();
