@@ -175,12 +175,9 @@ public class UserProfileComponent : ComponentBase
             {
                 AddTab(tabs, 25, "Profile", tab =>
                 {
-                    // Written as plain elements, not components, so the browser receives them as
-                    // unknown tags; they carry the scope id so scoped styles can still target
-                    // them.
-                    tab.OpenElement(29, "EditProfileComponent");
-                    tab.AddAttribute(30, ScopeId);
-                    tab.CloseElement();
+                    // Rendered as child components; they render their own markup.
+                    tab.OpenComponent<EditProfile>(29);
+                    tab.CloseComponent();
                 });
                 tabs.AddMarkupContent(31, TabSeparator);
                 AddTab(tabs, 32, "Notification History", tab =>
@@ -191,9 +188,8 @@ public class UserProfileComponent : ComponentBase
                 tabs.AddMarkupContent(37, TabSeparator);
                 AddTab(tabs, 38, "Preferences", tab =>
                 {
-                    tab.OpenElement(42, "EditPreferencesComponent");
-                    tab.AddAttribute(43, ScopeId);
-                    tab.CloseElement();
+                    tab.OpenComponent<EditPreferences>(42);
+                    tab.CloseComponent();
                 });
             }));
             content.CloseComponent();
@@ -201,7 +197,7 @@ public class UserProfileComponent : ComponentBase
         }));
         builder.CloseComponent();
 
-        // Sequences 44 and 45 come after the highest number used inside the tab strip (43),
+        // Sequences 44 and 45 come after the highest number used inside the tab strip (42),
         // keeping every sequence in this method unique.
         builder.AddMarkupContent(44, "\r\n\r\n\r\n");
         builder.AddMarkupContent(45, MenuItemStyle);
