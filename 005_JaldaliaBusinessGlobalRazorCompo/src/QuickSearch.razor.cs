@@ -162,14 +162,22 @@ public class QuickSearch<TSearchService, TResultType, TGridRenderDefinition> : C
     /// </summary>
     private async Task SearchEndpoint(string state)
     {
-        _isLoading = true;
-        StateHasChanged();
+        try
+        {
+            _isLoading = true;
+            StateHasChanged();
 
-        // An exception from the service is not caught here, and the loader would then stay
-        // visible.
-        _searchResults = await _searchService.Search(state);
-        _isLoading = false;
-        StateHasChanged();
+            // An exception from the service is logged below, and the loader is then hidden.
+            _searchResults = await _searchService.Search(state);
+            _isLoading = false;
+            StateHasChanged();
+        }
+        catch (Exception ex)
+        {
+            _logger.LogError(ex, "Quick search failed.");
+            _isLoading = false;
+            await InvokeAsync(StateHasChanged);
+        }
     }
 
     /// <summary>
