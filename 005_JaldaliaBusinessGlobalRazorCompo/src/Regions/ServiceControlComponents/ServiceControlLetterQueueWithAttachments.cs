@@ -39,7 +39,7 @@ public class ServiceControlLetterQueueWithAttachments : SvcBtnBase<CreateTaskReq
                 {
                     content.OpenElement(14, "li");
                     content.OpenComponent<FtCheckBox>(15);
-                    content.AddAttribute(16, "Value", item.IsChecked);
+                    content.AddAttribute(16, "Value", RequestObject.TrackingIds.Contains(item.InsuranceAgencyDocumentTrackingDefaultId));
                     content.AddAttribute(17, "Label", item.Label);
                     // A null from the checkbox keeps the item's default tick.
                     content.AddAttribute(18, "OnChange", EventCallback.Factory.Create<bool?>(this,
@@ -105,12 +105,13 @@ public class ServiceControlLetterQueueWithAttachments : SvcBtnBase<CreateTaskReq
 
     /// <summary>
     /// Seeds TrackingIds from the default ticks before showing the window. Ids left from an earlier
-    /// opening that are not ticked by default are removed, and others stay.
+    /// opening are cleared first.
     /// </summary>
     internal override async Task RenderAsync()
     {
         if (TrackingItems != null)
         {
+            RequestObject.TrackingIds.Clear();
             foreach (var existingItem in TrackingItems)
             {
                 UpdateTrackingItem(existingItem.IsChecked, existingItem.InsuranceAgencyDocumentTrackingDefaultId);
