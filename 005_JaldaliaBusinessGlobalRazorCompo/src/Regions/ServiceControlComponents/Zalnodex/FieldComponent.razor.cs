@@ -46,6 +46,8 @@ namespace Jaldalia.Business.Global.RazorComponents.Regions.ServiceControlCompone
 
         private EditContext? _editContext;
 
+        private FormLetterInputField? _subscribedField;
+
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             if (FormInputField == null)
@@ -389,6 +391,15 @@ namespace Jaldalia.Business.Global.RazorComponents.Regions.ServiceControlCompone
 
         protected override void OnParametersSet()
         {
+            if (!ReferenceEquals(_subscribedField, FormInputField))
+            {
+                if (_subscribedField != null)
+                    _subscribedField.ValueChangedAction -= OnUpdate;
+                _subscribedField = FormInputField;
+                if (_subscribedField != null)
+                    _subscribedField.ValueChangedAction += OnUpdate;
+            }
+
             // A null field renders nothing and subscribes to nothing, so Dispose has nothing to
             // undo.
             if (FormInputField == null)
@@ -423,6 +434,7 @@ namespace Jaldalia.Business.Global.RazorComponents.Regions.ServiceControlCompone
             // The handler is removed in Dispose; without that, a field outliving this component
             // would keep calling OnUpdate on a disposed instance.
             FormInputField.ValueChangedAction += OnUpdate;
+            _subscribedField = FormInputField;
             _editContext = new EditContext(FormInputField);
 
             switch (FormInputField.FieldTypeId)
@@ -554,8 +566,8 @@ namespace Jaldalia.Business.Global.RazorComponents.Regions.ServiceControlCompone
 
         public void Dispose()
         {
-            if (FormInputField != null)
-                FormInputField.ValueChangedAction -= OnUpdate;
+            if (_subscribedField != null)
+                _subscribedField.ValueChangedAction -= OnUpdate;
         }
     }
 }
