@@ -17,11 +17,16 @@ namespace Jaldalia.Business.Global.RazorComponents.Regions.ServiceControlCompone
         public FormLetterInputField? Field { get; set; }
 
         /// <summary>
-        /// Injected by the framework, so it is set before OnInitialized subscribes and before any
+        /// Injected by the framework, so it is set before OnParametersSet subscribes and before any
         /// value-change callback can log.
         /// </summary>
         [Inject]
         private ILogger<FieldRenderComponent> Logger { get; set; } = default!;
+
+        /// <summary>
+        /// The field whose value change this component is currently subscribed to.
+        /// </summary>
+        private FormLetterInputField? subscribedField;
 
         /// <summary>
         /// Fires when the field value changes.
@@ -33,26 +38,37 @@ namespace Jaldalia.Business.Global.RazorComponents.Regions.ServiceControlCompone
         }
 
         /// <inheritdoc/>
-        protected override void OnInitialized()
+        protected override void OnParametersSet()
         {
-            if (Field != null)
+            if (!ReferenceEquals(subscribedField, Field))
             {
-                // Subscribes so a value change on the field re-renders this component, which
-                // brings up the child fields for the newly chosen value.
-                Field.ValueChangedAction += OnValueChanged;
+                if (subscribedField != null)
+                {
+                    subscribedField.ValueChangedAction -= OnValueChanged;
+                }
+
+                subscribedField = Field;
+
+                if (Field != null)
+                {
+                    // Subscribes so a value change on the field re-renders this component, which
+                    // brings up the child fields for the newly chosen value.
+                    Field.ValueChangedAction += OnValueChanged;
+                }
             }
 
-            base.OnInitialized();
+            base.OnParametersSet();
         }
 
         /// <inheritdoc/>
         public void Dispose()
         {
-            if (Field != null)
+            if (subscribedField != null)
             {
-                // Removes the same handler added in OnInitialized so the field no longer holds a
+                // Removes the same handler added in OnParametersSet so the field no longer holds a
                 // reference to a disposed component.
-                Field.ValueChangedAction -= OnValueChanged;
+                subscribedField.ValueChangedAction -= OnValueChanged;
+                subscribedField = null;
             }
         }
 
