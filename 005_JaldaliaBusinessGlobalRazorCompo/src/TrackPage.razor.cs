@@ -27,21 +27,22 @@ namespace Jaldalia.Business.Global.RazorComponents
             var currentPageUrl = _navigationManager.Uri;
             // Matches the first segment after ClaimSet, Claims or Claim, case-insensitively; group
             // 2 holds the encoded id.
-            var isTargetUri = Regex.Match(currentPageUrl, @"\/(ClaimSet|Claims|Claim)\/([^\/]+)", RegexOptions.IgnoreCase);
+            var isTargetUri = Regex.Match(currentPageUrl, @"\/(ClaimSet|Claims|Claim)\/([^\/?#]+)", RegexOptions.IgnoreCase);
 
             if (isTargetUri.Success)
             {
                 var hashids = await _hashIdsTask;
                 // The encoded id is decoded to a single integer, which is passed both as the key
                 // and as ReferenceId.
-                int id = hashids.DecodeSingle(isTargetUri.Groups[2].Value);
-
-                await _accountService.TrackPageAsync(id, new TrackPageRequest()
+                if (hashids.TryDecodeSingle(isTargetUri.Groups[2].Value, out int id))
                 {
-                    PageId = PageId,
-                    ReferenceId = id,
-                    Referrer = currentPageUrl
-                });
+                    await _accountService.TrackPageAsync(id, new TrackPageRequest()
+                    {
+                        PageId = PageId,
+                        ReferenceId = id,
+                        Referrer = currentPageUrl
+                    });
+                }
             }
 
             // Pages whose URL does not match are simply not tracked.
