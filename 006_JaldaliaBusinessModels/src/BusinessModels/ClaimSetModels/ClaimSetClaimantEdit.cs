@@ -66,7 +66,7 @@ public class ClaimSetClaimantEdit : IClaimantDisplay
         "Company" => Company.CompanyName,
         "Estate" => Estate.ExecutorMiddleName,
         "Trust" => Trust.TrusteeMiddleName,
-        _ => Individual.FirstName
+        _ => Individual.MiddleInitial
     };
 
     [JsonIgnore]
