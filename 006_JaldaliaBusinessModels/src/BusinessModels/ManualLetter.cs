@@ -220,7 +220,7 @@ public class ManualLetter
                 // A date-range value is stored as "start-end", so only the part before the dash is
                 // read here; other field types always give the fallback.
                 if (DateTime.TryParse(FieldTypeIds == Global.Enumerators.FieldTypeIds.DateFormatting ? StringValue : FieldTypeIds == Global.Enumerators.FieldTypeIds.DateRangeText ? StringValue?.Split('-')[0] : null, out DateTime ret)) return ret;
-                else return DateTime.Now;
+                else return null;
             }
             set
             {
@@ -234,9 +234,8 @@ public class ManualLetter
         {
             get
             {
-                // Reads the part after the dash, so a range string with no dash throws rather than
-                // returning default.
-                if (DateTime.TryParse(FieldTypeIds == Global.Enumerators.FieldTypeIds.DateRangeText ? StringValue?.Split('-')[1] : null, out DateTime ret)) return ret;
+                // Reads the part after the dash, so a range string with no dash returns default.
+                if (DateTime.TryParse(FieldTypeIds == Global.Enumerators.FieldTypeIds.DateRangeText ? StringValue?.Split('-').ElementAtOrDefault(1) : null, out DateTime ret)) return ret;
                 else return default;
             }
             set
