@@ -67,8 +67,8 @@ public class PolymorphicRegionFieldValue
         // null clears Value.
         set => Value = FieldValueType.Name switch
         {
-            "Date" => value?.ToString("G"),
-            "DateTime" => value?.ToString("d"),
+            "Date" => value?.ToString("d"),
+            "DateTime" => value?.ToString("G"),
             _ => Value
         };
     }
