@@ -13,7 +13,7 @@ namespace Jaldalia.Business.Models
         /// </summary>
         public void SetState(int i = 0)
         {
-            _obj[i] = JsonSerializer.Serialize(this);
+            _obj[i] = JsonSerializer.Serialize(this, GetType());
         }
 
         public T? GetState<T>(int i = 0)
