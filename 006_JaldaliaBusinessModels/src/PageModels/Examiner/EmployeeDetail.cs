@@ -137,9 +137,10 @@ namespace Jaldalia.Business.Models.PageModels.Examiner
         }
 
         /// <summary>
-        /// A private field without JsonInclude is not serialized by System.Text.Json, whatever
-        /// JsonPropertyName says.
+        /// JsonInclude lets System.Text.Json read and write this private field under its
+        /// JsonPropertyName.
         /// </summary>
+        [JsonInclude]
         [JsonPropertyName("salaryAmnt")]
         private string? salaryAmnt;
 
