@@ -49,7 +49,7 @@ public static class DataSetExtensions
         var isEnumerable = destType.GetInterfaces()
             .Contains(typeof(IEnumerable));
 
-        if (!isEnumerable && (destType.IsGenericType || destType.IsPrimitive) ||
+        if (!isEnumerable && (destType.IsGenericType || destType.IsPrimitive || destType == typeof(decimal) || destType == typeof(DateTime)) ||
             string.Equals(destType.Name, nameof(String), StringComparison.OrdinalIgnoreCase))
         {
             // we have a non-IEnumerable: we assume the programmer wants the first element of the first row cast as their object
@@ -145,7 +145,9 @@ public static class DataSetExtensions
 
                 if (isPrimitive)
                 {
-                    objectValue = Convert.ChangeType(row[0], underlyingType);
+                    objectValue = row[0] is DBNull && (argType != underlyingType || !argType.IsValueType)
+                        ? null
+                        : Convert.ChangeType(row[0], underlyingType);
                 }
                 else
                 {
