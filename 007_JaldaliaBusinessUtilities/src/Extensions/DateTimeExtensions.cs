@@ -27,6 +27,10 @@ public static class DateTimeExtensions
     {
         var jan1 = new DateTime(year, 1, 1);
         var firstWeek = c.GetWeekOfYear(jan1, weekRule, firstDayOfWeek);
+        if (firstWeek > 1)
+        {
+            firstWeek = 0;
+        }
         var firstDayInWeek = (int)c.GetDayOfWeek(jan1);
 
         if (firstDayOfWeek == DayOfWeek.Monday)
