@@ -89,7 +89,8 @@ public static class EnumExtensions
 
         foreach (var item in array1)
         {
-            if (!array2.Contains(item, comparer))
+            if (array1.Count(x => (comparer ?? EqualityComparer<T>.Default).Equals(x, item)) !=
+                array2.Count(x => (comparer ?? EqualityComparer<T>.Default).Equals(x, item)))
             {
                 return false;
             }
