@@ -269,7 +269,7 @@ public static class StringExtensions
     }
 
     /// <summary>
-    /// Exactly nine digits pass, so a ten-digit number fails this check.
+    /// Exactly ten digits pass, so a nine-digit number fails this check.
     /// </summary>
     public static bool ValidatePhoneNumber(this string source)
     {
@@ -279,7 +279,7 @@ public static class StringExtensions
         }
 
         string cleanedSsn = source.RemoveNonDigit();
-        return cleanedSsn.Length is 9;
+        return cleanedSsn.Length is 10;
     }
 
     /// <summary>
