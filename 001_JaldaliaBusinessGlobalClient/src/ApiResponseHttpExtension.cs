@@ -143,15 +143,13 @@ namespace Jaldalia.Business.Global.Client
 
             if (result != null)
             {
-                var response = new ApiResponse<TResponse>()
+                return new ApiResponse<TResponse>()
                 {
                     Successful = true,
                     Result = result,
 
                     Message = result.Message
                 };
-
-                return response;
             }
 
             // Reached when the body is the JSON literal null.
@@ -311,9 +309,7 @@ namespace Jaldalia.Business.Global.Client
 
                     if (val is not null)
                     {
-                        var x = new ApiResponse<TValue>() { Successful = true, Result = val };
-
-                        return x;
+                        return new ApiResponse<TValue>() { Successful = true, Result = val };
                     }
 					
 					return new ApiResponse<TValue>() { Successful = false, Message = "An unknown error has occurred. Please try again later." };

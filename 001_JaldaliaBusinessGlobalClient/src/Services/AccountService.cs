@@ -55,9 +55,9 @@ namespace Jaldalia.Business.Global.Client.Services
         {
             var hash = await _hashidsTask;
 
-            var encodedclaimSetId = hash.Encode(claimSetId);
+            var encodedClaimSetId = hash.Encode(claimSetId);
             // The numeric claim set id is hashed for the route, the same way as message ids.
-            var result = await Client.PostToApiAsync($"/Account/{encodedclaimSetId}/TrackPage", request);
+            var result = await Client.PostToApiAsync($"/Account/{encodedClaimSetId}/TrackPage", request);
 
             return result.Successful;
         }

@@ -58,9 +58,9 @@ public class CarrierService(
         /// Same as the product version but for a task type id. It returns null on failure and shows
         /// no notice.
         /// </summary>
-        public async Task<IEnumerable<InsuranceAgencyDocumentTrackingDefault>> GetTaskTrackingDefaultsAsync(int lifeWavierTaskId)
+        public async Task<IEnumerable<InsuranceAgencyDocumentTrackingDefault>> GetTaskTrackingDefaultsAsync(int lifeWaiverTaskId)
         {
-            var endpoint = string.Format(TaskTrackingEndpointStringFormat, lifeWavierTaskId);
+            var endpoint = string.Format(TaskTrackingEndpointStringFormat, lifeWaiverTaskId);
 
             var response = await Client.GetFromApiAsync<InsuranceAgencyDocumentTrackingDefault[]>(endpoint);
 

@@ -226,11 +226,11 @@ public class DocumentService : BaseService, IServiceMarker
         return response.Successful;
     }
 
-    public async Task<bool> DeleteCustomCarrierDocumentCheckboxAsync(int cbCustomCarrierDocumentCheckboxId)
+    public async Task<bool> DeleteCustomCarrierDocumentCheckboxAsync(int customCarrierDocumentCheckboxId)
     {
         var response
             = await _athenaHttpClient.DeleteToApiAsync(
-                $"CustomCarrierDocument/FieldCheckbox?id={cbCustomCarrierDocumentCheckboxId}");
+                $"CustomCarrierDocument/FieldCheckbox?id={customCarrierDocumentCheckboxId}");
         return response.Successful;
     }
 

@@ -177,18 +177,17 @@ public class CreateTaskFromManualLetterViewModel : IViewModel<CreateManualLetter
         var httpClient = _clientFactory.CreateClient(HttpClientNames.Authorized);
         // Only tasks for this carrier product that are flagged for manual letters are offered.
         // TaskTypes is null when the carrier information has no tasks.
-        var tasks = _carrierInformationViewModel.Tasks?.Where(w => w.CarrierProductId == _carrierProductId && w.AllowForManualLetterTask);
-        TaskTypes = tasks;
+        TaskTypes = _carrierInformationViewModel.Tasks?.Where(w => w.CarrierProductId == _carrierProductId && w.AllowForManualLetterTask);
 
         // Encode Id's
         var hashids = await _hashidsTask;
-        string claimantCarrierProductIdEncoded = hashids.Encode(_claimantId);
+        string claimantIdEncoded = hashids.Encode(_claimantId);
         string letterIdEncoded = hashids.Encode(_letterId);
 
         var queueSource = await httpClient
             .GetFromApiAsync<LifeWaiverLetter>
             (
-                $"Examiner/Claimant/{claimantCarrierProductIdEncoded}/ManualLetter/{letterIdEncoded}"
+                $"Examiner/Claimant/{claimantIdEncoded}/ManualLetter/{letterIdEncoded}"
             );
 
         // On a failed call, or when the letter has no tracking items, TrackingItems stays empty

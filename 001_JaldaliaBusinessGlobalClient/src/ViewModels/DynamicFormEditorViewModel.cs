@@ -82,7 +82,7 @@ namespace Jaldalia.Business.Global.Client.ViewModels
             // 12)". ToDictionary throws if two forms share an id. The result is null when the
             // editor data has not loaded.
             return LayoutEditorComponent?.DynamicForms?.Where(o => o.InsuranceAgencyId == insuranceAgencyId)
-                .ToDictionary(k => k.DynamicFormId, v => (string)$"{v.Name} (Product {v.CarrierProductId})");
+                .ToDictionary(k => k.DynamicFormId, v => $"{v.Name} (Product {v.CarrierProductId})");
         }
 
         private async Task InitializeAsync()
@@ -298,7 +298,7 @@ namespace Jaldalia.Business.Global.Client.ViewModels
             return LayoutEditorComponent?.KofaxFormClassifications?
                 .Where(w => w.InsuranceAgencyId == insuranceAgencyId)
                 .ToDictionaryWithDefault(-1, "None", k => k.KofaxFormClassificationId,
-                    v => (string)$"{v.KtmClassificationResult} ({v.Label})");
+                    v => $"{v.KtmClassificationResult} ({v.Label})");
         }
 
         public string? GetSectionName(int sectionId)
@@ -546,9 +546,9 @@ namespace Jaldalia.Business.Global.Client.ViewModels
 
         public async Task CreateStateModifierAsync(DynamicFormLayoutStateModifier stateModifier)
         {
-            var localLayout = await _service.AddDynamicFormLayoutStateModifierAsync(stateModifier);
+            var createdStateModifier = await _service.AddDynamicFormLayoutStateModifierAsync(stateModifier);
             // Unlike layouts, a failed create throws here and leaves EditingStateModifier open.
-            if (localLayout == null)
+            if (createdStateModifier == null)
             {
                 throw new ApplicationException("Unable to create new StateModifier.");
             }
@@ -558,11 +558,11 @@ namespace Jaldalia.Business.Global.Client.ViewModels
             // result.
             LayoutStateModifiers?.Add(new DynamicFormLayoutStateModifier
             {
-                Id = localLayout.Id,
-                SourceDynamicFormLayoutId = localLayout.SourceDynamicFormLayoutId,
-                TargetFieldStateModificationId = localLayout.TargetFieldStateModificationId,
-                TargetDynamicFormLayoutId = localLayout.TargetDynamicFormLayoutId,
-                SourceFieldValue = localLayout.SourceFieldValue,
+                Id = createdStateModifier.Id,
+                SourceDynamicFormLayoutId = createdStateModifier.SourceDynamicFormLayoutId,
+                TargetFieldStateModificationId = createdStateModifier.TargetFieldStateModificationId,
+                TargetDynamicFormLayoutId = createdStateModifier.TargetDynamicFormLayoutId,
+                SourceFieldValue = createdStateModifier.SourceFieldValue,
             });
 
             ViewModelHasChanged();
@@ -688,10 +688,10 @@ namespace Jaldalia.Business.Global.Client.ViewModels
         {
             
 
-            var form = LayoutEditorComponent?.DynamicFormFields
+            var fieldToRemove = LayoutEditorComponent?.DynamicFormFields
                 ?.FirstOrDefault(f => f.DynamicFormFieldId == dynamicFormFieldId);
 
-            if (form == null)
+            if (fieldToRemove == null)
             {
                 throw new ApplicationException("Field requested to deleted doesn't exist in the form.");
             }
@@ -699,7 +699,7 @@ namespace Jaldalia.Business.Global.Client.ViewModels
             // The local entry is removed only after the service delete returns.
             await _service.DeleteFieldAsync(dynamicFormFieldId);
 
-            LayoutEditorComponent?.DynamicFormFields?.Remove(form);
+            LayoutEditorComponent?.DynamicFormFields?.Remove(fieldToRemove);
 
             LayoutEditorComponent?.RegenerateDropDowns<DynamicFormFieldBase>();
 

@@ -1,5 +1,6 @@
 using Microsoft.Extensions.Logging;
 using Jaldalia.Business.Global.Client.Services;
+using Jaldalia.Business.Global.Enumerators;
 using Jaldalia.Business.Models.BusinessModels.Dynamic.Document;
 using Jaldalia.Business.Models.BusinessModels.Dynamic.Form;
 using Jaldalia.Business.Models.ComponentModels;
@@ -368,7 +369,7 @@ public class DynamicFormViewModel : IViewModel<LoadDynamicFormParameters>
             DynamicFormId          = Form.DynamicFormId,
             DocumentKeyId          = Form.DocumentKeyId,
             CreatedDate            = DateTime.Now,
-            DocumentStatusId       = 6,
+            DocumentStatusId       = (int)DocumentStatusIds.PendingReview,
             IsActive               = true,
             PngFile                = pngFileDataUrlList,
             Captcha                = captcha,
@@ -454,7 +455,7 @@ public class DynamicFormViewModel : IViewModel<LoadDynamicFormParameters>
             DynamicFormId  = Form.DynamicFormId,
             DocumentKeyId  = Form.DocumentKeyId,
             CreatedDate    = DateTime.Now,
-            DocumentStatusId = 4,
+            DocumentStatusId = (int)DocumentStatusIds.None,
             IsActive       = true,
             KofaxFormClassificationId = Form.KofaxFormClassificationId
         };

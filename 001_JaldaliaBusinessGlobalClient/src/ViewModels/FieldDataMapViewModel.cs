@@ -252,15 +252,15 @@ public class FieldDataMapViewModel : IFieldDataMapViewer, IViewModel<FieldDataMa
                 relatedDynamicForms.AddRange(relatedDynForms);
             }
 
-            var relatedDocFields = _dynamicFormEditorViewModel.LayoutEditorComponent.DocumentFields
+            var relatedDocumentField = _dynamicFormEditorViewModel.LayoutEditorComponent.DocumentFields
                 .FirstOrDefault(f => f.Name == dynamicFormField.DocumentFieldName);
 
-            if (relatedDocFields is not null)
+            if (relatedDocumentField is not null)
             {
-                relatedDocumentFields.Add(relatedDocFields);
+                relatedDocumentFields.Add(relatedDocumentField);
 
                 var relatedCustomCarrierDocs =
-                    await _documentService.GetRelatedCustomCarrierDocumentsAsync(relatedDocFields.Id);
+                    await _documentService.GetRelatedCustomCarrierDocumentsAsync(relatedDocumentField.Id);
 
                 if (relatedCustomCarrierDocs is not null)
                 {

@@ -16,7 +16,7 @@ namespace Jaldalia.Business.Global.Client.ViewModels;
 public class FormLetterViewModel(FormLetterService service, ClaimSetPersonService claimSetPersonService,
     ClaimSetService claimSetService, CarrierService carrierService, FtNotificationViewModel notificationViewModel, ILogger<FormLetterViewModel> logger) : IViewModel<IntParameter>
 {
-    private const int EnclosuresDocumentTrackingTypeId = 7;
+    private const int EnclosuresDocumentTrackingTypeId = (int)DocumentTrackingTypeIds.Enclosure;
 
     private readonly ClaimSetService _claimSetService = claimSetService;
     private readonly CarrierService _carrierService = carrierService;
@@ -102,21 +102,21 @@ public class FormLetterViewModel(FormLetterService service, ClaimSetPersonServic
             // Preselected ids are rebuilt from the checked defaults of each list. When the letter
             // has no valid task id, these sets and lists keep whatever they held before.
             SelectedInsuranceAgencyDocumentTrackingDefaultIds.Clear();
-            foreach (var debugTrackingDefault in trackingDefaults.Where(
+            foreach (var trackingDefault in trackingDefaults.Where(
                 w => w.IsChecked == true &&
                      w.DocumentTrackingTypeId != EnclosuresDocumentTrackingTypeId)
             )
             {
-                SelectedInsuranceAgencyDocumentTrackingDefaultIds.Add(debugTrackingDefault.InsuranceAgencyDocumentTrackingDefaultId);
+                SelectedInsuranceAgencyDocumentTrackingDefaultIds.Add(trackingDefault.InsuranceAgencyDocumentTrackingDefaultId);
             }
 
             SelectedInsuranceAgencyDocumentTrackingDefaultIdsEnclosures.Clear();
-            foreach (var debugTrackingDefault in trackingDefaults.Where(
+            foreach (var trackingDefault in trackingDefaults.Where(
                 w => w.IsChecked == true &&
                      w.DocumentTrackingTypeId == EnclosuresDocumentTrackingTypeId)
             )
             {
-                SelectedInsuranceAgencyDocumentTrackingDefaultIdsEnclosures.Add(debugTrackingDefault.InsuranceAgencyDocumentTrackingDefaultId);
+                SelectedInsuranceAgencyDocumentTrackingDefaultIdsEnclosures.Add(trackingDefault.InsuranceAgencyDocumentTrackingDefaultId);
             }
         }
 
@@ -162,19 +162,14 @@ public class FormLetterViewModel(FormLetterService service, ClaimSetPersonServic
             Recipients.Add(bene);
 
             // Add the contact persons
-            var contactPersons = Contacts.Select((s) =>
-            {
-                var formLetterRecipient = new FormLetterRecipient
+            var contactPersons = Contacts.Select((s) => new FormLetterRecipient
                 (
                     letterRecipient.ClaimantCarrierProductId,
                     s.Person?.Name ?? "",
                     s.PersonId,
                     s.Person?.Address?.Completed ?? false,
                     0
-                );
-
-                return formLetterRecipient;
-            }).ToList();
+                )).ToList();
 
             // The guard skips the per-contact loop entirely when Information logging is off.
             if (_logger.IsEnabled(LogLevel.Information))

@@ -68,10 +68,10 @@ public class ManualLetterService : BaseService, IServiceMarker
     {
         var hashids = await _hashids;
         var encodedLetterId = hashids?.Encode(letterId);
-        var incodedClaimantId = hashids?.Encode(claimantId);
+        var encodedClaimantId = hashids?.Encode(claimantId);
 
         return await Client.DeleteAsync(
-                       $"/Examiner/Claimant/{incodedClaimantId}" +
+                       $"/Examiner/Claimant/{encodedClaimantId}" +
                        $"/ManualLetter/{encodedLetterId}");
     }
 

@@ -124,7 +124,7 @@ public class NoteTaskService : BaseService, IServiceMarker
 
     /// <summary>
     /// Posts an empty object because the route alone says to expire the task. The second encoded
-    /// value is the note id, despite the variable name.
+    /// value is the note id.
     /// </summary>
     public async Task<IApiResponse> ExpireTask(
         int claimantNoteId,
@@ -132,10 +132,10 @@ public class NoteTaskService : BaseService, IServiceMarker
     {
         var hashids = await _hashids;
         var encodedClaimSetId = hashids.Encode(claimSetId);
-        var encodedClaimantCarrierProductId =
+        var encodedClaimantNoteId =
             hashids.Encode(claimantNoteId);
         return await Client.PostToApiAsync(
             $"/Examiner/NoteTask/Claim/{encodedClaimSetId}/" +
-            $"NoteTask/{encodedClaimantCarrierProductId}/Expire", new { });
+            $"NoteTask/{encodedClaimantNoteId}/Expire", new { });
     }
 }

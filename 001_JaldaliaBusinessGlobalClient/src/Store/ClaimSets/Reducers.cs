@@ -40,7 +40,7 @@ namespace Jaldalia.Business.Global.Client.Store.ClaimSets
         /// employer account.
         /// </summary>
         [ReducerMethod]
-        public static ClaimSetState OnSetClaimSet(ClaimSetState a, SetClaimSet action)
+        public static ClaimSetState OnSetClaimSet(ClaimSetState currentState, SetClaimSet action)
         {
             return new ClaimSetState(
                 claimSetResponse: action.ClaimSetResponse,

@@ -10,7 +10,7 @@ namespace Jaldalia.Business.Global.Client.Store.Claims
         /// Any SetClaims marks the state loaded and replaces the list.
         /// </summary>
         [ReducerMethod]
-        public static ClaimsState OnSetClaims(ClaimsState a, SetClaims action)
+        public static ClaimsState OnSetClaims(ClaimsState currentState, SetClaims action)
         {
             return new ClaimsState(action.Claims, true);
         }
