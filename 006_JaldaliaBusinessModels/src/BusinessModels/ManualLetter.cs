@@ -160,13 +160,13 @@ public class ManualLetter
                         ret = StringValue?.ToFormattedSsn();
                         break;
                     case (int)Global.Enumerators.FieldTypeIds.InsuranceAgencyDocumentTrackingItems:
-                        string startBuilder = "<ul><li>";
-                        string middleBuilder = "</li><li>";
-                        string endBuilder = "</li></ul>";
+                        string listStart = "<ul><li>";
+                        string itemSeparator = "</li><li>";
+                        string listEnd = "</li></ul>";
 
                         // Each tracking item's Text becomes one HTML list item, so two items give
                         // "<ul><li>A</li><li>B</li></ul>".
-                        ret = startBuilder + string.Join(middleBuilder, DocumentTrackingItems?.Select  (x => x.Text)) + endBuilder;
+                        ret = listStart + string.Join(itemSeparator, DocumentTrackingItems?.Select  (x => x.Text)) + listEnd;
                         break;
                     default:
                         ret = StringValue;

@@ -88,7 +88,6 @@ public class Profile
     {
         // Returns the first enabled channel id, or null when none is enabled or the list is empty.
         get => CommunicationPreferences.Where(a => a.Enabled)
-                                       .Select(a => (CommunicationPreference?) a)
                                        .FirstOrDefault()?.CommunicationChannelId;
         set
         {
@@ -134,9 +133,9 @@ public class RequiredInternalAttribute : RequiredAttribute
             // The base RequiredAttribute answers null on success, which becomes Success here.
             return res ?? ValidationResult.Success;
         }
-        catch (Exception ed)
+        catch (Exception ex)
         {
-            Console.WriteLine(ed.Message);
+            Console.WriteLine(ex.Message);
             // Any exception is logged to the console and the value counts as valid.
             return ValidationResult.Success;
         }

@@ -27,8 +27,8 @@ public class ProfilePreferences
         // When nothing is enabled, channel 1 turns on if present; with no channel 1 all stay off.
         if (CommunicationPreferences.All(a => !a.Enabled))
         {
-            var firstItem = CommunicationPreferences.FirstOrDefault(a => a.CommunicationChannelId == 1);
-            if (firstItem != null) firstItem.Enabled = true;
+            var defaultChannel = CommunicationPreferences.FirstOrDefault(a => a.CommunicationChannelId == 1);
+            if (defaultChannel != null) defaultChannel.Enabled = true;
         }
     }
 

@@ -26,29 +26,29 @@ public class SearchResult : ILinkRoute, IDynamicClass
     {
         get
         {
-            var dto = new StringBuilder();
+            var display = new StringBuilder();
             // Falls back to ClaimId when there is no product claim number, e.g. "C-100 - Jane
             // Doe".
-            dto.Append($"{ProductClaimNumber ?? ClaimId} - ");
+            display.Append($"{ProductClaimNumber ?? ClaimId} - ");
 
             // The claim-set person is preferred over the beneficiary name whenever it is present.
             if (ClaimSetPerson == null)
             {
-                dto.Append($"{ClaimantFullName}");
+                display.Append($"{ClaimantFullName}");
             }
             else
             {
-                dto.Append(ClaimSetPerson);
+                display.Append(ClaimSetPerson);
             }
 
-            return dto.ToString();
+            return display.ToString();
         }
     }
 
     /// <summary>
     /// The route chosen must match RouteKey: "3" takes two keys, "1" takes only the claim set.
     /// </summary>
-    public string? RouteId => ClaimantCarrierProductId.IsValidId() ? "3" : "1";
+    public string? RouteId => ClaimantCarrierProductId.IsValidId() ? LinkRouteIds.ClaimantCarrierProduct : LinkRouteIds.ClaimSet;
 
 
     public int[]? RouteKey

@@ -56,8 +56,7 @@ namespace Jaldalia.Business.Models.BusinessModels.ExaminerModels
                 // Passing true checks every property attribute on the address, not only its
                 // Required ones; the individual results are dropped and only the overall verdict
                 // is kept.
-                bool isValid = Validator.TryValidateObject(address, context, results, true);
-                return isValid;
+                return Validator.TryValidateObject(address, context, results, true);
             }
             // Anything that is not an AccountAddress, null included, fails validation, so an unset
             // address is reported rather than skipped.

@@ -190,9 +190,9 @@ public class FormLetterInputField : FormLetterInputFieldBase, IDisposable
 
         // The flag marks whether the replacement has a non-empty value, so an empty field is still
         // sent with false.
-        var v = !string.IsNullOrEmpty(value);
+        var hasValue = !string.IsNullOrEmpty(value);
 
-        request.Add(TemplateReplacementId, new Tuple<bool, string>(v, value));
+        request.Add(TemplateReplacementId, new Tuple<bool, string>(hasValue, value));
         return request;
     }
 
@@ -273,19 +273,19 @@ public class FormLetterInputField : FormLetterInputFieldBase, IDisposable
                     value = string.Format(StringFormatExpression, RepeaterValues[index.Value].Select(s => s.GetValue()).ToArray());
                 else if (RepeaterValues.All(repeaterValue => repeaterValue.All(input => input.GetValue().HasContent())) && StringFormatExpression.HasContent())
                 {
-                    List<string> listOfStrings = new();
-                    foreach (FormLetterInputField[] repeaterValue in RepeaterValues)
+                    List<string> formattedRows = new();
+                    foreach (FormLetterInputField[] row in RepeaterValues)
                     {
-                        List<string> repeaterValues = repeaterValue.Select(r => r.GetValue())
+                        List<string> rowValues = row.Select(r => r.GetValue())
                             .ToList();
 
-                        string repeaterValueStr = string.Format(StringFormatExpression, repeaterValues.ToArray());
-                        listOfStrings.Add(repeaterValueStr);
+                        string formattedRow = string.Format(StringFormatExpression, rowValues.ToArray());
+                        formattedRows.Add(formattedRow);
                     }
 
                     // Rows are joined with "|", the same separator the expression types split
                     // StrValue on.
-                    value = string.Join("|", listOfStrings);
+                    value = string.Join("|", formattedRows);
                 }
 
                 break;
