@@ -201,8 +201,8 @@ public class ManualLetterTemplateService : IManualLetterTemplateService
             var svcResponse = new ServiceResponse<byte[]>
             {
                 Successful = response.IsSuccessStatusCode,
-                Data = result.Data,
-                Message = result.Message
+                Data = result?.Data,
+                Message = result?.Message
             };
 
             return svcResponse;
