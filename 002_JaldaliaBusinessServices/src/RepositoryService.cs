@@ -86,7 +86,7 @@ namespace Jaldalia.Business.Services
             // Escaping the id keeps a path-style id, such as "a/b.pdf", as one segment
             // ("a%2Fb.pdf") instead of several.
             var response = await client.GetAsync($"{_repositoryServiceEndpoint}{Type}/{Uri.EscapeDataString(id)}");
-            var result = new ServiceResponse<IRepositoryFile>
+            return new ServiceResponse<IRepositoryFile>
             {
                 Successful = response.IsSuccessStatusCode, Message =
                     response.IsSuccessStatusCode
@@ -99,7 +99,6 @@ namespace Jaldalia.Business.Services
                     ContentType = response.Content.Headers.ContentType?.ToString()
                 }
             };
-            return result;
         }
 
         /// <summary>
@@ -110,7 +109,7 @@ namespace Jaldalia.Business.Services
         {
             using var client = _config.GetHttpClient();
             var response = await client.GetAsync($"{_repositoryServiceEndpoint}{Type}/{Uri.EscapeDataString(id)}");
-            var result = new ServiceResponse<T>
+            return new ServiceResponse<T>
             {
                 Successful = response.IsSuccessStatusCode, Message =
                     response.IsSuccessStatusCode
@@ -123,7 +122,6 @@ namespace Jaldalia.Business.Services
                     ContentType = response.Content.Headers.ContentType?.ToString()
                 }
             };
-            return result;
         }
 
         public async Task<ServiceResponse<string>> SaveFileAsync(IRepositoryFile file, bool archive = false)

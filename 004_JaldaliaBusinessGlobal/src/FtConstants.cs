@@ -3,13 +3,13 @@ namespace Jaldalia.Business.Global;
 public static class FtConstants
 {
     public static int[] TaskNoteTypes = [
-        11,
-                16,
-                17,
-                19,
-                20,
-                21,
-                22
+        (int)Enumerators.ClaimantNoteTypeIds.LifeWaiverTask,
+                (int)Enumerators.ClaimantNoteTypeIds.LTDTask,
+                (int)Enumerators.ClaimantNoteTypeIds.STDTask,
+                (int)Enumerators.ClaimantNoteTypeIds.ImagingTask,
+                (int)Enumerators.ClaimantNoteTypeIds.ValidatorTask,
+                (int)Enumerators.ClaimantNoteTypeIds.LifeAnnuityTask,
+                (int)Enumerators.ClaimantNoteTypeIds.LTDCoreTask
     ];
     /// <summary>
     /// nameof yields the text "Delete", so the value follows any rename of the field.

@@ -71,9 +71,7 @@ public class ServerAuthorizedHttpClient : HttpClient, IHttpClient
             throw new ApplicationException("Unable to get token from the Identity Server.");
         }
 
-        var token = await response.Content.ReadFromJsonAsync<IdentityTokenResponse>(cancellationToken);
-
-        _token = token;
+        _token = await response.Content.ReadFromJsonAsync<IdentityTokenResponse>(cancellationToken);
     }
 
     public override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request,

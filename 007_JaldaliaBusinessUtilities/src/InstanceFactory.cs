@@ -141,7 +141,7 @@ public static class InstanceFactory
 
         return func == null
             ? null!
-            : (object)func(type, arg1!, arg2!, arg3!, arg4!, arg5!)!;
+            : func(type, arg1!, arg2!, arg3!, arg4!, arg5!)!;
     }
 
     private static readonly ConcurrentDictionary<Tuple<Type, Type, Type, Type, Type, Type>, CreateDelegate> CachedFunctions = new();

@@ -112,7 +112,7 @@ namespace Jaldalia.Business.Services.TemplatingServices
         private static StreamContent CreateFileContent(Stream stream, string fileName, string contentType)
         {
             stream.Position = 0;
-            var fileContent = new StreamContent(stream)
+            return new StreamContent(stream)
             {
                 Headers =
                 {
@@ -124,7 +124,6 @@ namespace Jaldalia.Business.Services.TemplatingServices
                     ContentType = new MediaTypeHeaderValue(contentType)
                 }
             };
-            return fileContent;
         }
     }
 }

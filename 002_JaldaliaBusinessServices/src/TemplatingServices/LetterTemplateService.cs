@@ -186,11 +186,11 @@ namespace Jaldalia.Business.Services.TemplatingServices
                 var responseContent = await response.Content.ReadAsStringAsync();
                 // The body is expected to be a JSON array of field names; Successful is always
                 // true at this point.
-                var fins = _config.Deserialize<List<string>>(responseContent);
+                var fields = _config.Deserialize<List<string>>(responseContent);
                 return new ServiceResponse<IEnumerable<string>>
                 {
                     Successful = response.IsSuccessStatusCode,
-                    Data = fins
+                    Data = fields
                 };
             }
         }

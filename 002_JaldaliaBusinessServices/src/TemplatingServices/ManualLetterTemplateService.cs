@@ -94,14 +94,12 @@ public class ManualLetterTemplateService : IManualLetterTemplateService
             var result = _config.Deserialize<ServiceResponse<byte[]>>(responseJson);
 
             // Successful comes from the HTTP status, not from the deserialized body's flag.
-            var svcResponse = new ServiceResponse<byte[]>
+            return new ServiceResponse<byte[]>
             {
                 Successful = response.IsSuccessStatusCode,
                 Data = result?.Data,
                 Message = result?.Message
             };
-
-            return svcResponse;
         }
     }
 
@@ -198,14 +196,12 @@ public class ManualLetterTemplateService : IManualLetterTemplateService
             var responseJson = await response.Content.ReadAsStringAsync();
             var result = _config.Deserialize<ServiceResponse<byte[]>>(responseJson);
 
-            var svcResponse = new ServiceResponse<byte[]>
+            return new ServiceResponse<byte[]>
             {
                 Successful = response.IsSuccessStatusCode,
                 Data = result?.Data,
                 Message = result?.Message
             };
-
-            return svcResponse;
         }
     }
 

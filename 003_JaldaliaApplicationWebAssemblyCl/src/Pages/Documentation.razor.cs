@@ -23,7 +23,7 @@ public class Documentation : ComponentBase
     private MarkupString? dpMarkupString { get; set; }
     private DateTime? dummyDate;
     private string dateRangePickerHTML { get; set; }
-    private DateTime? drpStarTime;
+    private DateTime? drpStartTime;
     private DateTime? drpEndTime;
     private MarkupString? dprMarkupString { get; set; }
     private string SSN;
@@ -117,9 +117,9 @@ public class Documentation : ComponentBase
         // Gives the start input a fixed id, so a label or script can target it.
         __builder.AddAttribute(50, "StartId", "startDateOfDeathRange");
         __builder.AddAttribute(51, "Format", "MM/dd/yyyy");
-        __builder.AddAttribute(52, "StartValue", drpStarTime);
-        __builder.AddAttribute(53, "StartValueChanged", EventCallback.Factory.Create<DateTime?>(this, __value => drpStarTime = __value));
-        __builder.AddAttribute(54, "StartValueExpression", (System.Linq.Expressions.Expression<Func<DateTime?>>)(() => drpStarTime));
+        __builder.AddAttribute(52, "StartValue", drpStartTime);
+        __builder.AddAttribute(53, "StartValueChanged", EventCallback.Factory.Create<DateTime?>(this, __value => drpStartTime = __value));
+        __builder.AddAttribute(54, "StartValueExpression", (System.Linq.Expressions.Expression<Func<DateTime?>>)(() => drpStartTime));
         __builder.AddAttribute(55, "EndValue", drpEndTime);
         __builder.AddAttribute(56, "EndValueChanged", EventCallback.Factory.Create<DateTime?>(this, __value => drpEndTime = __value));
         __builder.AddAttribute(57, "EndValueExpression", (System.Linq.Expressions.Expression<Func<DateTime?>>)(() => drpEndTime));

@@ -175,9 +175,9 @@ public partial class Register : ComponentBase
     /// Only reachable from steps 1 to 3 because the Previous button is hidden on step 0, so the
     /// index never drops below zero.
     /// </summary>
-    private void PreviousClick(int newStepIndex)
+    private void PreviousClick(int currentStepIndex)
     {
-        _wizardStep = newStepIndex - 1;
+        _wizardStep = currentStepIndex - 1;
     }
     /// <summary>
     /// Runs the server check for the step being entered, keyed by target index: 2 checks the letter
@@ -212,8 +212,7 @@ public partial class Register : ComponentBase
         var response = await client.GetAsync("/Carrier/HtmlSnippet?lookup=CP_REG");
         if (response.IsSuccessStatusCode)
         {
-            var htmlSnippet = await response.Content.ReadFromJsonAsync<HtmlSnippet>();
-            IntroHtml = htmlSnippet;
+            IntroHtml = await response.Content.ReadFromJsonAsync<HtmlSnippet>();
         }
 
         // Awaited last so the consent label's agency name is set before the Register step can be

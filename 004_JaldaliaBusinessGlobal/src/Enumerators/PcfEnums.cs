@@ -619,7 +619,7 @@ namespace Jaldalia.Business.Global.Enumerators {
 			/// rather than numeric order. Callers that need numeric order must sort the result.
 			/// </summary>
 			public static int[] GetGenders() {
-				return new int[]{2,3,1};
+				return new int[]{ MALE, FEMALE, UNKNOWN };
 			}
 		}
 

@@ -36,9 +36,9 @@ public static class EnumerableExtensions
             if (size == 0) return new Dictionary<TKey, TSource>(comparer) { { defaultKey, defaultSource } };
 
             // Arrays and lists are routed to overloads that iterate them directly.
-            if (collection is TSource[] Array) return ToDictionaryWithDefault(Array, defaultKey, defaultSource, keySelector, comparer);
+            if (collection is TSource[] array) return ToDictionaryWithDefault(array, defaultKey, defaultSource, keySelector, comparer);
 
-            if (collection is List<TSource> List) return ToDictionaryWithDefault(List, defaultKey, defaultSource, keySelector, comparer);
+            if (collection is List<TSource> list) return ToDictionaryWithDefault(list, defaultKey, defaultSource, keySelector, comparer);
         }
 
         // Add throws ArgumentException on a duplicate key, including any element whose key equals
@@ -110,11 +110,11 @@ public static class EnumerableExtensions
             // As above, an empty collection, like a null source, returns only the default entry.
             if (size == 0) return new Dictionary<TKey, TElement>(comparer) { { defaultKey, defaultElement } };
 
-            if (collection is TSource[] Array)
-                return ToDictionaryWithDefault(Array, defaultKey, defaultElement, keySelector, elementSelector, comparer);
+            if (collection is TSource[] array)
+                return ToDictionaryWithDefault(array, defaultKey, defaultElement, keySelector, elementSelector, comparer);
 
-            if (collection is List<TSource> List)
-                return ToDictionaryWithDefault(List, defaultKey, defaultElement, keySelector, elementSelector, comparer);
+            if (collection is List<TSource> list)
+                return ToDictionaryWithDefault(list, defaultKey, defaultElement, keySelector, elementSelector, comparer);
         }
 
         // Duplicate keys, including one equal to defaultKey, make Add throw.

@@ -23,15 +23,15 @@ public static class EnumExtensions
      * 
      * Format the enum value as a label
      */
-    public static string ToLabel<T>(this T enumerable)
+    public static string ToLabel<T>(this T value)
         where T : Enum // Only accepts Enum
     {
-        if (enumerable == null)
+        if (value == null)
         {
             return default;
         }
 
-        var s = enumerable.ToString();
+        var s = value.ToString();
         if (string.IsNullOrEmpty(s))
         {
             return default;

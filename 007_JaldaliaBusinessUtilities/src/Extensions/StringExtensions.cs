@@ -264,8 +264,8 @@ public static class StringExtensions
             return false;
         }
 
-        string cleanedSsn = source.RemoveNonDigit();
-        return cleanedSsn.Length == 9;
+        string cleanedTaxId = source.RemoveNonDigit();
+        return cleanedTaxId.Length == 9;
     }
 
     /// <summary>
@@ -278,8 +278,8 @@ public static class StringExtensions
             return false;
         }
 
-        string cleanedSsn = source.RemoveNonDigit();
-        return cleanedSsn.Length is 10;
+        string cleanedPhoneNumber = source.RemoveNonDigit();
+        return cleanedPhoneNumber.Length is 10;
     }
 
     /// <summary>
