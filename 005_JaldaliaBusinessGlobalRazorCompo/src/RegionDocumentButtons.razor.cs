@@ -59,8 +59,8 @@ public class RegionDocumentButtons : ComponentViewModelBase<RegionDocumentsViewM
             {
                 // The numeric record id is encoded, so the URL carries the Hashids string rather
                 // than the id.
-                string str = _hashIds.Encode(regionDocumentRecord.DocumentRecordId);
-                string endpoint = "/Document/" + str;
+                string hashedDocumentRecordId = _hashIds.Encode(regionDocumentRecord.DocumentRecordId);
+                string endpoint = "/Document/" + hashedDocumentRecordId;
                 __builder.OpenComponent<global::Jaldalia.Business.Global.RazorComponents.Documents.UploadButton>(5);
                 __builder.AddComponentParameter(6, "Label", (object) regionDocumentRecord.Name);
                 __builder.AddComponentParameter(7, "Endpoint", (object) endpoint);

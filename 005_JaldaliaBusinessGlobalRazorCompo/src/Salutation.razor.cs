@@ -22,7 +22,7 @@ public class Salutation : ComponentBase
     private string _fullName;
 
     [Inject]
-    private AuthenticationStateProvider GetAuthenticationStateAsync { get; set; }
+    private AuthenticationStateProvider AuthenticationStateProvider { get; set; }
 
     protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
@@ -57,7 +57,7 @@ public class Salutation : ComponentBase
     /// </summary>
     protected override async Task OnInitializedAsync()
     {
-        var authState = await GetAuthenticationStateAsync.GetAuthenticationStateAsync();
+        var authState = await AuthenticationStateProvider.GetAuthenticationStateAsync();
 
         // The claim type is matched ignoring case, so "FullName" and "fullname" are both found.
         var claim = authState.User.Claims.FirstOrDefault(f => f.Type.Equals("fullname", StringComparison.OrdinalIgnoreCase));

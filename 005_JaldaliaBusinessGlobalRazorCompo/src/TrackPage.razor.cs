@@ -27,14 +27,14 @@ namespace Jaldalia.Business.Global.RazorComponents
             var currentPageUrl = _navigationManager.Uri;
             // Matches the first segment after ClaimSet, Claims or Claim, case-insensitively; group
             // 2 holds the encoded id.
-            var isTargetUri = Regex.Match(currentPageUrl, @"\/(ClaimSet|Claims|Claim)\/([^\/?#]+)", RegexOptions.IgnoreCase);
+            var claimPathMatch = Regex.Match(currentPageUrl, @"\/(ClaimSet|Claims|Claim)\/([^\/?#]+)", RegexOptions.IgnoreCase);
 
-            if (isTargetUri.Success)
+            if (claimPathMatch.Success)
             {
                 var hashids = await _hashIdsTask;
                 // The encoded id is decoded to a single integer, which is passed both as the key
                 // and as ReferenceId.
-                if (hashids.TryDecodeSingle(isTargetUri.Groups[2].Value, out int id))
+                if (hashids.TryDecodeSingle(claimPathMatch.Groups[2].Value, out int id))
                 {
                     await _accountService.TrackPageAsync(id, new TrackPageRequest()
                     {

@@ -170,7 +170,7 @@ public class CpExaminerAddCoverage : ComponentBase
     {
         // _coverageSelectedValue stays 0 and the policy number stays null if the user never
         // touches the inputs; nothing here stops those from being sent.
-        var claimSetCoverageMinimalList = new ClaimSetCoverageMinimal
+        var claimSetCoverageMinimal = new ClaimSetCoverageMinimal
         {
             ClaimSetProductId = ClaimSetProductId,
             Enabled = true,
@@ -189,7 +189,7 @@ public class CpExaminerAddCoverage : ComponentBase
             _ => throw new InvalidOperationException()
         };
 
-        var claimSetResponse = await http.PostAsJsonAsync(apiRoute, claimSetCoverageMinimalList);
+        var claimSetResponse = await http.PostAsJsonAsync(apiRoute, claimSetCoverageMinimal);
 
         if (claimSetResponse.IsSuccessStatusCode)
         {

@@ -43,7 +43,7 @@ public class CpExaminerAddEditCoverage : ComponentBase
     public EventCallback OnChange { get; set; }
 
     private bool _showWindow;
-    private ClaimSetProductCoverage _examinerClaimSetProductProductCoverage = new();
+    private ClaimSetProductCoverage _coverage = new();
     private ClaimantSsnSearchResult? _matchedClaimant;
     private bool _editing;
     private bool _loading;
@@ -76,7 +76,7 @@ public class CpExaminerAddEditCoverage : ComponentBase
         }
 
         builder.OpenComponent<EditForm>(1);
-        builder.AddComponentParameter(2, "Model", _examinerClaimSetProductProductCoverage);
+        builder.AddComponentParameter(2, "Model", _coverage);
         builder.AddComponentParameter(3, "OnValidSubmit", EventCallback.Factory.Create<EditContext>(this, HandleValidSubmit));
         // The EditContext argument is ignored. The inputs bind straight to the component's model
         // field, which is the same object given as Model.
@@ -96,11 +96,11 @@ public class CpExaminerAddEditCoverage : ComponentBase
         builder.AddAttribute(4, "class", "input-wrap text");
         builder.AddMarkupContent(5, "<label>Policy Number</label>");
         builder.OpenComponent<InputText>(6);
-        builder.AddComponentParameter(7, "Value", _examinerClaimSetProductProductCoverage.ReferenceNumber);
-        builder.AddComponentParameter(8, "ValueChanged", EventCallback.Factory.Create<string>(this, value => _examinerClaimSetProductProductCoverage.ReferenceNumber = value));
+        builder.AddComponentParameter(7, "Value", _coverage.ReferenceNumber);
+        builder.AddComponentParameter(8, "ValueChanged", EventCallback.Factory.Create<string>(this, value => _coverage.ReferenceNumber = value));
         // InputText needs ValueExpression to find the bound field for validation. Without it the
         // component throws when rendered.
-        builder.AddComponentParameter(9, "ValueExpression", (Expression<Func<string>>)(() => _examinerClaimSetProductProductCoverage.ReferenceNumber));
+        builder.AddComponentParameter(9, "ValueExpression", (Expression<Func<string>>)(() => _coverage.ReferenceNumber));
         builder.CloseComponent();
         builder.CloseElement();
 
@@ -116,10 +116,10 @@ public class CpExaminerAddEditCoverage : ComponentBase
         builder.AddComponentParameter(17, "Class", "ft-dropdown");
         builder.AddComponentParameter(18, "TextField", "CoverageName");
         builder.AddComponentParameter(19, "ValueField", "ClaimantCoverageTypeId");
-        builder.AddComponentParameter(20, "Value", _examinerClaimSetProductProductCoverage.ClaimantCoverageTypeId);
-        builder.AddComponentParameter(21, "ValueChanged", EventCallback.Factory.Create<int>(this, value => _examinerClaimSetProductProductCoverage.ClaimantCoverageTypeId = value));
+        builder.AddComponentParameter(20, "Value", _coverage.ClaimantCoverageTypeId);
+        builder.AddComponentParameter(21, "ValueChanged", EventCallback.Factory.Create<int>(this, value => _coverage.ClaimantCoverageTypeId = value));
         // Lets the EditForm validation track the selected type field.
-        builder.AddComponentParameter(22, "ValueExpression", (Expression<Func<int>>)(() => _examinerClaimSetProductProductCoverage.ClaimantCoverageTypeId));
+        builder.AddComponentParameter(22, "ValueExpression", (Expression<Func<int>>)(() => _coverage.ClaimantCoverageTypeId));
         builder.CloseComponent();
         builder.CloseElement();
 
@@ -137,7 +137,7 @@ public class CpExaminerAddEditCoverage : ComponentBase
         _editing = coverage != null;
         // Works on a JSON clone, so typing in the form leaves the caller's object unchanged until
         // the server accepts the change.
-        _examinerClaimSetProductProductCoverage = coverage?.JsonClone() ?? new ClaimSetProductCoverage();
+        _coverage = coverage?.JsonClone() ?? new ClaimSetProductCoverage();
 
         _showWindow = true;
         // Needed because AddEdit is called from outside the render cycle, which would not
@@ -150,7 +150,7 @@ public class CpExaminerAddEditCoverage : ComponentBase
         var http = _clientFactory.CreateClient(HttpClientNames.Authorized);
 
         _loading = true;
-        if (_examinerClaimSetProductProductCoverage.ReferenceNumber is not null)
+        if (_coverage.ReferenceNumber is not null)
         {
             var appInfo = await _clientApplicationInformationTask;
             string url = appInfo.ApplicationId switch
@@ -173,10 +173,10 @@ public class CpExaminerAddEditCoverage : ComponentBase
 
         // The whole form model is posted to the claimant route of this claim set, identified by
         // its hashed id.
-        var applyAppAccessResult = await http.PostToApiAsync(url2, _examinerClaimSetProductProductCoverage);
-        if (applyAppAccessResult.Successful)
+        var postResponse = await http.PostToApiAsync(url2, _coverage);
+        if (postResponse.Successful)
         {
-            NotificationComponent?.Show(applyAppAccessResult.Message, "success");
+            NotificationComponent?.Show(postResponse.Message, "success");
             // The window is hidden and re-rendered before OnChange runs, so the parent refreshes
             // with the pop-up already closed.
             _showWindow = false;
@@ -184,7 +184,7 @@ public class CpExaminerAddEditCoverage : ComponentBase
             await OnChange.InvokeAsync();
         }
         else
-            NotificationComponent?.Show(applyAppAccessResult.Message, "error");
+            NotificationComponent?.Show(postResponse.Message, "error");
 
         // Clears the loader after either outcome so the form renders again.
         _loading = false;

@@ -260,11 +260,11 @@ public class EmployerManageBeneficiaryCoverages : ComponentBase
         return true;
     }
 
-    private void AddCoverageValidation(int claimSetProductId, int clainSetId, bool value)
+    private void AddCoverageValidation(int claimSetProductId, int claimSetId, bool value)
     {
         // Tuple<int, int> compares by value, so reporting the same product and claim set again
         // updates one entry and never adds a duplicate.
-        Tuple<int, int> tuple = new Tuple<int, int>(claimSetProductId, clainSetId);
+        Tuple<int, int> tuple = new Tuple<int, int>(claimSetProductId, claimSetId);
 
 
         if (coverages.ContainsKey(tuple))

@@ -240,7 +240,7 @@ public class ExaminerManageAddBeneficiaryCoverages: ComponentBase
                 var claimSetProduct = ClaimSet.ClaimSetProducts.First(f => f.Id == coverage.ClaimSetProductId);
                 // For products with status 16, the checkbox is rendered disabled, so its value
                 // cannot be changed or marked Modified.
-                bool isEnabled = claimSetProduct.StatusId == 16;
+                bool isReadOnly = claimSetProduct.StatusId == 16;
 
                 var claimSetProductClaimantProduct = claimSetProduct.ClaimSetProductClaimantProducts
                     .FirstOrDefault(a => a.ClaimantCarrierProductId == claimantProduct.Id && a.ClaimSetProductId == coverage.ClaimSetProductId);
@@ -283,7 +283,7 @@ public class ExaminerManageAddBeneficiaryCoverages: ComponentBase
                 builder.AddComponentParameter(66, "Class", "center text-center");
                 builder.AddAttribute(67, "ChildContent", (RenderFragment)(content =>
                 {
-                    if (isEnabled)
+                    if (isReadOnly)
                     {
                         content.OpenElement(68, "input");
                         content.AddAttribute(69, "disabled", "disabled");

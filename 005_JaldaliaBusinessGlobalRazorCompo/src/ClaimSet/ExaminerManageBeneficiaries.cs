@@ -61,7 +61,7 @@ namespace Jaldalia.Business.Global.RazorComponents.ClaimSet
             builder.AddComponentParameter(9, "Coverages", _coverages);
             // Any add or edit reloads both lists from the API rather than patching them locally.
             builder.AddComponentParameter(10, "OnChange", EventCallback.Factory.Create(this, ReloadData));
-            builder.AddComponentReferenceCapture(11, value => { _employerAddBeneficiaryComponent = (CpExaminerAddEditBeneficiary)value; });
+            builder.AddComponentReferenceCapture(11, value => { _addEditBeneficiaryComponent = (CpExaminerAddEditBeneficiary)value; });
             builder.CloseComponent();
 
             builder.CloseElement();
@@ -192,12 +192,12 @@ namespace Jaldalia.Business.Global.RazorComponents.ClaimSet
             };
         }
 
-        private CpExaminerAddEditBeneficiary _employerAddBeneficiaryComponent;
+        private CpExaminerAddEditBeneficiary _addEditBeneficiaryComponent;
 
         private void ShowAddEditBeneficiary(ClaimSetClaimantEdit beneficiary)
         {
             // Skipped silently if the component reference has not been captured yet.
-            _employerAddBeneficiaryComponent?.AddEdit(beneficiary);
+            _addEditBeneficiaryComponent?.AddEdit(beneficiary);
             StateHasChanged();
         }
 

@@ -416,8 +416,8 @@ public class ExaminerManageCoverages : ComponentBase
         }
         ), 96, (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
             // This content appears only when GridData has no rows. Which message shows depends on
-            // isVisible.
-            if (isVisible)
+            // _isLoading.
+            if (_isLoading)
             {
                 __builder2.AddMarkupContent(97, "<div class=\"center-children\" b-ezkvtkwcxg><b b-ezkvtkwcxg>Loading...</b></div>");
             }
@@ -503,7 +503,7 @@ public class ExaminerManageCoverages : ComponentBase
         StateHasChanged();
     } 
 
-    private bool isVisible;
+    private bool _isLoading;
     private HttpClient _http;
     public CpExaminerAddCoverage _addCoverageComponent;
     private bool _loading = false;
@@ -535,10 +535,10 @@ public class ExaminerManageCoverages : ComponentBase
     /// </summary>
     private async Task LoadData()
     {
-        // isVisible switches the grid's empty-state text. While true, an empty grid shows
+        // _isLoading switches the grid's empty-state text. While true, an empty grid shows
         // "Loading..."; once false, it shows "No Coverages Available for this Product." It is set
         // before the request and cleared after it, whether the request succeeds or fails.
-        isVisible = true;
+        _isLoading = true;
         // Re-render now so the loading text appears while the request is still in flight. Without
         // this call the text would only show after the await finishes.
         StateHasChanged();
@@ -561,7 +561,7 @@ public class ExaminerManageCoverages : ComponentBase
             NotificationComponent?.Show("No Coverages Found.", "error");
         }
 
-        isVisible = false;
+        _isLoading = false;
         
         StateHasChanged();
     }

@@ -244,7 +244,7 @@ namespace Jaldalia.Business.Global.RazorComponents.ClaimSet
                     // A product with StatusId 16 renders its checkboxes disabled and without the
                     // mouse handler. Its cells are therefore never marked Modified and never
                     // trigger a save on their own.
-                    var isEnabled = claimSetProduct.StatusId == 16;
+                    var isReadOnly = claimSetProduct.StatusId == 16;
 
                     // This step changes the ClaimSet parameter while rendering. A missing
                     // claimant–product link or coverage entry is created and added to the model,
@@ -285,7 +285,7 @@ namespace Jaldalia.Business.Global.RazorComponents.ClaimSet
                     builder.AddComponentParameter(18, "Class", "center text-center");
                     builder.AddComponentParameter(19, "ChildContent", (RenderFragment)(content =>
                     {
-                        if (isEnabled)
+                        if (isReadOnly)
                         {
                             content.OpenElement(0, "input");
                             content.AddAttribute(1, "disabled", "disabled");
@@ -358,7 +358,7 @@ namespace Jaldalia.Business.Global.RazorComponents.ClaimSet
 
                 if (shouldPost)
                 {
-                    var coverageIds = new List<ClaimSetProductCoverage>();
+                    var coveragesToAdd = new List<ClaimSetProductCoverage>();
                     createBeneficiaryRequest.ClaimantId = item.Key;
 
                     foreach (var claimSetProductClaimantProduct in item)
@@ -367,10 +367,10 @@ namespace Jaldalia.Business.Global.RazorComponents.ClaimSet
                         // belonging to this entry's product. Each enabled coverage is then
                         // picked up under its own product, once.
                         var entryCoverages = claimSetProductClaimantProduct.ClaimSetProductClaimantProductCoverages ?? new List<ClaimSetProductClaimantProductCoverage>();
-                        coverageIds.AddRange(ClaimSetCoverages.Where(w => entryCoverages.Where(a => a.Enabled).Select(s => s.ClaimSetProductCoverageId).Contains(w.Id) && w.ClaimSetProductId == claimSetProductClaimantProduct.ClaimSetProductId));
+                        coveragesToAdd.AddRange(ClaimSetCoverages.Where(w => entryCoverages.Where(a => a.Enabled).Select(s => s.ClaimSetProductCoverageId).Contains(w.Id) && w.ClaimSetProductId == claimSetProductClaimantProduct.ClaimSetProductId));
                     }
 
-                    createBeneficiaryRequest.ClaimSetProductCoverages = coverageIds.Distinct().ToList();
+                    createBeneficiaryRequest.ClaimSetProductCoverages = coveragesToAdd.Distinct().ToList();
 
                     Logger.LogDebug("ClaimSetProductCoverageIds: {0}", string.Join(",", createBeneficiaryRequest.ClaimSetProductCoverageIds));
                     Logger.LogDebug("ClaimantId: {0}", createBeneficiaryRequest.ClaimantId);

@@ -25,7 +25,7 @@ namespace Jaldalia.Business.Global.RazorComponents.ClaimSet;
 /// </summary>
 public class ManageCoverages : ComponentBase
 {
-    private bool isVisible = false;
+    private bool _isLoading = false;
     public ObservableCollection<ClaimSetProductCoverage> GridData { get; set; } = new();
 
     [Inject]
@@ -155,11 +155,11 @@ public class ManageCoverages : ComponentBase
             }));
             columns.CloseComponent();
         }));
-        // The grid shows this whenever GridData is empty. isVisible tells "still loading" apart
+        // The grid shows this whenever GridData is empty. _isLoading tells "still loading" apart
         // from "loaded, but the product has no coverages".
         builder.AddAttribute(62, "NoDataTemplate", (RenderFragment)(noData =>
         {
-            if (isVisible)
+            if (_isLoading)
             {
                 noData.AddMarkupContent(63, "<div class=\"center-children\"><b>Loading...</b></div>");
                 return;
@@ -181,7 +181,7 @@ public class ManageCoverages : ComponentBase
     {
         // Set the flag and render before the first await, so the empty grid reads "Loading..."
         // instead of the no-coverages message while the request is in flight.
-        isVisible = true;
+        _isLoading = true;
         StateHasChanged();
         var url = await GetEndpoint();
         var response = await _http.GetFromApiAsync<List<ClaimSetProductCoverage>>(url);
@@ -199,7 +199,7 @@ public class ManageCoverages : ComponentBase
             NotificationComponent?.Show("No Coverages Found.", "error");
         }
         // Cleared on both the success and the failure path, so the loading text never sticks.
-        isVisible = false;
+        _isLoading = false;
         StateHasChanged();
 
     }

@@ -32,8 +32,7 @@ public partial class ClaimCard : ComponentBase
         HttpResponseMessage response = await httpClient.GetAsync($"/Claimant/Claim/{ClaimantCarrierProductId}/GetFields");
         if (response.IsSuccessStatusCode)
         {
-            var stream = await response.Content.ReadFromJsonAsync<List<ClaimantCustomField>>();
-            fields = stream;
+            fields = await response.Content.ReadFromJsonAsync<List<ClaimantCustomField>>();
         }
 
         await base.OnInitializedAsync();

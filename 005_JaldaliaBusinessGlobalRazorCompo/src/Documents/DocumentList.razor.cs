@@ -66,11 +66,11 @@ namespace Jaldalia.Business.Global.RazorComponents.Documents
         /// </summary>
         private int[] _incompleteStatuses = new int[]
         {
-            7,
-            3,
-            2,
-            5,
-            4
+            (int)DocumentStatusIds.NotInGoodOrder,
+            (int)DocumentStatusIds.Pending,
+            (int)DocumentStatusIds.Rejected,
+            (int)DocumentStatusIds.Requested,
+            (int)DocumentStatusIds.None
         };
 
 
@@ -211,8 +211,7 @@ namespace Jaldalia.Business.Global.RazorComponents.Documents
             // showing.
             if (result.IsSuccessStatusCode)
             {
-                var records = await result.Content.ReadFromJsonAsync<List<DocumentRecord>>();
-                _documents = records;
+                _documents = await result.Content.ReadFromJsonAsync<List<DocumentRecord>>();
             }
         }
 
@@ -247,8 +246,7 @@ namespace Jaldalia.Business.Global.RazorComponents.Documents
             var result = await http.GetAsync(uri);
             if (result.IsSuccessStatusCode)
             {
-                var records = await result.Content.ReadFromJsonAsync<List<DocumentRecord>>();
-                _documents = records;
+                _documents = await result.Content.ReadFromJsonAsync<List<DocumentRecord>>();
             }
         }
 

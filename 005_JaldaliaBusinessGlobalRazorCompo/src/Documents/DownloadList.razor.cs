@@ -65,9 +65,7 @@ public class DownloadList : ComponentBase
     protected override async Task OnInitializedAsync()
     {
         // Runs once per component instance, using the authorized named client.
-        var response = await _clientFactory.CreateClient(HttpClientNames.Authorized).GetFromJsonAsync<List<Attachment>>("/Claimant/ClaimantPortal/GetRequiredDocuments");
-
-        documents = response;
+        documents = await _clientFactory.CreateClient(HttpClientNames.Authorized).GetFromJsonAsync<List<Attachment>>("/Claimant/ClaimantPortal/GetRequiredDocuments");
     }
 
     /// <summary>

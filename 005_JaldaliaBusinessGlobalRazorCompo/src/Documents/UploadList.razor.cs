@@ -45,8 +45,6 @@ public class UploadList : ComponentBase
     protected override async Task OnInitializedAsync()
     {
         // Fetched once when the component initializes, using the authorized named client.
-        var response = await _clientFactory.CreateClient(HttpClientNames.Authorized).GetFromJsonAsync<List<Attachment>>("ClaimantPortal/GetRequiredDocuments");
-
-        documents = response;
+        documents = await _clientFactory.CreateClient(HttpClientNames.Authorized).GetFromJsonAsync<List<Attachment>>("ClaimantPortal/GetRequiredDocuments");
     }
 }

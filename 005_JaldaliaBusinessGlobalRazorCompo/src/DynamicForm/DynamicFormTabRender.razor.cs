@@ -16,7 +16,7 @@ namespace Jaldalia.Business.Global.RazorComponents.DynamicForm
                 __builder.OpenComponent<global::Jaldalia.Business.Global.RazorComponents.CpWindow>(0);
                 // The null-conditional operator leaves the title null while the form is not loaded
                 // yet, because the window renders before the guard below.
-                __builder.AddComponentParameter(1, "WindowTitle", ((DynamicFormBase)ViewModel.Form)?.Name);
+                __builder.AddComponentParameter(1, "WindowTitle", ViewModel.Form?.Name);
                 __builder.AddComponentParameter(2, "CanMaximize", false);
                 __builder.AddComponentParameter(3, "CanMinimize", false);
                 __builder.AddComponentParameter(4, "Visible", WindowIsVisible);
@@ -148,7 +148,7 @@ namespace Jaldalia.Business.Global.RazorComponents.DynamicForm
                             __builder3.AddAttribute(53, "b-vn6wnyfu7m");
                             // The form name is shown as the heading only in inline mode. In the
                             // modal window it appears as the window title instead.
-                            __builder3.AddContent(54, ((DynamicFormBase)ViewModel.Form).Name);
+                            __builder3.AddContent(54, ViewModel.Form.Name);
                             __builder3.CloseElement();
                             __builder3.AddMarkupContent(55, "\r\n                    ");
                             __builder3.OpenComponent<global::Telerik.Blazor.Components.TelerikTabStrip>(56);

@@ -1078,8 +1078,7 @@ using Jaldalia.Business.Utilities.Extensions;
             // An empty or null address is valid only when the field is not required.
             if (string.IsNullOrEmpty(email))
             {
-                var status = required == false ? true : false;
-                return status;
+                return !required;
             }
             else
             {
@@ -1142,12 +1141,12 @@ using Jaldalia.Business.Utilities.Extensions;
             // Only the first filter descriptor's value is used. An empty filter matches every
             // item, since Contains("") is true.
             var filter = (args.Request.Filters?.FirstOrDefault() as FilterDescriptor)?.Value?.ToString() ?? string.Empty;
-            var combo1p = (await ViewModel.GetFormFieldComboboxLabeValuesAsync(FormField.DynamicFormFieldId))
+            var pagedItems = (await ViewModel.GetFormFieldComboboxLabeValuesAsync(FormField.DynamicFormFieldId))
                 .Where(a => a.Label.Contains(filter, StringComparison.OrdinalIgnoreCase) ||
                             a.Value.Contains(filter,
                                 StringComparison.OrdinalIgnoreCase)).OrderBy(a => a.Label)
                 .Skip((args.Request.Page - 1) * args.Request.PageSize).Take(args.Request.PageSize);
-            args.Data = combo1p;
+            args.Data = pagedItems;
             // Total is the count of the whole list from a second fetch, taken without the filter.
             args.Total =
                 (await ViewModel.GetFormFieldComboboxLabeValuesAsync(FormField.DynamicFormFieldId)).Count();

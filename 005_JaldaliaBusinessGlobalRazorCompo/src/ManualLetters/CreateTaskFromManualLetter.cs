@@ -1,5 +1,4 @@
 using System.Linq;
-using FastTrack.Seriate.Database.Primary.Tables.Document;
 using Jaldalia.Business.Global.Client;
 using Jaldalia.Business.Global.Client.ViewModels;
 using Jaldalia.Business.Global.RazorComponents.FtInputComponents;
@@ -98,8 +97,7 @@ namespace Jaldalia.Business.Global.RazorComponents.ManualLetters
 				builder.AddComponentParameter(37, "Template", (RenderFragment<InsuranceAgencyDocumentTrackingDefault>)(i => itemBuilder =>
 				{
 					itemBuilder.OpenComponent<FtCheckBox>(38);
-					// The cast selects ShortText as declared on the base type.
-					itemBuilder.AddComponentParameter(39, "Label", ((InsuranceAgencyDocumentTrackingDefaultBase)i).ShortText);
+					itemBuilder.AddComponentParameter(39, "Label", i.ShortText);
 					itemBuilder.AddComponentParameter(40, "NullableValue", i.IsChecked);
 					// Ticking writes straight into the item's IsChecked, so ViewModel.CreateTask
 					// must read the checked state from DefaultTrackingItems itself.

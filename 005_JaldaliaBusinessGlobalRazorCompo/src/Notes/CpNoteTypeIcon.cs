@@ -1,5 +1,6 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
+using Jaldalia.Business.Global.Enumerators;
 
 namespace Jaldalia.Business.Global.RazorComponents.Notes;
 /// <summary>
@@ -20,38 +21,38 @@ public class CpNoteTypeIcon : ComponentBase
         var wasInterviewed = WasInterviewed.GetValueOrDefault();
 
         // Calls show only when IsScheduledCall is explicitly false; null or true shows no icon.
-        if (noteTypeId == 2 && IsScheduledCall == false)
+        if (noteTypeId == (int)ClaimantNoteTypeIds.Call && IsScheduledCall == false)
             AddIcon(builder, 0, "call", "This is a call");
 
-        if (noteTypeId == 3)
+        if (noteTypeId == (int)ClaimantNoteTypeIds.JobLead)
             AddIcon(builder, 5, "attach_money", "This is a job lead note");
 
-        // For type 6, wasInterviewed picks between the money and groups icons; a null
+        // For a job applied note, wasInterviewed picks between the money and groups icons; a null
         // WasInterviewed counts as not interviewed.
-        if (noteTypeId == 6 && !wasInterviewed)
+        if (noteTypeId == (int)ClaimantNoteTypeIds.JobApplied && !wasInterviewed)
             AddIcon(builder, 10, "attach_money", "This is a job applied note");
 
-        if (noteTypeId == 6 && wasInterviewed)
+        if (noteTypeId == (int)ClaimantNoteTypeIds.JobApplied && wasInterviewed)
             AddIcon(builder, 15, "groups", "This is a job applied and interviewed note");
 
-        if (noteTypeId == 5)
+        if (noteTypeId == (int)ClaimantNoteTypeIds.Reference)
             AddIcon(builder, 20, "person", "This is a reference note");
 
-        if (noteTypeId == 4)
+        if (noteTypeId == (int)ClaimantNoteTypeIds.External)
             AddIcon(builder, 25, "note", "This is an external note");
 
         // Spaced six apart, not five, because AddIcon uses sequence + 5 when a colour is given; 30
         // to 35 are taken.
-        if (noteTypeId == 1)
+        if (noteTypeId == (int)ClaimantNoteTypeIds.Note)
             AddIcon(builder, 30, "note", "This is a regular note", IconButton.IconButtonColor.AngryHornet);
 
-        if (noteTypeId == 8)
+        if (noteTypeId == (int)ClaimantNoteTypeIds.RestrictionsAndLimitations)
             AddIcon(builder, 36, "accessibility", "This is a restrictions and limitations note");
 
-        if (noteTypeId == 9)
+        if (noteTypeId == (int)ClaimantNoteTypeIds.JobSearchConsiderationsIssues)
             AddIcon(builder, 41, "search", "This is a job search considerations note");
 
-        if (noteTypeId == 10)
+        if (noteTypeId == (int)ClaimantNoteTypeIds.ProgressNarrative)
             AddIcon(builder, 46, "note", "This is a progress narrative note");
     }
 

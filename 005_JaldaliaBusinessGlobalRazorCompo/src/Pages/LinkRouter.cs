@@ -12,7 +12,7 @@ namespace Jaldalia.Business.Global.RazorComponents.Pages;
 [Route("/LinkRouter/{RouteId}/{RouteKey}")]
 public class LinkRouter : ComponentBase
 {
-    [Inject] private Task<ClientApplicationInformation> _applicationInformatioTask { get; set; }
+    [Inject] private Task<ClientApplicationInformation> _applicationInformationTask { get; set; }
     [Inject] private NavigationManager _navigationManager { get; set; }
     [Inject] private Task<IHashids> _hashIdsTask { get; set; }
 
@@ -25,16 +25,16 @@ public class LinkRouter : ComponentBase
     {
         // Waits for application information before routing, though the result itself is not used
         // here.
-        await _applicationInformatioTask;
+        await _applicationInformationTask;
         IHashids hashIds = await _hashIdsTask;
 
-        var decodedId = Array.Empty<string>();
+        var hashedIds = Array.Empty<string>();
 
         if (RouteKey.HasContent())
         {
             // Decodes RouteKey into its numeric ids and encodes each one alone, so a key holding
             // two ids gives two separate hashed segments for the claim set and claim.
-            decodedId = hashIds.Decode(RouteKey)
+            hashedIds = hashIds.Decode(RouteKey)
                 .Select(s => hashIds.Encode(s))
                 .ToArray();
         }
@@ -44,8 +44,8 @@ public class LinkRouter : ComponentBase
         string url = RouteId switch
         {
             "0" => "/",
-            "1" when decodedId.Length >= 1 => $"/ClaimSet/{decodedId[0]}",
-            "3" when decodedId.Length >= 2 => $"/ClaimSet/{decodedId[0]}/Claim/{decodedId[1]}",
+            "1" when hashedIds.Length >= 1 => $"/ClaimSet/{hashedIds[0]}",
+            "3" when hashedIds.Length >= 2 => $"/ClaimSet/{hashedIds[0]}/Claim/{hashedIds[1]}",
             _ => "/BrowserNotSupported.html"
         };
 

@@ -27,7 +27,7 @@ public class UserPreferencesComponent : ComponentViewModelBase<ProfileViewModel>
 
     }
 
-    private RenderFragment vm(EditContext context) => __builder =>
+    private RenderFragment PreferencesFormContent(EditContext context) => __builder =>
     {
         // Validator and summary come first so the whole form is validated by data annotations and
         // errors are listed above the fields.

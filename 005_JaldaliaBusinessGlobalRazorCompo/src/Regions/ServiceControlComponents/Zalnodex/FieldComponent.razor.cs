@@ -439,13 +439,11 @@ namespace Jaldalia.Business.Global.RazorComponents.Regions.ServiceControlCompone
 
             switch (FormInputField.FieldTypeId)
             {
-                // Raw type ids are matched here while the render switch uses the parsed enum;
-                // these ids must stay in step with the TrackingItems and Enclosures enum members
-                // or the initial StrValue will not be built from the preselected ids.
-                case 35:
+                // The raw type id is matched here while the render switch uses the parsed enum.
+                case (int)FieldTypeIds.TrackingItems:
                     SetFieldValueToTrackedItems();
                     break;
-                case 38:
+                case (int)FieldTypeIds.Enclosures:
                     SetFieldValueToEnclosures();
                     break;
 
@@ -544,7 +542,7 @@ namespace Jaldalia.Business.Global.RazorComponents.Regions.ServiceControlCompone
         {
             var trackingItems = ViewModel.TrackingItems
                 ?.Where(w => ViewModel.SelectedInsuranceAgencyDocumentTrackingDefaultIds
-                    .Contains(w.InsuranceAgencyDocumentTrackingDefaultId) && w.DocumentTrackingTypeId != 7)
+                    .Contains(w.InsuranceAgencyDocumentTrackingDefaultId) && w.DocumentTrackingTypeId != (int)DocumentTrackingTypeIds.Enclosure)
                 .Select(s => s.Text);
             // A null TrackingItems leaves StrValue unchanged, but an empty selection sets it to an
             // empty string.
@@ -552,16 +550,16 @@ namespace Jaldalia.Business.Global.RazorComponents.Regions.ServiceControlCompone
                 FormInputField!.StrValue = string.Join('|', trackingItems);
         }
         /// <summary>
-        /// Builds the enclosure text the same way, keeping only type 7 documents.
+        /// Builds the enclosure text the same way, keeping only enclosure documents.
         /// </summary>
         private void SetFieldValueToEnclosures()
         {
-            var Enclosures = ViewModel.Enclosures
+            var enclosures = ViewModel.Enclosures
                 ?.Where(w => ViewModel.SelectedInsuranceAgencyDocumentTrackingDefaultIdsEnclosures
-                    .Contains(w.InsuranceAgencyDocumentTrackingDefaultId) && w.DocumentTrackingTypeId == 7)
+                    .Contains(w.InsuranceAgencyDocumentTrackingDefaultId) && w.DocumentTrackingTypeId == (int)DocumentTrackingTypeIds.Enclosure)
                 .Select(s => s.Text);
-            if (Enclosures != null)
-                FormInputField!.StrValue = string.Join('|', Enclosures);
+            if (enclosures != null)
+                FormInputField!.StrValue = string.Join('|', enclosures);
         }
 
         public void Dispose()

@@ -86,7 +86,7 @@ namespace Jaldalia.Business.Global.RazorComponents.Regions.ServiceControlCompone
 
             // Children are keyed by the field's current value, and a null value is looked up as
             // the empty string. When no key matches, no child fields are shown.
-            if (((FormLetterInputFieldBase)Field).Children.TryGetValue(Field.GetValue() ?? string.Empty, out var children))
+            if (Field.Children.TryGetValue(Field.GetValue() ?? string.Empty, out var children))
             {
                 // Children render in ascending SortOrder whatever order the dictionary holds them
                 // in.
