@@ -37,17 +37,10 @@ public sealed class StoredDocument
     public DateTime? CreatedDateTime { get; set; }
 }
 
-/// <summary>A letter file sent to the claimant by a task of the claim.</summary>
-public sealed class StoredLetter
+/// <summary>A letter file sent to the claimant by a task of the claim; its attachment's name and extension come from the stored file.</summary>
+public sealed class StoredLetter : Correspondence
 {
     public int ClaimId { get; set; }
-    public int ClaimantLifeWaiverTaskId { get; set; }
-    public int LifeWaiverTaskId { get; set; }
-    public string? TaskName { get; set; }
-    public string? Name { get; set; }
-    public DateTime DateSent { get; set; }
-    public int AttachmentId { get; set; }
-    public DateTime? ViewDate { get; set; }
 }
 
 /// <summary>A document type the claimant may send for a carrier product.</summary>
@@ -182,18 +175,9 @@ public sealed partial class Store
     public Correspondence ToCorrespondence(StoredLetter l)
     {
         var file = StoredAttachments.FirstOrDefault(a => a.AttachmentId == l.AttachmentId);
-        return new Correspondence
-        {
-            ClaimantLifeWaiverTaskId = l.ClaimantLifeWaiverTaskId,
-            LifeWaiverTaskId = l.LifeWaiverTaskId,
-            TaskName = l.TaskName,
-            Name = l.Name,
-            DateSent = l.DateSent,
-            AttachmentId = l.AttachmentId,
-            AttachmentName = file?.FileName,
-            DocumentExtension = Extension(file?.FileName),
-            ViewDate = l.ViewDate,
-        };
+        l.AttachmentName = file?.FileName;
+        l.DocumentExtension = Extension(file?.FileName);
+        return l;
     }
 
     /// <summary>"Not In Good Order" for NotInGoodOrder, and so on: the status name in words.</summary>
