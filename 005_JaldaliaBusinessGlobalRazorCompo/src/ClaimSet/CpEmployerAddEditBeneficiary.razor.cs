@@ -404,10 +404,14 @@ public class CpEmployerAddEditBeneficiary : ComponentBase
         {
             apiEndpoint = $"/Employer/ClaimSet/{HashedClaimSetId}/Claimant";
         }
+        else if ((await _clientApplicationInformationTask).ApplicationId is ApplicationIds.Examiner or ApplicationIds.ExaminerUat)
+        {
+            apiEndpoint = $"/Examiner/ClaimSet/{HashedClaimSetId}/Claimant";
+        }
         else
         {
-            // Saving to the claim set has an endpoint only for Seriate. Examiner applications can
-            // create a profile above but then throw here, leaving the loader showing.
+            // The claim set has an endpoint only for the applications that can create a profile
+            // above; any other id throws, leaving the loader showing.
             throw new InvalidOperationException();
         }
 

@@ -213,8 +213,7 @@ public class CpExaminerAddEditBeneficiary : ComponentBase
         if (!_claimSetClaimantEdit.ClaimantId.IsValidId())
         {
             var clientApplicationInformation = await ClientApplicationInformationTask;
-            // The Employer application has a claimant-creation route but no beneficiary route
-            // below. An Employer submit therefore creates the profile and then throws.
+            // Each application listed here has a beneficiary route below as well.
             var createClaimantUrl = clientApplicationInformation.ApplicationId switch
             {
                 ApplicationIds.Employer => "/Employer/Claimant",
@@ -263,6 +262,7 @@ public class CpExaminerAddEditBeneficiary : ComponentBase
         var clientApplicationInformation1 = await ClientApplicationInformationTask;
         var url = clientApplicationInformation1.ApplicationId switch
         {
+            ApplicationIds.Employer => $"/Employer/ClaimSet/{HashedClaimSetId}/Claimant",
             ApplicationIds.Examiner or ApplicationIds.EmployerWCExaminer => $"/Examiner/ClaimSet/{HashedClaimSetId}/Claimant",
             _ => throw new InvalidOperationException()
         };
