@@ -436,7 +436,7 @@ public static class StringExtensions
         var ssnRegex = new Regex(ssnPattern);
         var allSameDigitsRegex = new Regex(allSameDigitsPattern, RegexOptions.None, TimeSpan.FromSeconds(1.0));
         var isValidAgainstPattern = ssnRegex.IsMatch(source) && !allSameDigitsRegex.IsMatch(source);
-        return true;
+        return isValidAgainstPattern;
     }
 
 

@@ -65,5 +65,12 @@ public class InformationTests
 
         app.WaitForAssertion(() => Assert.NotEmpty(app.FindAll(".wrap input")));
         Assert.Contains("SSN", app.Find(".wrap").TextContent);
+
+        foreach (var (ssn, valid) in new[] { ("000-12-3456", false), ("234-56-7890", true) })
+        {
+            app.Find("#ssn").Change(ssn);
+            app.Find("#ssn").Blur();
+            app.WaitForAssertion(() => Assert.Equal(valid, app.FindAll(".ssn .invalid-input").Count == 0));
+        }
     }
 }

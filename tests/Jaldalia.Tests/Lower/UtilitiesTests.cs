@@ -25,6 +25,8 @@ public class UtilitiesTests
         Assert.Equal("123-45-6789", "123456789".ToFormattedSsn());
         Assert.True("123-45-6789".IsValidSsn());
         Assert.False("12-345-678".IsValidSsn());
+        Assert.True("234567890".IsValidSsnPattern());
+        Assert.False("111111111".IsValidSsnPattern());
     }
 
     [Fact]
