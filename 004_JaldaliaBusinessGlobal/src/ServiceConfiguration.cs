@@ -14,6 +14,13 @@ public class ServiceConfiguration : IJaldaliaServiceConfiguration
     private readonly ILoggerAdapter<ServiceConfiguration> _logger;
     private const string ConfigErrorMessage = "Configuration not set for {0}!";
 
+    /// <summary>
+    /// One handler under every client handed out, so their connections are pooled and reused
+    /// rather than opened and left behind per call; pooled connections are renewed so DNS changes
+    /// are seen.
+    /// </summary>
+    private static readonly HttpMessageHandler SharedHandler = new SocketsHttpHandler { PooledConnectionLifetime = TimeSpan.FromMinutes(2) };
+
     private Func<AuthenticationHeaderValue>? _getAuthFunc;
     private Func<JaldaliaServices, string>? _getConfig;
 
@@ -23,12 +30,12 @@ public class ServiceConfiguration : IJaldaliaServiceConfiguration
     }
 
     /// <summary>
-    /// Builds a new client on every call, using whatever header the auth delegate returns at that
-    /// moment. Before a delegate is set, no Authorization header is sent.
+    /// Builds a new client over the shared handler on every call, using whatever header the auth
+    /// delegate returns at that moment. Before a delegate is set, no Authorization header is sent.
     /// </summary>
     public IHttpClient GetHttpClient()
     {
-        return new ServiceHttpClient { DefaultRequestHeaders = { Authorization = _getAuthFunc?.Invoke() } };
+        return new ServiceHttpClient(SharedHandler) { DefaultRequestHeaders = { Authorization = _getAuthFunc?.Invoke() } };
     }
 
     /// <summary>

@@ -10,6 +10,14 @@ namespace Jaldalia.Business.Global;
 public class ServiceHttpClient : HttpClient, IHttpClient
 {
     /// <summary>
+    /// Sends through the given handler and leaves it open when this client is disposed, so clients
+    /// made one per call share its connections.
+    /// </summary>
+    public ServiceHttpClient(HttpMessageHandler handler) : base(handler, disposeHandler: false)
+    {
+    }
+
+    /// <summary>
     /// TryAddWithoutValidation accepts the value as given instead of throwing on an unusual format.
     /// Headers added here go on every request this client sends.
     /// </summary>

@@ -29,6 +29,10 @@ public sealed class BackEndServicesServer : IDisposable
 
     public IJaldaliaServiceConfiguration Configuration { get; }
 
+    /// <summary>The connections the server has accepted.</summary>
+    public int Connections => _connections;
+    private int _connections;
+
     private readonly WebApplicationFactory<global::Program> _root = new();
     private readonly WebApplicationFactory<global::Program> _factory;
 
@@ -38,7 +42,12 @@ public sealed class BackEndServicesServer : IDisposable
             .UseSetting("Urls", "http://127.0.0.1:0")
             .UseSetting("BackEndServices:Outbox", Outbox)
             .UseSetting("BackEndServices:Configuration:Values:TestGreeting", "hello")
-            .UseSetting("BackEndServices:Configuration:Values:7:TestGreeting", "hello, application 7"));
+            .UseSetting("BackEndServices:Configuration:Values:7:TestGreeting", "hello, application 7")
+            .ConfigureKestrel(kestrel => kestrel.ConfigureEndpointDefaults(endpoint => endpoint.Use(next => connection =>
+            {
+                Interlocked.Increment(ref _connections);
+                return next(connection);
+            }))));
         _factory.UseKestrel();
         _factory.StartServer();
         var address = new Uri(_factory.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>()!.Addresses.First());
@@ -105,6 +114,16 @@ public class BackEndServicesTests(BackEndServicesServer server) : IClassFixture<
         Assert.True(preview.Successful, preview.Message);
         Assert.Equal("Preview-FormLetter-1.pdf", preview.Message);
         Assert.StartsWith("%PDF-", Encoding.ASCII.GetString(preview.Data!, 0, 5));
+    }
+
+    [Fact]
+    public async Task Configuration_ClientsMadePerCallShareTheirConnections()
+    {
+        var before = server.Connections;
+        for (var call = 0; call < 3; call++)
+            Assert.True((await new FormLetterTemplateService(server.Configuration).GetTemplateFieldsAsync(1)).Successful);
+
+        Assert.True(server.Connections - before <= 1, $"{server.Connections - before} connections for three calls.");
     }
 
     [Fact]
