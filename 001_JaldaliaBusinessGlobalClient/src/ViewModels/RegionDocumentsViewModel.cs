@@ -45,10 +45,6 @@ public class RegionDocumentsViewModel : IViewModel<RegionParameters>
             return;
         }
 
-        // The key is stored before the fetch, so a failed fetch still makes the next identical
-        // call return early.
-        _regionId = param.RegionId;
-        _regionKey = param.RegionKey;
         // RegionAttachmentList is not cleared here, so it keeps the previous region's entries
         // until the fetch completes.
         DocumentList = default;
@@ -61,7 +57,11 @@ public class RegionDocumentsViewModel : IViewModel<RegionParameters>
         }
 
         var documentResponse = await _service.GetDocumentsAsync(param.RegionId, param.RegionKey, false, true);
-        
+
+        // The key is stored only once the fetch returns, so after a fetch that throws the next
+        // identical call loads again.
+        _regionId = param.RegionId;
+        _regionKey = param.RegionKey;
         DocumentList = documentResponse.RegionDocumentRecords;
         RegionAttachmentList = documentResponse.RegionAttachments;
 
