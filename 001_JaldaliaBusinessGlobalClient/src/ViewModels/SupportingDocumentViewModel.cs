@@ -81,7 +81,10 @@ public class SupportingDocumentViewModel : ISupportingDocumentUploader, IViewMod
         OnChange?.Invoke();
     }
 
-    private DocumentRecord DocumentRecord { get; set; }
+    /// <summary>
+    /// The uploaded document, set by the uploader once the upload succeeds.
+    /// </summary>
+    public DocumentRecord DocumentRecord { get; set; }
     public bool WindowVisible { get; set; }
 
     /// <summary>
@@ -89,8 +92,7 @@ public class SupportingDocumentViewModel : ISupportingDocumentUploader, IViewMod
     /// </summary>
     public Task OnUploadComplete()
     {
-        // DocumentRecord is never set here, so the callback receives null unless it is set
-        // elsewhere.
+        // The callback receives the document the uploader set after a successful upload.
         return _onUploadComplete?.Invoke(DocumentRecord) ?? Task.CompletedTask;
     }
 

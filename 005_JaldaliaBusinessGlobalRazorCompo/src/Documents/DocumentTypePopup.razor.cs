@@ -92,7 +92,7 @@ public class DocumentTypePopup : ComponentViewModelBase<SupportingDocumentViewMo
     /// Resets the popup before awaiting the completion callback, so the window is already closed
     /// and cleared when the caller refreshes its data.
     /// </summary>
-    private async Task OnLocalUploadSuccess(IMessageResponse response)
+    private async Task OnLocalUploadSuccess(UploadDocumentResponse response)
     {
         NotificationComponent.Show(new NotificationModel
         {
@@ -101,6 +101,7 @@ public class DocumentTypePopup : ComponentViewModelBase<SupportingDocumentViewMo
         });
 
         ViewModel.CloseAndReset();
+        ViewModel.DocumentRecord = response.ClaimDocument;
 
         await ViewModel.OnUploadComplete();
     }
