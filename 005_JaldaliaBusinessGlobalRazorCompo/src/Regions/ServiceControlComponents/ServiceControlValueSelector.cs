@@ -104,8 +104,9 @@ public class ServiceControlValueSelector : SvcBtnBase<SelectValueRequest>
     {
         _windowIsVisible = false;
         SelectedButton = null;
-        // Starts a fresh dictionary so picks from one button do not leak into the next.
-        RequestObject.Values = new Dictionary<string, string>();
+        // Starts a fresh request so picks from one button do not leak into the next, while the one
+        // sent keeps its picks for OnAfterExecute.
+        RequestObject = new SelectValueRequest();
         await Task.CompletedTask;
     }
 

@@ -169,8 +169,8 @@ public abstract class SvcBtnBase<TRequestModel> : ComponentBase
 
 
     /// <summary>
-    /// One instance lives for the component's lifetime, so values set for one button stay in it
-    /// unless a subclass resets them.
+    /// One instance lives until a subclass replaces it, so values set for one button stay in it
+    /// until then.
     /// </summary>
     internal TRequestModel RequestObject { get; set; } = new();
     #endregion
@@ -203,9 +203,11 @@ public abstract class SvcBtnBase<TRequestModel> : ComponentBase
         // The key is hex-encoded here, so RegionKey must be a hex string; with no Hashids cascaded
         // the URL segment is empty.
         var hashedRegionKey = Hashids?.EncodeHex(RegionKey);
+        // Kept, as OnSuccess may give the dialog a new RequestObject for the next run.
+        var sentRequest = RequestObject;
         var apiResponse = await httpClient.PostToApiAsync<TRequestModel, bool>(
             $"Region/{Region?.Value}/Key/{hashedRegionKey}/SvcCtrlUnit/{SelectedButton!.Id}",
-            RequestObject);
+            sentRequest);
 
         
 
@@ -214,7 +216,7 @@ public abstract class SvcBtnBase<TRequestModel> : ComponentBase
         {
             Notification.Show(apiResponse.Message, "success");
             await OnSuccess();
-            await OnAfterExecute.InvokeAsync(RequestObject);
+            await OnAfterExecute.InvokeAsync(sentRequest);
         }
         else
             Notification.Show(apiResponse.Message, "error");
