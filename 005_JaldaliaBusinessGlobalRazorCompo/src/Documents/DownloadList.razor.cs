@@ -76,7 +76,7 @@ public class DownloadList : ComponentBase
     public async Task OnClickDownloadViaHttpClientButton(Attachment attachment)
     {
         var http = _clientFactory.CreateClient(HttpClientNames.Authorized);
-        var response = await http.GetAsync("ClaimantPortal/DownloadFile");
+        var response = await http.GetAsync($"ClaimantPortal/DownloadFile/{attachment.AttachmentId}");
 
         var fileBytes = await response.Content.ReadAsByteArrayAsync();
         MediaTypeHeaderValue? contentType = response.Content.Headers.ContentType;
