@@ -32,7 +32,7 @@ namespace Jaldalia.Business.Global.RazorComponents.DynamicForm
         private bool _submitting;
         /// <summary>
         /// Static, so it points at whichever instance ran OnInitialized last. SetFieldValue from
-        /// script reaches only that component, and keeps reaching it after it leaves the page.
+        /// script reaches only that component, until it leaves the page and Dispose lets it go.
         /// </summary>
         private static Func<int, string, Task> _changeValueActionAsync;
 
@@ -108,6 +108,19 @@ namespace Jaldalia.Business.Global.RazorComponents.DynamicForm
         {
             _changeValueActionAsync = LocalChangeValueAsync;
             base.OnInitialized();
+        }
+
+        /// <summary>
+        /// Lets go of the script's action only when it still points at this instance, so a form
+        /// initialized later keeps it.
+        /// </summary>
+        public override void Dispose()
+        {
+            if (_changeValueActionAsync?.Target == this)
+            {
+                _changeValueActionAsync = null;
+            }
+            base.Dispose();
         }
 
         /// <summary>
