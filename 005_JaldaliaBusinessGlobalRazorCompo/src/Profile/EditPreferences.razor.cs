@@ -114,15 +114,29 @@ public partial class EditPreferences : FluxorComponent
     {
         // Requests the profile as the page starts, after the handler is attached, so the GetProfile
         // reducer's state change builds the form context before the first render.
-        // Each profile state change builds a new EditContext and message store around the current
-        // Profile instance, so validation always targets the object the form is bound to.
-        _profileState.StateChanged += delegate
-        {
-            _updateProfileEditContext = new EditContext(_profileState.Value.Profile);
-            _validationMessageStore = new ValidationMessageStore(_updateProfileEditContext);
-        };
+        _profileState.StateChanged += OnProfileStateChanged;
         _dispatcher.Dispatch(new GetProfile());
 
         base.OnInitialized();
+    }
+
+    /// <summary>
+    /// Each profile state change builds a new EditContext and message store around the current
+    /// Profile instance, so validation always targets the object the form is bound to.
+    /// </summary>
+    private void OnProfileStateChanged(object sender, EventArgs e)
+    {
+        _updateProfileEditContext = new EditContext(_profileState.Value.Profile);
+        _validationMessageStore = new ValidationMessageStore(_updateProfileEditContext);
+    }
+
+    /// <summary>
+    /// Removes the handler from the shared profile state, so a page left behind is not kept or
+    /// called.
+    /// </summary>
+    protected override void Dispose(bool disposing)
+    {
+        _profileState.StateChanged -= OnProfileStateChanged;
+        base.Dispose(disposing);
     }
 }

@@ -58,17 +58,31 @@ public class EditProfile : FluxorComponent
     {
         // The handler is attached before the fetch is dispatched, so the GetProfile reducer's
         // state change gives the form its first EditContext before the first render.
-        // Each profile state change builds a new EditContext and message store over the latest
-        // Profile, so validation always runs against the current object. Validation messages from
-        // the earlier context are discarded.
-        ProfileState.StateChanged += (sender, args) =>
-        {
-            _updateProfileEditContext = new EditContext(ProfileState.Value.Profile);
-            _validationMessageStore = new ValidationMessageStore(_updateProfileEditContext);
-        };
+        ProfileState.StateChanged += OnProfileStateChanged;
         Dispatcher.Dispatch(new GetProfile());
         
         base.OnInitialized();
+    }
+
+    /// <summary>
+    /// Each profile state change builds a new EditContext and message store over the latest
+    /// Profile, so validation always runs against the current object. Validation messages from
+    /// the earlier context are discarded.
+    /// </summary>
+    private void OnProfileStateChanged(object sender, EventArgs args)
+    {
+        _updateProfileEditContext = new EditContext(ProfileState.Value.Profile);
+        _validationMessageStore = new ValidationMessageStore(_updateProfileEditContext);
+    }
+
+    /// <summary>
+    /// Removes the handler from the shared profile state, so a page left behind is not kept or
+    /// called.
+    /// </summary>
+    protected override void Dispose(bool disposing)
+    {
+        ProfileState.StateChanged -= OnProfileStateChanged;
+        base.Dispose(disposing);
     }
 
   
